@@ -1,0 +1,4 @@
+namespace DalsaNo.BimTreeCore.UI.Resources;
+
+public partial class Styles {
+}

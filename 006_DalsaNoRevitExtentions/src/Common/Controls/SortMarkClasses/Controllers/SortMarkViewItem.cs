@@ -1,0 +1,24 @@
+namespace DalsaNo.Revit.Extentions.Common.Controls.SortMarkClasses.Controllers
+{
+    /// <summary>
+    /// Plain mutable data holder; nothing checks that marks or indexes agree.
+    /// </summary>
+    public class SortMarkViewItem
+    {
+        public string CurrentMark { get; set; }
+        public string NewMark { get; set; }
+        public string SortMarkId { get; set; }
+        public string LastSortMarkId { get; set; }
+        public string CalculatedSortMarkId { get; set; }
+        public string LastCalculatedSortMarkId { get; set; }
+
+        public override string ToString()
+        {
+            // String concatenation turns null properties into empty text, so a row with unset
+            // marks still formats without throwing.
+            return "CurrentMark : " + CurrentMark + ", New Mark : " + NewMark + ", Sort Mark Id : " + SortMarkId +
+                   ", Last Sort Mark Id : " + LastSortMarkId + ", Calculated Index : " + CalculatedSortMarkId +
+                   ", Last Calculated Index : " + LastCalculatedSortMarkId;
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Runtime.CompilerServices;
+using Ac.Products;
+using Ac.Products.Encryption;
+using Ac.Products.EncryptionAssistant;
+using Ac.Products.Info;
+using Sp.Agent;
+using Sp.Agent.Logging;
+using Sp.Agent.Permutation205Cf;
+using Sp.Agent.Security.Permutation205Cf;
+
+namespace Sp.Agent
+{
+    /// <summary>
+    /// Product identity constants passed to the Software Potential agent.
+    /// </summary>
+    internal static class SpProduct
+    {
+        public const string Name = "TOOLS 4 BIM";
+        public const string Vendor = "Sample Vendor";
+        public const string Version = "2022";
+    }
+}
+
+namespace Sp.Agent.Permutation205Cf
+{
+    /// <summary>
+    /// Short code that identifies the agent permutation used by this product.
+    /// </summary>
+    internal static class Identifiers
+    {
+        public const string ShortCode = "205cf";
+    }
+}
