@@ -1,0 +1,24 @@
+// Stand-in for the host's API (Autodesk.Revit.DB): placed family instances.
+using System.Xml.Linq;
+using Autodesk.Revit.DB.Mechanical;
+
+namespace Autodesk.Revit.DB
+{
+    public class FamilyInstance : Element
+    {
+        public ElementId SpaceId { get; set; } = ElementId.InvalidElementId;
+
+        public Space Space => Document?.GetElement(SpaceId) as Space;
+
+        protected internal override void WriteXml(XElement node) => node.Add(new XAttribute("space", SpaceId.Value));
+
+        protected internal override void ReadXml(XElement node) => SpaceId = new ElementId((long?)node.Attribute("space") ?? -1);
+    }
+}
+
+namespace Autodesk.Revit.DB.Mechanical
+{
+    public class Space : Element
+    {
+    }
+}
