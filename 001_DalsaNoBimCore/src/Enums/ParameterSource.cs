@@ -55,6 +55,14 @@ namespace DalsaNo.BimCore.Enums
     HostTypeShared,
     HostFamily,
     HostFamilyShared,
+
+    /// <summary>
+    /// Built-in parameters of the host, of the element's type or instance, and an instance's own
+    /// value read from the element.
+    /// </summary>
+    BuiltInInstance,
+    BuiltInType,
+    ElementInstance,
   }
 
   /// <summary>

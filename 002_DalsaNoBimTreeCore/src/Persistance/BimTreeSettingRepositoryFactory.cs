@@ -7,7 +7,6 @@ using Prism.Events;
 using DalsaNo.BimCore.Enums;
 using DalsaNo.CommonControls.Services;
 using DalsaNo.CommonControls.UI.Persistence.Checkers;
-using DalsaNo.CommonControls.UI.Persistence.Services;
 using DalsaNo.CommonControls.UI.RepositoriesUI.RepositoryManager.Services;
 using DalsaNo.CommonControls.UI.RepositoriesUI.RepositoryManager.ViewModels;
 using DalsaNo.Common.ValueProviders.Interfaces;

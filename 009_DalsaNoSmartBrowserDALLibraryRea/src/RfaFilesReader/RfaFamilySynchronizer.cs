@@ -12,7 +12,6 @@ using DalsaNo.ElementExtentions;
 using DalsaNo.Revit.SmartBrowser;
 using DalsaNo.Revit.SmartBrowser.CommonFunctions;
 using DalsaNo.Revit.SmartBrowser.LoggerUtilities;
-using DalsaNo.Revit.SmartBrowser.ParameterUtils;
 using DalsaNo.SmartBrowser.Models;
 using DalsaNo.SmartBrowser.Models.BrowserSettings;
 using DalsaNo.SmartBrowser.Models.FamilyLibrary;
@@ -180,7 +179,7 @@ namespace DalsaNo.SmartBrowser.DAL.LibraryReaders.RfaFilesReader
                             if (!args.LibrarySynchronizationStatus.HasFlag(LibraryStatus.SilentMode))
                                 _messageService.ShowOkDialog(ConfigAppDomain.GetComponentDisplayName(),
                                     string.Format(SmartBrowserMui.GetString("messageRemovedElementsFromLibrary"),
-                                        notFoundFamilies, count), MessageDialogResult.Ok);
+                                        notFoundFamilies, count), MessageDialogResult.OK);
                             nonexistentExcecutionCanceled = false;
                             result = new RfaReaderResult(ReadStatus.Success, null);
                         }
@@ -258,7 +257,7 @@ namespace DalsaNo.SmartBrowser.DAL.LibraryReaders.RfaFilesReader
                                                     doNotSaveThumbsDialogResult = true;
                                                     break;
                                                 }
-                                                _progressService.Show();
+                                                _progressService.Show(false);
                                             }
                                             else
                                             {
@@ -467,7 +466,7 @@ namespace DalsaNo.SmartBrowser.DAL.LibraryReaders.RfaFilesReader
                                 }
 
                                 _messageService.ShowOkDialog(ConfigAppDomain.GetComponentDisplayName(),
-                                        messageString, MessageDialogResult.Ok);
+                                        messageString, MessageDialogResult.OK);
                             }
                             else
                             {

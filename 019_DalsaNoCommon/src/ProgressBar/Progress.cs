@@ -45,6 +45,38 @@ namespace DalsaNo.ProgressBar
             Application.DoEvents();
         }
 
+        public static void ShowCancelButton()
+        {
+            if (_cancel != null)
+                _cancel.Visible = true;
+        }
+
+        public static void BringToFront()
+        {
+            _form?.BringToFront();
+            Application.DoEvents();
+        }
+
+        /// <summary>A stepped bar from 0 to the maximum.</summary>
+        public static void ProgressInit(int maximum)
+        {
+            if (_bar == null)
+                return;
+            _bar.Style = ProgressBarStyle.Blocks;
+            _bar.Maximum = maximum;
+            _bar.Value = 0;
+        }
+
+        public static void ProgressValue(int value)
+        {
+            if (_bar == null)
+                return;
+            _bar.Value = System.Math.Max(_bar.Minimum, System.Math.Min(_bar.Maximum, value));
+            Application.DoEvents();
+        }
+
+        public static void ProgressNext() => ProgressValue((_bar?.Value ?? 0) + 1);
+
         public static void HideCancelButton()
         {
             if (_cancel != null)

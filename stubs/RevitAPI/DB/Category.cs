@@ -20,6 +20,17 @@ namespace Autodesk.Revit.DB
         public Category Parent => (Holder.Document?.GetElement(Holder.ParentId) as CategoryElement)?.Category;
         public BuiltInCategory BuiltInCategory => Enum.IsDefined(typeof(BuiltInCategory), (int)Id.Value) ? (BuiltInCategory)(int)Id.Value : BuiltInCategory.INVALID;
         public bool AllowsBoundParameters => CategoryType == CategoryType.Model;
+        public bool IsVisibleInUI => Holder.IsVisibleInUI;
+
+        /// <summary>The stand-in keeps the projection line pattern only.</summary>
+        public ElementId GetLinePatternId(GraphicsStyleType graphicsStyleType) =>
+            graphicsStyleType == GraphicsStyleType.Projection ? Holder.LinePatternId : ElementId.InvalidElementId;
+
+        public void SetLinePatternId(ElementId linePatternId, GraphicsStyleType graphicsStyleType)
+        {
+            if (graphicsStyleType == GraphicsStyleType.Projection)
+                Holder.LinePatternId = linePatternId;
+        }
 
         public CategoryNameMap SubCategories => new CategoryNameMap(
             Holder.Document?.Elements.OfType<CategoryElement>().Where(c => c.ParentId == Id).Select(c => c.Category) ?? Enumerable.Empty<Category>());
@@ -37,17 +48,22 @@ namespace Autodesk.Revit.DB
         public override Category Category { get; set; }
         public CategoryType CategoryType { get; set; } = CategoryType.Model;
         public ElementId ParentId { get; set; } = ElementId.InvalidElementId;
+        public bool IsVisibleInUI { get; set; } = true;
+        public ElementId LinePatternId { get; set; } = ElementId.InvalidElementId;
 
         protected internal override void WriteXml(XElement node)
         {
             node.Attribute("category")?.Remove();
-            node.Add(new XAttribute("categoryType", CategoryType), new XAttribute("parent", ParentId.Value));
+            node.Add(new XAttribute("categoryType", CategoryType), new XAttribute("parent", ParentId.Value),
+                new XAttribute("visible", IsVisibleInUI), new XAttribute("linePattern", LinePatternId.Value));
         }
 
         protected internal override void ReadXml(XElement node)
         {
             CategoryType = (CategoryType)Enum.Parse(typeof(CategoryType), (string)node.Attribute("categoryType") ?? "Model");
             ParentId = new ElementId((long?)node.Attribute("parent") ?? -1);
+            IsVisibleInUI = (bool?)node.Attribute("visible") ?? true;
+            LinePatternId = new ElementId((long?)node.Attribute("linePattern") ?? -1);
         }
     }
 

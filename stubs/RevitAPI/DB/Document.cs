@@ -9,7 +9,7 @@ using System.Xml.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public class Document : IDisposable
+    public partial class Document : IDisposable
     {
         private readonly Dictionary<ElementId, Element> _elements = new Dictionary<ElementId, Element>();
         private long _nextId = 100000;
@@ -26,6 +26,32 @@ namespace Autodesk.Revit.DB
         public bool IsModifiable { get; internal set; }
         public bool IsValidObject { get; private set; } = true;
         public Settings Settings => new Settings(this);
+
+        /// <summary>The family that a family document defines; it keeps the document's family types.</summary>
+        public Family OwnerFamily => !IsFamilyDocument ? null
+            : Elements.OfType<Family>().FirstOrDefault(f => f.IsOwner) ?? AddElement(new Family { IsOwner = true, Name = Title });
+
+        public FamilyManager FamilyManager => IsFamilyDocument ? new FamilyManager(OwnerFamily) : null;
+
+        /// <summary>Opens a copy of a loaded family's document, as the family editor does.</summary>
+        public Document EditFamily(Family family) => FromXml(family.Content, "");
+
+        /// <summary>Loads a family file; false, with no family, when a family of that name is already loaded.</summary>
+        public bool LoadFamily(string filename, out Family family)
+        {
+            var source = Load(filename);
+            var name = Path.GetFileNameWithoutExtension(filename);
+            family = null;
+            if (Elements.OfType<Family>().Any(f => f.Name == name))
+                return false;
+            var category = source.OwnerFamily.FamilyCategory;
+            family = AddElement(new Family { Name = name, Content = source.ToXml() });
+            if (category != null)
+                family.FamilyCategory = Category.GetCategory(this, category.Id) ?? AddCategory(category.Name, category.Id.Value, category.CategoryType);
+            foreach (var type in source.FamilyManager.Types)
+                AddElement(new FamilySymbol { Name = type.Name, FamilyId = family.Id, Category = family.FamilyCategory });
+            return true;
+        }
 
         /// <summary>Stand-in only: adds a category (or, with a parent, a subcategory) to the document.</summary>
         public Category AddCategory(string name, long id = 0, CategoryType type = CategoryType.Model, Category parent = null) =>
@@ -72,13 +98,14 @@ namespace Autodesk.Revit.DB
 
         public void SaveAs(string path)
         {
-            var root = new XElement("document",
-                new XAttribute("family", IsFamilyDocument),
-                new XAttribute("title", Title ?? ""),
-                _elements.Values.Select(ElementToXml));
-            root.Save(path);
+            ToXml().Save(path);
             PathName = path;
         }
+
+        internal XElement ToXml() => new XElement("document",
+            new XAttribute("family", IsFamilyDocument),
+            new XAttribute("title", Title ?? ""),
+            _elements.Values.Select(ElementToXml));
 
         public void Dispose() { }
 
@@ -87,7 +114,11 @@ namespace Autodesk.Revit.DB
         {
             if (!File.Exists(path))
                 throw new FileNotFoundException("The file does not exist.", path);
-            var root = XDocument.Load(path).Root;
+            return FromXml(XDocument.Load(path).Root, path);
+        }
+
+        internal static Document FromXml(XElement root, string path)
+        {
             var doc = new Document((string)root.Attribute("title") ?? Path.GetFileNameWithoutExtension(path),
                 (bool?)root.Attribute("family") ?? false) { PathName = path };
             var nodes = root.Elements("element").ToList();

@@ -22,6 +22,17 @@ namespace Autodesk.Revit.DB
 
         public ElementId GetTypeId() => TypeId;
 
+        public ElementId ChangeTypeId(ElementId typeId)
+        {
+            TypeId = typeId;
+            return Id;
+        }
+
+        /// <summary>The materials the element's parameters point to.</summary>
+        public ICollection<ElementId> GetMaterialIds(bool returnPaintMaterials) =>
+            ParameterList.Where(p => p.StorageType == StorageType.ElementId && Document?.GetElement(p.AsElementId()) is Material)
+                .Select(p => p.AsElementId()).Distinct().ToList();
+
         public Parameter LookupParameter(string name) => ParameterList.FirstOrDefault(p => p.Definition.Name == name);
 
         public Parameter get_Parameter(BuiltInParameter parameter) =>

@@ -10,6 +10,10 @@ namespace Autodesk.Revit.DB
         OST_Materials = -2000700,
         OST_RvtLinks = -2001352,
         OST_CurveBasedDeviceCenterLine = -2008183,
+        OST_Walls = -2000011,
+        OST_Doors = -2000023,
+        OST_Dimensions = -2000260,
+        OST_AnalyticalNodes = -2001270,
     }
 
     public enum BuiltInParameter

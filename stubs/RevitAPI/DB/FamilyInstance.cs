@@ -4,11 +4,17 @@ using Autodesk.Revit.DB.Mechanical;
 
 namespace Autodesk.Revit.DB
 {
-    public class FamilyInstance : Element
+    public class Instance : Element
+    {
+    }
+
+    public class FamilyInstance : Instance
     {
         public ElementId SpaceId { get; set; } = ElementId.InvalidElementId;
 
         public Space Space => Document?.GetElement(SpaceId) as Space;
+
+        public FamilySymbol Symbol => Document?.GetElement(TypeId) as FamilySymbol;
 
         protected internal override void WriteXml(XElement node) => node.Add(new XAttribute("space", SpaceId.Value));
 

@@ -26,6 +26,8 @@ namespace Autodesk.Revit.DB
 
         public FilteredElementCollector OfCategoryId(ElementId id) => Where(e => e.Category != null && e.Category.Id == id);
 
+        public FilteredElementCollector WherePasses(ElementFilter filter) => Where(filter.PassesFilter);
+
         public FilteredElementCollector WhereElementIsElementType() => Where(e => e is ElementType);
 
         public FilteredElementCollector WhereElementIsNotElementType() => Where(e => e is not ElementType);

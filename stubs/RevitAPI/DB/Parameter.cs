@@ -8,7 +8,20 @@ namespace Autodesk.Revit.DB
     {
         public Definition(string name) { Name = name; }
         public string Name { get; }
+        public ParameterType ParameterType { get; internal set; }
+
+        /// <summary>Stand-in only: the parameter group, none by default.</summary>
+        public ForgeTypeId GroupTypeId { get; set; } = new ForgeTypeId();
+        public ForgeTypeId GetGroupTypeId() => GroupTypeId;
     }
+
+    public class InternalDefinition : Definition
+    {
+        public InternalDefinition(string name) : base(name) { }
+        public bool Visible => true;
+    }
+
+    public enum ParameterType { Invalid, Text, Integer, Number, Length, Material, YesNo, FamilyType }
 
     public class Parameter
     {

@@ -91,7 +91,7 @@ namespace DalsaNo.BimCore.Models.Parameters
         /// other source gives "Width : " followed by its description.
         /// </summary>
         public string NameSource =>
-            Source == ParameterSource.None
+            Source == ParameterSource.NotDefined
                 ? Name ?? ""
                 : Source.IsCustom()
                     ? Name + "*"

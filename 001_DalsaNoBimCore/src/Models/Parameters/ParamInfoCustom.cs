@@ -134,7 +134,7 @@ namespace DalsaNo.BimCore.Models.Parameters
             {
                 if (_paramInfo != null)
                     return _paramInfo.NameSource;
-                return Source == ParameterSource.None
+                return Source == ParameterSource.NotDefined
                     ? Name ?? ""
                     : Source.IsCustom()
                         ? Name + "*"

@@ -146,8 +146,8 @@ namespace DalsaNo.BimTreeCore.Models.Categories
     public CategoriesSelectionWithGroupingViewModel(
       DocumentContainer docH,
       IProvider<IEnumerable<CategoryVM>> categoriesProvider,
-      List<int> selectedIds,
-      List<CategoryVM> availableCategories)
+      List<int> selectedIds = null,
+      List<CategoryVM> availableCategories = null)
     {
       _docH = docH;
       _categoriesProvider = categoriesProvider;
@@ -208,7 +208,7 @@ namespace DalsaNo.BimTreeCore.Models.Categories
         OnlyOneCategory = _onlyOneCategory,
         CategoriesGroupVisible = AnalyticalModelCategoriesVisible
       };
-      UiStatus = UiState.Enabled;
+      UiStatus = UiState.None;
     }
     
     /// <summary>

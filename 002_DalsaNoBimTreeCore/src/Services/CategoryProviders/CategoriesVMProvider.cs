@@ -6,12 +6,10 @@ using Autodesk.Revit.DB;
 using DalsaNo.BimCore.Services.CategoryProviders;
 using DalsaNo.Common.Filtering.Interfaces;
 using DalsaNo.Common.ValueProviders.Interfaces;
-using DalsaNo.BimCore.Factories.ElementFilter;
 using DalsaNo.BimTreeCore.Models.Categories;
 using DalsaNo.BimCore.Services.ElementFilterProviders;
 using DalsaNo.BimCore.Services.ElementProviders;
 using DalsaNo.Utilities.Comparers;
-using DalsaNo.BimCore.Models.BimElement.Interfaces;
 using DalsaNo.ElementExtentions;
 
 namespace DalsaNo.BimTreeCore.Services.CategoryProviders

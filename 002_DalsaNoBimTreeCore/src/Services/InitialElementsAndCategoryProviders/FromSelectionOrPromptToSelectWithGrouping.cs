@@ -7,7 +7,6 @@ using DalsaNo.Common.ValueProviders.Interfaces;
 using DalsaNo.BimCore.Data;
 using DalsaNo.BimCore.Enums;
 using DalsaNo.BimCore.Services.CategoryProviders;
-using DalsaNo.BimCore.Factories.ElementFilter;
 using DalsaNo.BimCore.Utils;
 using DalsaNo.BimCore.Models.BimElement;
 using DalsaNo.BimTreeCore.Models.Categories;
@@ -26,7 +25,7 @@ namespace DalsaNo.BimTreeCore.Services.InitialElementsAndCategoryProviders
     {
         public ElementsAndCategories Provide(DocumentContainer item)
         {
-            var selected = SelectionUtils.GetValidSelectedElements(item.UiDoc);
+            var selected = SelectionUtils.GetValidSelectedElements(item.ActiveUiDocument);
             if (selected.Any())
             {
                 // The categories come from the selected elements, and their ids are cast to
@@ -36,7 +35,12 @@ namespace DalsaNo.BimTreeCore.Services.InitialElementsAndCategoryProviders
                   Elements = selected
                 };
             }
+            return PromptToSelect(item);
+        }
 
+        // The dialog is in a method of its own, so the selection path also runs where WPF is missing.
+        private static ElementsAndCategories PromptToSelect(DocumentContainer item)
+        {
             var catsSelection =
                 new CategoriesSelectionWithGroupingViewModel(item, new CategoriesVMProvider(item, new CategoriesByModelElementsProvider(item)));
 

@@ -7,7 +7,6 @@ using DalsaNo.Common.ValueProviders.Interfaces;
 using DalsaNo.BimCore.Data;
 using DalsaNo.BimCore.Enums;
 using DalsaNo.BimCore.Services.CategoryProviders;
-using DalsaNo.BimCore.Factories.ElementFilter;
 using DalsaNo.BimCore.Utils;
 using DalsaNo.BimCore.Models.BimElement;
 using DalsaNo.BimTreeCore.Models.Categories;

@@ -1,6 +1,5 @@
 using DalsaNo.BimCore.Models.BimElement;
 using DalsaNo.Common.Model;
-using DalsaNo.Common.Model.Interfaces;
 using System.Collections.Generic;
 
 namespace DalsaNo.BimTreeCore.ViewModels.ModelPropertiesViewModels {
@@ -18,5 +17,7 @@ namespace DalsaNo.BimTreeCore.ViewModels.ModelPropertiesViewModels {
     /// </summary>
     private Dictionary<string,object> _parameterValues = new Dictionary<string,object>();
     public BimElementDisplayModel(string id, string name, IBimElement value) : base(id, name, value) { }
+    /// <summary>Tells listeners (the grid's view model) that a cell wrote a new value.</summary>
+    public void RaiseValueChanged() => OnPropertyChanged("ValueChanged");
   }
 }

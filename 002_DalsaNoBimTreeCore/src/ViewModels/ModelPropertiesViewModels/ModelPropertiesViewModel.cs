@@ -8,12 +8,10 @@ using Prism.Events;
 using DalsaNo.Wpf.Extensions.Base;
 using DalsaNo.Wpf.Extensions.ObservableCollections;
 using DalsaNo.BimCore.Models.BimElement;
-using DalsaNo.Common.Model.Base;
 using DalsaNo.Common.Excecutors.Interfaces;
 using DalsaNo.Repository.Data.Factory.Interfaces;
 using DalsaNo.BimTreeCore.UI.Events;
 using DalsaNo.BimTreeCore.UI.Model;
-using DalsaNo.ElementUtils.Utils;
 using DalsaNo.ElementExtentions;
 using DalsaNo.BimCore.Models.Parameters;
 using DalsaNo.BimCore.Enumerations;
@@ -29,11 +27,13 @@ namespace DalsaNo.BimTreeCore.ViewModels.ModelPropertiesViewModels {
     private DocumentContainer _docH = null;
     private IExecutor<System.Action> _taskExecutor = null;
     private IEventAggregator _eventAggregator = null;
-    private IFactory<DataGridColumn,IParamInfo> _columnFactory = null;
+    private IFactory<object,IParamInfo> _columnFactory = null;
 
     private ObservableCollectionWithItemChangeEvent<BimElementDisplayModel> _elements;
-    private List<DataGridCell> _selectedCells = null;
-    public ModelPropertiesView ParentView { get; set; }
+    // The WPF-typed state is kept in object fields, so the model also loads where WPF is missing.
+    private object _selectedCells = null;
+    private object _parentView;
+    public ModelPropertiesView ParentView { get => (ModelPropertiesView)_parentView; set => _parentView = value; }
     public IEventAggregator EventAggregator { get { return _eventAggregator; } set { _eventAggregator = value; } }
     public ObservableCollectionWithItemChangeEvent<BimElementDisplayModel> Elements {
       set { SetProperty(ref _elements, value); }
@@ -41,16 +41,16 @@ namespace DalsaNo.BimTreeCore.ViewModels.ModelPropertiesViewModels {
     }
     public List<DataGridCell> SelectedCells {
       set { SetProperty(ref _selectedCells, value); }
-      get { return _selectedCells; }
+      get { return (List<DataGridCell>)_selectedCells; }
     }
 
     private List<IParamInfo> _groupingParameters;
     public List<IParamInfo> GroupingParameters {
       set {
         SetProperty(ref _groupingParameters, value);
-        // Grouping parameters are marked NONE and selected ones MATRIX, so when one list is set
+        // Grouping parameters are marked Grouping and selected ones Column, so when one list is set
         // again its parameters take that list's display group.
-        _groupingParameters?.ForEach(x => x.DisplayGroup = DisplayGroupType.NONE);
+        _groupingParameters?.ForEach(x => x.DisplayGroup = DisplayGroupType.Grouping);
         ManageColumns();
       }
       get { return _groupingParameters; }
@@ -60,7 +60,7 @@ namespace DalsaNo.BimTreeCore.ViewModels.ModelPropertiesViewModels {
     public List<IParamInfo> SelectedParameters {
       set { 
         SetProperty(ref _selectedParameters, value);
-        _selectedParameters?.ForEach(x => x.DisplayGroup = DisplayGroupType.MATRIX);
+        _selectedParameters?.ForEach(x => x.DisplayGroup = DisplayGroupType.Column);
         ManageColumns();
       }
       get { return _selectedParameters; }
@@ -121,7 +121,7 @@ namespace DalsaNo.BimTreeCore.ViewModels.ModelPropertiesViewModels {
     }
 
     private void AddColumn(IParamInfo p) {
-      var column = _columnFactory.Construct(p);
+      var column = _columnFactory.Construct(p) as DataGridColumn;
       if (column != null) {
         // Compares headers by reference, not by text, so skipping a duplicate relies on the
         // factory reusing header objects. When the view, grid or column list is null, this yields

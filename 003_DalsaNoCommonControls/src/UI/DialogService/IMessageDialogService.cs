@@ -53,6 +53,8 @@ namespace DalsaNo.CommonControls.UI.DialogService
         [HelperClasses.Localized("buttonSkip", "Skip")]
         Skip,
         [HelperClasses.Localized("buttonApplyToAll", "Apply to All")]
-        ApplyToAll
+        ApplyToAll,
+        [HelperClasses.Localized("messageUnhandledError", "Unhandled error")]
+        UnhandledError
     }
 }

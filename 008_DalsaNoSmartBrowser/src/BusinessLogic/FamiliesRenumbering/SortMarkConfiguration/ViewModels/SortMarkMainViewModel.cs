@@ -328,7 +328,7 @@ namespace DalsaNo.SmartBrowser.BusinessLogic.FamiliesRenumbering.SortMarkConfigu
 
             await LoadSettings();
 
-            UiStatus = UiState.Valid;
+            UiStatus = UiState.None;
         }
 
         private async Task LoadSettings()

@@ -1,0 +1,66 @@
+// Stand-in for the host's API (Autodesk.Revit.DB): transactions keep their status and mark the
+// document modifiable while started; they do not undo changes.
+using System;
+
+namespace Autodesk.Revit.DB
+{
+    public enum TransactionStatus { Uninitialized, Started, RolledBack, Committed, Pending, Error, Proceed }
+
+    public class Transaction : IDisposable
+    {
+        private readonly Document _document;
+        private TransactionStatus _status = TransactionStatus.Uninitialized;
+
+        public Transaction(Document document, string name = null)
+        {
+            _document = document;
+            Name = name;
+        }
+
+        public string Name { get; private set; }
+
+        public TransactionStatus Start() => Start(Name);
+
+        public TransactionStatus Start(string name)
+        {
+            if (_status == TransactionStatus.Started)
+                throw new InvalidOperationException("The transaction has already been started.");
+            Name = name;
+            _document.IsModifiable = true;
+            return _status = TransactionStatus.Started;
+        }
+
+        public TransactionStatus Commit() => End(TransactionStatus.Committed);
+
+        public TransactionStatus RollBack() => End(TransactionStatus.RolledBack);
+
+        public TransactionStatus GetStatus() => _status;
+
+        private TransactionStatus End(TransactionStatus status)
+        {
+            if (_status != TransactionStatus.Started)
+                throw new InvalidOperationException("The transaction has not been started.");
+            _document.IsModifiable = false;
+            return _status = status;
+        }
+
+        public void Dispose()
+        {
+            if (_status == TransactionStatus.Started)
+                RollBack();
+        }
+    }
+
+    public class SubTransaction : IDisposable
+    {
+        private TransactionStatus _status = TransactionStatus.Uninitialized;
+
+        public SubTransaction(Document document) { }
+
+        public TransactionStatus Start() => _status = TransactionStatus.Started;
+        public TransactionStatus Commit() => _status = TransactionStatus.Committed;
+        public TransactionStatus RollBack() => _status = TransactionStatus.RolledBack;
+        public TransactionStatus GetStatus() => _status;
+        public void Dispose() { }
+    }
+}

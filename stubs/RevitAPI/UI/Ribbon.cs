@@ -1,0 +1,133 @@
+// Stand-in for the host's API (Autodesk.Revit.UI): ribbon panels and their buttons. A panel records
+// the items added to it, so a host example can list them.
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Media;
+
+namespace Autodesk.Revit.UI
+{
+    public enum ContextualHelpType { Url, ChmFile, ContextId }
+
+    public class ContextualHelp
+    {
+        public ContextualHelp(ContextualHelpType helpType, string helpPath)
+        {
+            HelpType = helpType;
+            HelpPath = helpPath;
+        }
+
+        public ContextualHelpType HelpType { get; }
+        public string HelpPath { get; }
+    }
+
+    public abstract class RibbonItemData
+    {
+        private ContextualHelp _help;
+
+        protected RibbonItemData(string name) { Name = name; }
+
+        public string Name { get; }
+        public string Text { get; set; }
+        public string ToolTip { get; set; }
+        public string LongDescription { get; set; }
+        public ImageSource ToolTipImage { get; set; }
+
+        public void SetContextualHelp(ContextualHelp help) => _help = help;
+        public ContextualHelp GetContextualHelp() => _help;
+    }
+
+    public class PushButtonData : RibbonItemData
+    {
+        public PushButtonData(string name, string text, string assemblyName, string className) : base(name)
+        {
+            Text = text;
+            AssemblyName = assemblyName;
+            ClassName = className;
+        }
+
+        public string AssemblyName { get; set; }
+        public string ClassName { get; set; }
+        public ImageSource Image { get; set; }
+        public ImageSource LargeImage { get; set; }
+    }
+
+    public class RibbonItem
+    {
+        internal RibbonItem(RibbonItemData data)
+        {
+            Name = data.Name;
+            ItemText = data.Text;
+            ToolTip = data.ToolTip;
+            LongDescription = data.LongDescription;
+            ToolTipImage = data.ToolTipImage;
+        }
+
+        public string Name { get; }
+        public string ItemText { get; set; }
+        public string ToolTip { get; set; }
+        public string LongDescription { get; set; }
+        public ImageSource ToolTipImage { get; set; }
+        public bool Visible { get; set; } = true;
+        public bool Enabled { get; set; } = true;
+    }
+
+    public class RibbonButton : RibbonItem
+    {
+        internal RibbonButton(PushButtonData data) : base(data)
+        {
+            Image = data.Image;
+            LargeImage = data.LargeImage;
+        }
+
+        public ImageSource Image { get; set; }
+        public ImageSource LargeImage { get; set; }
+    }
+
+    /// <summary>A button that runs the command class ClassName of the assembly AssemblyName.</summary>
+    public class PushButton : RibbonButton
+    {
+        internal PushButton(PushButtonData data) : base(data)
+        {
+            AssemblyName = data.AssemblyName;
+            ClassName = data.ClassName;
+        }
+
+        public string AssemblyName { get; }
+        public string ClassName { get; }
+    }
+
+    public class RibbonPanel
+    {
+        private readonly List<RibbonItem> _items = new List<RibbonItem>();
+
+        internal RibbonPanel(string tabName, string name)
+        {
+            TabName = tabName;
+            Name = name;
+        }
+
+        public string Name { get; }
+        public string TabName { get; }
+        /// <summary>Stand-in only: separators and slide-outs added between the items.</summary>
+        public int Separators { get; private set; }
+        public int SlideOuts { get; private set; }
+
+        public RibbonItem AddItem(RibbonItemData itemData)
+        {
+            var item = itemData is PushButtonData push ? new PushButton(push) : new RibbonItem(itemData);
+            _items.Add(item);
+            return item;
+        }
+
+        public IList<RibbonItem> AddStackedItems(RibbonItemData item1, RibbonItemData item2) => new[] { item1, item2 }.Select(AddItem).ToList();
+
+        public IList<RibbonItem> AddStackedItems(RibbonItemData item1, RibbonItemData item2, RibbonItemData item3) =>
+            new[] { item1, item2, item3 }.Select(AddItem).ToList();
+
+        public void AddSeparator() => Separators++;
+
+        public void AddSlideOut() => SlideOuts++;
+
+        public IList<RibbonItem> GetItems() => _items.ToList();
+    }
+}

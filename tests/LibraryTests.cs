@@ -1,0 +1,227 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using DalsaNo.CommonControls.UI.DialogService.RevitTaskDialog;
+using DalsaNo.CommonControls.UI.Progress;
+using DalsaNo.CommonControls.UI.ReportService;
+using DalsaNo.CommonControls.UI.ReportViews;
+using DalsaNo.ElementExtentions;
+using DalsaNo.Revit.SmartBrowser;
+using DalsaNo.Revit.SmartBrowser.XMLDataClases;
+using DalsaNo.SmartBrowser.DAL.LibraryReaders.Repositories;
+using DalsaNo.SmartBrowser.DAL.LibraryReaders.RfaFilesReader;
+using DalsaNo.SmartBrowser.Models;
+using DalsaNo.SmartBrowser.Models.BrowserSettings;
+using DalsaNo.SmartBrowser.Models.FamilyLibrary;
+using DalsaNo.SmartBrowser.Mui;
+using Xunit;
+using RevitApp = Autodesk.Revit.ApplicationServices.Application;
+
+namespace DalsaNo.Tests
+{
+    public class LibraryTests : IDisposable
+    {
+        private readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "lib-" + Guid.NewGuid().ToString("N"))).FullName;
+        private readonly UIApplication _uiApp = new UIApplication(new RevitApp());
+
+        public void Dispose() => Directory.Delete(_dir, true);
+
+        private class ReportRecorder : IReportService
+        {
+            public List<SimpleReportItemViewModel> Items;
+            public void ShowExportReportView(List<SimpleReportItemViewModel> exportMessages, Dictionary<string, string> parameters) => Items = exportMessages;
+        }
+
+        private string File_(string name) => Path.Combine(_dir, name);
+
+        private static Document FamilyDoc(string title, params string[] types)
+        {
+            var doc = new Document(title, true);
+            doc.OwnerFamily.FamilyCategory = doc.AddCategory("Generic Models", -2000151);
+            foreach (var t in types)
+                doc.FamilyManager.NewType(t);
+            return doc;
+        }
+
+        private (RfaReaderResult, ReportRecorder) Synchronize(FamiliesXmlLibrary library)
+        {
+            new FamiliesXmlLibraryRepository(File_("library.xml")).Save(library);
+            File.SetLastWriteTime(File_("library.xml"), new DateTime(2001, 1, 1));
+            var report = new ReportRecorder();
+            var args = new RfaReaderArgs
+            {
+                LibLocation = new LibraryLocation { LibraryFile = File_("library.xml"), FamiliesLocations = { _dir }, ExtraFilesLocations = { File_("previews") } },
+                Config = new LibraryConfig(),
+                FamiliesDir = _dir,
+                ExtraFilesDirectory = File_("previews"),
+                XmlInfo = new XmlInformation { DateCreated = DateTime.Now.AddYears(-1) },
+            };
+            var synchronizer = new RfaFamilySynchronizer(new DocumentContainer(_uiApp), new Dialog(), new ProgressDialogService(),
+                new FamiliesXmlLibraryRepositoryFactory(), new LibraryManager(), report);
+            return (synchronizer.Provide(args), report);
+        }
+
+        [Fact]
+        public void Synchronize_DropsMissingUpdatesChangedReadsSystemTypesAndReports()
+        {
+            Directory.CreateDirectory(File_("previews"));
+            FamilyDoc("Door", "Single", "Double").SaveAs(File_("Door.rfa"));
+            FamilyDoc("Chair", "Oak").SaveAs(File_("Chair.rfa"));
+            File.WriteAllText(File_("previews/Chair.png"), "");
+            File.WriteAllText(File_("previews/Gone.png"), "");
+            var project = new Document("Project");
+            project.AddElement(new WallType { Name = "Wall 200" });
+            project.AddElement(new ViewDrafting { Name = "Detail 1" });
+            project.SaveAs(File_("Project.rvt"));
+
+            var (result, report) = Synchronize(new FamiliesXmlLibrary
+            {
+                Family =
+                {
+                    new oFamily { FamilyName = "Door", Path = File_("Door.rfa"), DateModified = "2000-01-01T00:00:00" },
+                    new oFamily { FamilyName = "Chair", Path = File_("Chair.rfa"), PNGPath = File_("previews/Chair.png"), Types = { new oType { Name = "Old" } },
+                        DateModified = File.GetLastWriteTime(File_("Chair.rfa")).ToString("s") },
+                    new oFamily { FamilyName = "Gone", Path = File_("Gone.rfa"), PNGPath = File_("previews/Gone.png") },
+                    new oFamily { FamilyName = "Wall old", SystemFamily = true, Path = File_("Project.rvt"), FilePath = File_("Project.rvt"), DateModified = "2000-01-01T00:00:00" },
+                }
+            });
+
+            Assert.Equal(ReadStatus.Success, result.State);
+            var saved = new FamiliesXmlLibraryRepository(File_("library.xml")).Load().Family;
+            Assert.Equal(new[] { "Door", "Chair", "Wall 200", "Detail 1" }, saved.Select(f => f.FamilyName));
+            Assert.False(File.Exists(File_("previews/Gone.png")));
+            Assert.Equal(new[] { "Single", "Double" }, saved[0].Types.Select(t => t.Name));
+            Assert.True(File.Exists(saved[0].PNGPath));
+            Assert.Equal("Old", saved[1].Types.Single().Name);
+            Assert.Equal("Views", saved[3].Category);
+            Assert.All(saved.Skip(2), f => Assert.Equal(File_("Project.rvt"), f.FilePath));
+
+            var counts = report.Items.GroupBy(i => i.Group).ToDictionary(g => g.Key, g => g.Count());
+            Assert.Equal(4, counts[SmartBrowserMui.GetString("messageElementsinLibrary")]);
+            Assert.Equal(1, counts[SmartBrowserMui.GetString("messageRemovedNonexistentFamiliesfromLibrary")]);
+            Assert.Equal(1, counts[SmartBrowserMui.GetString("messageModifiedFamiliesinLibrary")]);
+        }
+
+        [Fact]
+        public void Synchronize_EmptyLibrary_StaysFailedAndIsNotSaved()
+        {
+            var (result, report) = Synchronize(new FamiliesXmlLibrary());
+
+            Assert.Equal(ReadStatus.Failed, result.State);
+            Assert.Equal(new DateTime(2001, 1, 1), File.GetLastWriteTime(File_("library.xml")));
+            Assert.Null(report.Items);
+        }
+
+        /// <summary>
+        /// A family with used and unused items of each kind: the used ones are referenced by a
+        /// filled region, an extrusion, a category and a placed nested family (Leg), whose own
+        /// document uses the subcategory "Hardware".
+        /// </summary>
+        private Document PurgeSample()
+        {
+            var leg = FamilyDoc("Leg", "Leg 1");
+            var hardware = leg.AddCategory("Hardware", 0, CategoryType.Model, leg.OwnerFamily.FamilyCategory);
+            leg.AddElement(new Element { Name = "Screw" }).AddParameter("Subcategory", StorageType.ElementId, hardware.Id, BuiltInParameter.FAMILY_ELEM_SUBCATEGORY);
+            leg.SaveAs(File_("Leg.rfa"));
+            FamilyDoc("Knob", "Knob 1").SaveAs(File_("Knob.rfa"));
+
+            var doc = FamilyDoc("Table");
+            var generic = doc.OwnerFamily.FamilyCategory;
+            var materials = doc.AddCategory("Materials", (long)BuiltInCategory.OST_Materials);
+            var dash = doc.AddElement(new LinePatternElement { Name = "Dash" });
+            doc.AddElement(new LinePatternElement { Name = "Dot" });
+            doc.AddCategory("Legs", 0, CategoryType.Model, generic).SetLinePatternId(dash.Id, GraphicsStyleType.Projection);
+            doc.AddCategory("Hardware", 0, CategoryType.Model, generic);
+            doc.AddCategory("Spare", 0, CategoryType.Model, generic);
+            var solid = doc.AddElement(new FillPatternElement { Name = "Solid" });
+            doc.AddElement(new FillPatternElement { Name = "Hatch" });
+            var asset = doc.AddElement(new AppearanceAssetElement { Name = "Oak look" });
+            doc.AddElement(new AppearanceAssetElement { Name = "Steel look" });
+            var oak = doc.AddElement(new Material { Name = "Oak", Category = materials, AppearanceAssetId = asset.Id });
+            doc.AddElement(new Material { Name = "Steel", Category = materials });
+            var regionType = doc.AddElement(new FilledRegionType { Name = "Region" });
+            regionType.AddParameter("Fill", StorageType.ElementId, solid.Id, BuiltInParameter.FILL_PATTERN_ID_PARAM);
+            doc.AddElement(new FilledRegion()).ChangeTypeId(regionType.Id);
+            var extrusion = doc.AddElement(new Element { Name = "Top" });
+            extrusion.AddParameter("Subcategory", StorageType.ElementId, doc.Settings.Categories.get_Item("Generic Models").SubCategories.get_Item("Legs").Id, BuiltInParameter.FAMILY_ELEM_SUBCATEGORY);
+            extrusion.AddParameter("Material", StorageType.ElementId, oak.Id, BuiltInParameter.MATERIAL_ID_PARAM);
+            doc.LoadFamily(File_("Leg.rfa"), out Family legFamily);
+            doc.LoadFamily(File_("Knob.rfa"), out _);
+            doc.AddElement(new FamilyInstance()).ChangeTypeId(legFamily.GetFamilySymbolIds().Single());
+            return doc;
+        }
+
+        private static string[] Names(Document doc, Type type) =>
+            new FilteredElementCollector(doc).OfClass(type).Select(e => e.Name).OrderBy(n => n).ToArray();
+
+        [Fact]
+        public void CleanFamily_UnusedOnly_KeepsUsedItemsAndRemovesTheRest()
+        {
+            var doc = PurgeSample();
+
+            new FamilyCleaner().CleanFamily(_uiApp, doc, null, new PurgeSettingsXML(), true);
+
+            Assert.Equal(new[] { "Dash" }, Names(doc, typeof(LinePatternElement)));
+            Assert.Equal(new[] { "Solid" }, Names(doc, typeof(FillPatternElement)));
+            Assert.Equal(new[] { "Oak" }, Names(doc, typeof(Material)));
+            Assert.Equal(new[] { "Oak look" }, Names(doc, typeof(AppearanceAssetElement)));
+            Assert.Equal(new[] { "Leg 1" }, Names(doc, typeof(FamilySymbol)));
+            Assert.DoesNotContain("Knob", Names(doc, typeof(Family)));
+            Assert.Equal(new[] { "Hardware", "Legs" }, doc.Settings.Categories.get_Item("Generic Models").SubCategories.Select(c => c.Name).OrderBy(n => n));
+        }
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void CleanFamily_GivenPath_WritesPurgedFamilyBackAndDeletesOrKeepsOld(bool deleteBackup)
+        {
+            var doc = FamilyDoc("Box");
+            doc.AddElement(new FillPatternElement { Name = "Hatch" });
+            doc.SaveAs(File_("Box.rfa"));
+
+            new FamilyCleaner().CleanFamily(_uiApp, null, File_("Box.rfa"), new PurgeSettingsXML(), deleteBackup);
+
+            Assert.Empty(Names(Document.Load(File_("Box.rfa")), typeof(FillPatternElement)));
+            Assert.False(File.Exists(File_("Box_sa.rfa")));
+            Assert.Equal(!deleteBackup, File.Exists(File_("Box (1).rfa")));
+            if (!deleteBackup)
+                Assert.Equal(new[] { "Hatch" }, Names(Document.Load(File_("Box (1).rfa")), typeof(FillPatternElement)));
+        }
+
+        [Fact]
+        public void CleanFamily_ProjectDocument_IsRefusedWithMessage()
+        {
+            var project = new Document("Project");
+            project.AddElement(new FillPatternElement { Name = "Hatch" });
+            var shown = new List<string>();
+            // The refusal is a modal message box: a timer on this thread records and closes it.
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    shown.Add(form.Text);
+                    form.Close();
+                }
+            };
+            timer.Start();
+
+            new FamilyCleaner().CleanFamily(_uiApp, project, null, new PurgeSettingsXML(), true);
+            timer.Dispose();
+
+            Assert.NotEmpty(shown);
+            Assert.Single(Names(project, typeof(FillPatternElement)));
+        }
+
+        [Fact]
+        public void CheckLicence_IsRefused()
+        {
+            Assert.NotNull(CurrentComponent.Component);
+            Assert.False(CurrentPackage.CheckLicence());
+        }
+    }
+}
