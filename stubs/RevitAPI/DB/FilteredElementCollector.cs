@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public class FilteredElementCollector : IEnumerable<Element>
+    public class FilteredElementCollector : IEnumerable<Element>, IDisposable
     {
         private IEnumerable<Element> _elements;
 
@@ -45,6 +45,8 @@ namespace Autodesk.Revit.DB
         public Element FirstElement() => _elements.FirstOrDefault();
 
         public int GetElementCount() => _elements.Count();
+
+        public void Dispose() { }
 
         public IEnumerator<Element> GetEnumerator() => _elements.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();

@@ -24,9 +24,12 @@ namespace Autodesk.Revit.UI
         void SetupDockablePane(DockablePaneProviderData data);
     }
 
+    /// <summary>The pane's content is kept in a field of type object, so this type also loads where WPF is missing (Mono).</summary>
     public class DockablePaneProviderData
     {
-        public FrameworkElement FrameworkElement { get; set; }
+        private object _frameworkElement;
+
+        public FrameworkElement FrameworkElement { get => (FrameworkElement)_frameworkElement; set => _frameworkElement = value; }
         public bool VisibleByDefault { get; set; } = true;
         public DockablePaneState InitialState { get; set; } = new DockablePaneState();
     }

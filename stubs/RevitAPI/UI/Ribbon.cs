@@ -1,5 +1,6 @@
 // Stand-in for the host's API (Autodesk.Revit.UI): ribbon panels and their buttons. A panel records
-// the items added to it, so a host example can list them.
+// the items added to it, so a host example can list them. Images are kept in fields of type object,
+// so these types also load where WPF is missing (Mono).
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media;
@@ -30,7 +31,8 @@ namespace Autodesk.Revit.UI
         public string Text { get; set; }
         public string ToolTip { get; set; }
         public string LongDescription { get; set; }
-        public ImageSource ToolTipImage { get; set; }
+        internal object ToolTipImageField;
+        public ImageSource ToolTipImage { get => (ImageSource)ToolTipImageField; set => ToolTipImageField = value; }
 
         public void SetContextualHelp(ContextualHelp help) => _help = help;
         public ContextualHelp GetContextualHelp() => _help;
@@ -47,8 +49,10 @@ namespace Autodesk.Revit.UI
 
         public string AssemblyName { get; set; }
         public string ClassName { get; set; }
-        public ImageSource Image { get; set; }
-        public ImageSource LargeImage { get; set; }
+        internal object ImageField;
+        internal object LargeImageField;
+        public ImageSource Image { get => (ImageSource)ImageField; set => ImageField = value; }
+        public ImageSource LargeImage { get => (ImageSource)LargeImageField; set => LargeImageField = value; }
     }
 
     public class RibbonItem
@@ -59,28 +63,33 @@ namespace Autodesk.Revit.UI
             ItemText = data.Text;
             ToolTip = data.ToolTip;
             LongDescription = data.LongDescription;
-            ToolTipImage = data.ToolTipImage;
+            _toolTipImage = data.ToolTipImageField;
         }
+
+        private object _toolTipImage;
 
         public string Name { get; }
         public string ItemText { get; set; }
         public string ToolTip { get; set; }
         public string LongDescription { get; set; }
-        public ImageSource ToolTipImage { get; set; }
+        public ImageSource ToolTipImage { get => (ImageSource)_toolTipImage; set => _toolTipImage = value; }
         public bool Visible { get; set; } = true;
         public bool Enabled { get; set; } = true;
     }
 
     public class RibbonButton : RibbonItem
     {
+        private object _image;
+        private object _largeImage;
+
         internal RibbonButton(PushButtonData data) : base(data)
         {
-            Image = data.Image;
-            LargeImage = data.LargeImage;
+            _image = data.ImageField;
+            _largeImage = data.LargeImageField;
         }
 
-        public ImageSource Image { get; set; }
-        public ImageSource LargeImage { get; set; }
+        public ImageSource Image { get => (ImageSource)_image; set => _image = value; }
+        public ImageSource LargeImage { get => (ImageSource)_largeImage; set => _largeImage = value; }
     }
 
     /// <summary>A button that runs the command class ClassName of the assembly AssemblyName.</summary>

@@ -12,6 +12,7 @@ using DalsaNo.Utilities;
 using Autodesk.Revit.DB;
 using Prism.Events;
 using System.Collections.Generic;
+using AppDomainUtils = DalsaNo.Utilities.AppDomainUtils;
 using System.Linq;
 
 namespace DalsaNo.BimTreeCore.Persistance.SmartSelect

@@ -10,6 +10,7 @@ using DalsaNo.Repository.Repositories.Interfaces;
 using DalsaNo.Utilities;
 using Autodesk.Revit.DB;
 using System.Collections.Generic;
+using AppDomainUtils = DalsaNo.Utilities.AppDomainUtils;
 
 namespace DalsaNo.BimTreeCore.Persistance.SmartSelect
 {

@@ -30,7 +30,8 @@ namespace DalsaNo.BimTreeCore.ViewModels.ModelPropertiesViewModels {
     private IFactory<object,IParamInfo> _columnFactory = null;
 
     private ObservableCollectionWithItemChangeEvent<BimElementDisplayModel> _elements;
-    // The WPF-typed state is kept in object fields, so the model also loads where WPF is missing.
+    // The WPF-typed state is kept in object fields, and the column factory (of DataGridColumn) is
+    // taken as a factory of object, so the model also runs where WPF is missing.
     private object _selectedCells = null;
     private object _parentView;
     public ModelPropertiesView ParentView { get => (ModelPropertiesView)_parentView; set => _parentView = value; }
@@ -70,7 +71,7 @@ namespace DalsaNo.BimTreeCore.ViewModels.ModelPropertiesViewModels {
       DocumentContainer docH, 
       IExecutor<System.Action> taskExecutor, 
       IEventAggregator eventAggregator, 
-      IFactory<DataGridColumn, IParamInfo> columnFactory) {
+      IFactory<object, IParamInfo> columnFactory) {
 
       _docH = docH;
       _taskExecutor = taskExecutor;

@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using DalsaNo.BimCore.Models.BimElement;
+using DalsaNo.BimCore.Services.CategoryProviders;
+using DalsaNo.BimTreeCore.Models.Categories;
+using DalsaNo.BimTreeCore.Persistance;
+using DalsaNo.BimTreeCore.Persistance.SmartSelect;
+using DalsaNo.BimTreeCore.Services.CategoryProviders;
+using DalsaNo.BimTreeCore.Services.InitialElementsAndCategoryProviders;
+using DalsaNo.BimTreeCore.UI.Events;
+using DalsaNo.BimTreeCore.ViewModels.ModelPropertiesViewModels;
+using DalsaNo.CommonControls.UI.RepositoriesUI.RepositoryManager.Events;
+using DalsaNo.ElementExtentions;
+using Prism.Events;
+using Xunit;
+
+namespace DalsaNo.Tests
+{
+    public class BimTreeTests
+    {
+        private readonly Document _doc = new Document();
+        private readonly DocumentContainer _docH;
+        private readonly Element _wall, _door, _dimension;
+
+        public BimTreeTests()
+        {
+            // Settings folders go to a temporary application data folder (Mono reads XDG_CONFIG_HOME).
+            var settings = Path.Combine(Path.GetTempPath(), "dalsano-bimtree-tests");
+            if (Directory.Exists(settings))
+                Directory.Delete(settings, true);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", settings);
+            var walls = _doc.AddCategory("Walls", (long)BuiltInCategory.OST_Walls);
+            var doors = _doc.AddCategory("Doors", (long)BuiltInCategory.OST_Doors);
+            var dimensions = _doc.AddCategory("Dimensions", (long)BuiltInCategory.OST_Dimensions, CategoryType.Annotation);
+            _doc.AddCategory("Analytical Nodes", (long)BuiltInCategory.OST_AnalyticalNodes, CategoryType.AnalyticalModel);
+            _wall = _doc.AddElement(new Element { Name = "Wall 1", Category = walls });
+            _doc.AddElement(new Element { Name = "Wall 2", Category = walls });
+            _doc.AddElement(new ElementType { Name = "Wall type", Category = walls });
+            _door = _doc.AddElement(new Element { Name = "Door", Category = doors });
+            _dimension = _doc.AddElement(new Element { Name = "Dimension", Category = dimensions });
+            _doc.AddElement(new Element { Name = "Node", Category = Category.GetCategory(_doc, BuiltInCategory.OST_AnalyticalNodes) });
+            _docH = new DocumentContainer(new UIApplication(new Autodesk.Revit.ApplicationServices.Application()) { ActiveUIDocument = new UIDocument(_doc) });
+        }
+
+        // A list, as xunit under Mono compares enum arrays wrongly.
+        private static List<BuiltInCategory> Bics(params BuiltInCategory[] categories) => categories.ToList();
+
+        private CategoriesVMProvider Categories() => new CategoriesVMProvider(_docH, new CategoriesByModelElementsProvider(_docH));
+
+        [Fact]
+        public void CategoriesAreSortedCountedAndSelectedAllOrOne()
+        {
+            var categories = Categories().Provide().ToList();
+            Assert.Equal(new[] { "Analytical Nodes", "Dimensions", "Doors", "Walls" }, categories.Select(c => c.Name));
+            var walls = categories[3];
+            _ = walls.ElementsCount;
+            Assert.True(SpinWait.SpinUntil(() => walls.CountIsValid, 5000));
+            Assert.Equal(2, walls.ElementsCount);
+
+            var group = new CategoriesSelectionViewModel(categories);
+            group.AllSelected = true;
+            Assert.All(categories, c => Assert.True(c.IsSelected));
+            categories[1].IsSelected = false;
+            Assert.False(group.AllSelected);
+            categories[1].IsSelected = true;
+            Assert.True(group.AllSelected);
+
+            var single = new CategoriesSelectionViewModel(Categories().Provide().ToList()) { OnlyOneCategory = true };
+            single.AvailableCategories[2].IsSelected = true;
+            single.AvailableCategories[3].IsSelected = true;
+            Assert.Equal(Bics(BuiltInCategory.OST_Walls), single.SelectedBuildInCategories);
+        }
+
+        [Fact]
+        public void PreselectedIdsAreSelectedAndGroupsSplitByCategoryType()
+        {
+            var ids = new List<int> { (int)BuiltInCategory.OST_Walls, (int)BuiltInCategory.OST_Doors, (int)BuiltInCategory.OST_Dimensions };
+            var simple = new CategoriesSelectionSimpleViewModel(_docH, Categories(), ids);
+            simple.ViewLoaded();
+            Assert.Equal(Bics(BuiltInCategory.OST_Dimensions, BuiltInCategory.OST_Doors, BuiltInCategory.OST_Walls), simple.SelectedCategories);
+            Assert.False(simple.AllSelected);
+            var one = new CategoriesSelectionSimpleViewModel(_docH, Categories(), ids, true);
+            one.ViewLoaded();
+            Assert.Equal(Bics(BuiltInCategory.OST_Walls), one.SelectedCategories);
+
+            var grouped = new CategoriesSelectionWithGroupingViewModel(_docH, Categories(), ids, Categories().Provide().ToList());
+            grouped.ViewLoaded();
+            Assert.Equal(new[] { "Doors", "Walls" }, grouped.ModelCategories.AvailableCategories.Select(c => c.Name));
+            Assert.Equal("Dimensions", grouped.AnnotationCategories.AvailableCategories.Single().Name);
+            Assert.Equal("Analytical Nodes", grouped.AnalyticalModelCategories.AvailableCategories.Single().Name);
+            Assert.Equal(Bics(BuiltInCategory.OST_Doors, BuiltInCategory.OST_Walls, BuiltInCategory.OST_Dimensions), grouped.SelectedBuiltInCategories);
+        }
+
+        [Fact]
+        public void SettingsRepositoriesWriteTheDefaultAndKeepASavedChange()
+        {
+            var walls = new List<BuiltInCategory> { BuiltInCategory.OST_Walls };
+            var events = new EventAggregator();
+            var manager = new BimTreeSettingRepositoryFactory(events).Construct(walls);
+            Assert.Equal("OST_Walls", Path.GetFileName(manager.Directory));
+            Assert.Contains("<ConfigurationName>Default Configuration</ConfigurationName>", File.ReadAllText(Directory.GetFiles(manager.Directory, "*.xml").Single()));
+            Assert.Equal("0EC90590-6D95-4331-9497-B92743FE3FC9", manager.CurrentConfig.GUID);
+
+            var config = manager.CurrentConfig;
+            config.ColumnParameterGuids.Add("Custom");
+            events.GetEvent<RepositorySaveEvent<BimTreeSettings>>().Publish(config);
+            var again = new BimTreeSettingRepositoryFactory(new EventAggregator()).Construct(walls);
+            Assert.Equal(3, again.CurrentConfig.ColumnParameterGuids.Count);
+            Assert.Equal("Custom", BimTreeSettings.GetCurrentConnfig(walls).ColumnParameterGuids.Last());
+
+            var several = new List<BuiltInCategory> { BuiltInCategory.OST_Walls, BuiltInCategory.OST_Doors };
+            var smart = new SmartSelectSettingRepositoryFactory(events).Construct(several);
+            Assert.Equal("MultiCategories", Path.GetFileName(smart.Directory));
+            Assert.Equal(several, SmartSelectSettings.GetCurrentConnfig(several).BuiltInCategories);
+            Assert.Equal("SYMBOL_NAME_PARAM-ElementInstance--1--1002002", smart.CurrentConfig.GroupingParameterGuids[0]);
+        }
+
+        [Fact]
+        public void ModelPropertiesShowOneRowAPublishedElement()
+        {
+            var events = new EventAggregator();
+            var model = new ModelPropertiesViewModel(_docH, null, events, null);
+            var elements = new[] { _wall, _door }.Select(e => new ElementAndDocInstance { E = e }).ToList();
+            events.GetEvent<TreeNodeSelectedEvent<IEnumerable<IBimElement>>>().Publish(elements);
+            Assert.Equal(new[] { "Wall 1", "Door" }, model.Elements.Select(r => r.Display));
+            Assert.Equal(elements[0].UID, model.Elements[0].Key);
+
+            var changed = new List<string>();
+            model.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+            model.Elements[1].RaiseValueChanged();
+            Assert.Equal(new[] { "Elements" }, changed);
+        }
+
+        [Fact]
+        public void SelectionGivesItsValidElementsAndTheirCategories()
+        {
+            var type = new FilteredElementCollector(_doc).WhereElementIsElementType().FirstElement();
+            _docH.ActiveUiDocument.Selection.SetElementIds(new List<ElementId> { _dimension.Id, type.Id, _wall.Id });
+            var selected = new FromSelectionOrPromptToSelectWithGrouping().Provide(_docH);
+            Assert.Equal(new[] { _dimension.Id, _wall.Id }, selected.Elements.Select(e => e.E.Id));
+            Assert.Equal(Bics(BuiltInCategory.OST_Dimensions, BuiltInCategory.OST_Walls), selected.Categories);
+
+            var all = new FromSelectionWithGrouping().Provide(_docH);
+            Assert.Equal(Bics(BuiltInCategory.OST_Walls, BuiltInCategory.OST_Doors), all.Categories);
+            Assert.Equal(new[] { "Analytical Nodes", "Dimensions", "Doors", "Walls" }, all.AvailableCategories.Select(c => c.Name));
+        }
+    }
+}
