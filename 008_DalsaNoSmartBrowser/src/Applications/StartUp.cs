@@ -7,17 +7,12 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Events;
 
-using DalsaNo.Common.Event;
-using DalsaNo.CommonControls.UI.InputForms;
-using DalsaNo.CommonControls.WPF.Wizard;
 using DalsaNo.Revit.SmartBrowser;
-using DalsaNo.Repository.Abstractions;
 using DalsaNo.SmartBrowser.UI;
 using DalsaNo.Utilities;
 
 using DalsaNo.SmartBrowser.Common;
 using DalsaNo.SmartBrowser.Menu;
-using DalsaNo.Common.Dialog;
 
 namespace DalsaNo.SmartBrowser.Applications
 {

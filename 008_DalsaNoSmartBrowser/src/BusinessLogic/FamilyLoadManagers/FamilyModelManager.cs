@@ -17,7 +17,6 @@ using DalsaNo.Utilities.WebUtils;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DalsaNo.Revit.SmartBrowser.ParameterUtils;
 
 namespace DalsaNo.SmartBrowser.BusinessLogic.FamilyLoadManagers
 {

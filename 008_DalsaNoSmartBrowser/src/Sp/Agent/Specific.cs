@@ -1,13 +1,8 @@
 using System;
 using System.Runtime.CompilerServices;
 using Ac.Products;
-using Ac.Products.Encryption;
-using Ac.Products.EncryptionAssistant;
-using Ac.Products.Info;
 using Sp.Agent;
-using Sp.Agent.Logging;
 using Sp.Agent.Permutation205Cf;
-using Sp.Agent.Security.Permutation205Cf;
 
 namespace Sp.Agent
 {
