@@ -23,15 +23,21 @@ using RevitApp = Autodesk.Revit.ApplicationServices.Application;
 
 namespace DalsaNo.Tests
 {
-    /// <summary>The add-in's start writes the component's information into the app domain, which other tests read: these run alone, after them.</summary>
-    [CollectionDefinition(nameof(AddInTests), DisableParallelization = true)]
-    [Collection(nameof(AddInTests))]
     public class AddInTests : IDisposable
     {
+        /// <summary>The start writes the component's information into the app domain, which other tests read: each test puts it back.</summary>
+        private static readonly string[] AppDomainKeys = { "PelreLiaRevitBidExtentionsD80.ComponentName", "PelreLiaRevitBidExtentionsD80.ComponentDisplayName",
+            "PelreLiaRevitBidExtentionsD80.DisplayVersion", "PelreLiaRevitBidExtentionsD80.LibraryPath", ConfigAppDomain.DesiredLanguageDomainKey, "SmartBrowserHelpUrl" };
+        private readonly object[] _appDomainValues = AppDomainKeys.Select(AppDomain.CurrentDomain.GetData).ToArray();
         private readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "addin-" + Guid.NewGuid().ToString("N"))).FullName;
         private readonly UIApplication _uiApp = new UIApplication(new RevitApp());
 
-        public void Dispose() => Directory.Delete(_dir, true);
+        public void Dispose()
+        {
+            for (int i = 0; i < AppDomainKeys.Length; i++)
+                AppDomain.CurrentDomain.SetData(AppDomainKeys[i], _appDomainValues[i]);
+            Directory.Delete(_dir, true);
+        }
 
         private string File_(string name) => Path.Combine(_dir, name);
 
