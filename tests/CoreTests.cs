@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Autodesk.Revit.DB;
+using DalsaNo.BimCore.Comparers;
 using DalsaNo.BimCore.Enums;
 using DalsaNo.BimCore.Filtering;
 using DalsaNo.BimCore.Models.BimElement;
@@ -214,6 +215,18 @@ namespace DalsaNo.Tests
             var instance = doc.AddElement(new FamilyInstance());
             doc.AddElement(new Element());
             Assert.Equal(new Element[] { instance }, new ElementsProviderOfType(typeof(Instance)).Provide(doc));
+        }
+
+        [Fact]
+        public void ComparersMatchElementsByUidAndParamInfosByTheirUid()
+        {
+            var e = NewElement("U");
+            var elements = new IBimElement[] { new ElementAndDocInstance { E = e }, new ElementAndDocInstance { E = e }, new ElementAndDocInstance { E = NewElement("V") } };
+            Assert.Equal(2, elements.Distinct(new IBimElementComparer()).Count());
+            Assert.True(new IBimElementComparer().Equals(null, null));
+
+            var infos = new[] { new ParamInfo("a", "Width"), new ParamInfo("a", "Breite"), new ParamInfo("b", "Width") };
+            Assert.Equal(new[] { "Width", "Width" }, infos.Distinct(new ParamInfoComaparer()).Select(p => p.Name));
         }
     }
 }

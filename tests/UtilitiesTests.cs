@@ -1,7 +1,10 @@
 using System;
 using Autodesk.Revit.DB;
 using DalsaNo.ElementExtentions.StorageClasses;
+using Autodesk.Revit.DB.Mechanical;
 using DalsaNo.Geometry;
+using DalsaNo.Revit.Extentions.Forms;
+using DalsaNo.Revit.Extentions.InsertElements.VirtualGrid;
 using DalsaNo.Utilities.AppDomainUtils;
 using Xunit;
 
@@ -79,6 +82,41 @@ namespace DalsaNo.Tests
             Assert.Equal(2166136261u, HashUtils.ComputeStringHash(""));
             Assert.Equal(0xE40C292Cu, HashUtils.ComputeStringHash("a"));
             Assert.NotEqual(HashUtils.ComputeStringHash("ab"), HashUtils.ComputeStringHash("ba"));
+        }
+    }
+
+    public class RevitExtentionsTests
+    {
+        [Fact]
+        public void WarningSwallowerRollsBackUnresolvableFailuresAndTypesThatCannotBeMade()
+        {
+            var swallower = new CantReplaceWarningSwallower();
+            var other = new FailureMessageAccessor(new FailureDefinitionId(Guid.NewGuid()));
+            Assert.Equal(FailureProcessingResult.Continue, swallower.PreprocessFailures(new FailuresAccessor(new[] { other })));
+
+            var cannotMakeType = new FailureMessageAccessor(BuiltInFailures.FamilyFailures.CannotMakeTypeCB);
+            Assert.Equal(FailureProcessingResult.ProceedWithRollBack, swallower.PreprocessFailures(new FailuresAccessor(new[] { other, cannotMakeType })));
+
+            other.AttemptedResolutions.AddRange(new[] { FailureResolutionType.Default, FailureResolutionType.DeleteElements, FailureResolutionType.SkipElements });
+            Assert.Equal(FailureProcessingResult.ProceedWithRollBack, swallower.PreprocessFailures(new FailuresAccessor(new[] { other })));
+        }
+
+        [Fact]
+        public void VirtualGridGroupHoldsTheSpacesInstancesOfTheGroupId()
+        {
+            var doc = new Document();
+            Space space = doc.AddElement(new Space()), otherSpace = doc.AddElement(new Space());
+            FamilyInstance Placed(Space s, string group)
+            {
+                var fi = doc.AddElement(new FamilyInstance { SpaceId = s.Id });
+                fi.AddParameter("GroupID", StorageType.String, group);
+                return fi;
+            }
+            var inGroup = Placed(space, "G1");
+            Placed(space, "G2");
+            Placed(otherSpace, "G1");
+
+            Assert.Equal(new[] { inGroup }, new VirtualGridGroupingManager().GetGroupElementsVG(space, "G1"));
         }
     }
 }
