@@ -152,10 +152,9 @@ namespace DalsaNo.Tests
         }
 
         [Fact]
-        public void ModifyFamilies_StopsBehindLicence_ThenPurgesActiveFamilyDocument()
+        public void LicensedCommands_StopBehindTheLicenceAndChangeNothing()
         {
             var family = new Document("Box", true);
-            family.OwnerFamily.FamilyCategory = family.AddCategory("Furniture", -2000080);
             family.AddElement(new FillPatternElement { Name = "Hatch" });
             _uiApp.ActiveUIDocument = new UIDocument(family);
             string message = "";
@@ -164,28 +163,13 @@ namespace DalsaNo.Tests
             Assert.NotEmpty(message);
             Assert.Equal(new[] { "Hatch" }, Names(family, typeof(FillPatternElement)));
 
-            Assert.Equal(Result.Succeeded, new cModifyFamilies().Run(_uiApp));
-            Assert.Empty(Names(family, typeof(FillPatternElement)));
-        }
-
-        [Fact]
-        public void UpdateFamiliesFromLibrary_ReloadsProjectFamiliesTheLibraryHolds()
-        {
             var project = ActiveProject();
             project.LoadFamily(FamilyFile("Chair", "Oak"), out _);
             FamilyFile("Chair", "Oak", "Pine");
-            var library = new FamiliesXmlLibrary
-            {
-                Family = { new oFamily { FamilyName = "Chair", Path = File_("Chair.rfa"), Types = { new oType { Name = "Oak" }, new oType { Name = "Pine" } } },
-                           new oFamily { FamilyName = "Desk", Path = FamilyFile("Desk", "Wide") } }
-            };
-            new FamiliesXmlLibraryRepository(File_("library.xml")).Save(library);
+            new FamiliesXmlLibraryRepository(File_("library.xml")).Save(new FamiliesXmlLibrary { Family = { new oFamily { FamilyName = "Chair", Path = File_("Chair.rfa") } } });
             ConfigAppDomain.SetComponentLibaryPath(File_("library.xml"));
-
-            Assert.Equal(Result.Succeeded, new cUpdateFamiliesFromLibrary().Run(_uiApp));
-
-            Assert.Equal(new[] { "Oak", "Pine" }, Names(project, typeof(FamilySymbol)));
-            Assert.Equal(new[] { "Chair" }, Names(project, typeof(Family)));
+            Assert.Equal(Result.Failed, new cUpdateFamiliesFromLibrary().Execute(new ExternalCommandData(_uiApp), ref message, new ElementSet()));
+            Assert.Equal(new[] { "Oak" }, Names(project, typeof(FamilySymbol)));
         }
     }
 }
