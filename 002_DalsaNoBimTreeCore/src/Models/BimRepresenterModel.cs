@@ -8,10 +8,7 @@ using DalsaNo.BimCore.Services.ElementProviders;
 using DalsaNo.BimTreeCore.Persistance;
 using DalsaNo.BimTreeCore.UI.Events;
 using DalsaNo.BimTreeCore.ViewModels.ModelPropertiesViewModels;
-using DalsaNo.CommonControls.UI.RepositoriesUI.RepositoryManager.Events;
-using DalsaNo.CommonControls.UI.RepositoriesUI.RepositoryManager.ViewModels;
 using DalsaNo.ElementExtentions;
-using DalsaNo.Wpf.Extensions.Base;
 using Prism.Events;
 
 namespace DalsaNo.BimTreeCore.Models
@@ -22,50 +19,28 @@ namespace DalsaNo.BimTreeCore.Models
     /// (Properties). The elements are the given ones, else those of the chosen categories in all
     /// documents.
     /// </summary>
-    public class BimRepresenterModel : ViewModelBaseWithUIValidation
+    public class BimRepresenterModel : RepresenterModelBase<BimTreeSettings>
     {
-        private readonly DocumentContainer _docH;
         private readonly ElementsAndCategories _data;
         private readonly IBimTreeSettingRepositoryFactory _settingsFactory;
-        private readonly IEventAggregator _eventAggregator;
-        private RepositoryManager<BimTreeSettings> _repository;
-        private List<CategoryAndElements> _nodes;
 
         public BimRepresenterModel(DocumentContainer docH, ElementsAndCategories data,
             IBimTreeSettingRepositoryFactory settingsFactory, IEventAggregator eventAggregator, ModelPropertiesViewModel properties)
+            : base(docH, eventAggregator)
         {
-            _docH = docH;
             _data = data;
             _settingsFactory = settingsFactory;
-            _eventAggregator = eventAggregator;
             Properties = properties;
-            _eventAggregator.GetEvent<RepositorySaveInvokedEvent>().Subscribe(() => _eventAggregator.GetEvent<RepositorySaveEvent<BimTreeSettings>>().Publish(Repository?.CurrentConfig));
-            _eventAggregator.GetEvent<RepositorySaveAsInvokedEvent>().Subscribe(() => _eventAggregator.GetEvent<RepositorySaveAsEvent<BimTreeSettings>>().Publish(Repository?.CurrentConfig));
-            _eventAggregator.GetEvent<RepositoryRenameInvokedEvent>().Subscribe(() => _eventAggregator.GetEvent<RepositoryRenameEvent<BimTreeSettings>>().Publish(Repository?.CurrentConfig));
         }
 
         public ModelPropertiesViewModel Properties { get; }
-
-        public RepositoryManager<BimTreeSettings> Repository
-        {
-            get => _repository;
-            private set => SetProperty(ref _repository, value);
-        }
-
-        public List<CategoryAndElements> Nodes
-        {
-            get => _nodes;
-            private set => SetProperty(ref _nodes, value);
-        }
 
         public override void ViewLoaded()
         {
             var categories = _data.Categories?.ToList() ?? new List<BuiltInCategory>();
             var elements = _data.Elements?.Cast<IBimElement>().ToList()
                 ?? new ElementsProviderByCategories(_docH.AllDocumentsInfo, new CategoryNotTypeElementsFilterProvider(false, null)).Provide(categories).ToList();
-            Nodes = elements.GroupBy(x => x.E.Category?.Id)
-                .Select(g => new CategoryAndElements { Cat = g.First().E.Category, Elements = g.ToList() })
-                .OrderBy(n => n.Cat?.Name).ToList();
+            SetNodes(elements);
             Repository = _settingsFactory.Construct(categories);
             NodeSelected(elements);
         }
