@@ -7,9 +7,13 @@ using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using DalsaNo.Common.UI.RevitMenuItems;
+using DalsaNo.Common.Excecutors.Implementations;
 using DalsaNo.CommonControls.UI.DialogService;
 using DalsaNo.ElementExtentions;
+using DalsaNo.Revit.SmartBrowser;
+using DalsaNo.Revit.SmartBrowser.LoggerUtilities;
 using DalsaNo.SmartBrowser.Applications;
+using DalsaNo.SmartBrowser.BusinessLogic.SmartBrowserViewProviders;
 using DalsaNo.SmartBrowser.BusinessLogic.FamilyLoadManagers;
 using DalsaNo.SmartBrowser.Commands;
 using DalsaNo.SmartBrowser.Common;
@@ -19,36 +23,21 @@ using DalsaNo.SmartBrowser.UI.ViewModels.Events;
 using DalsaNo.Utilities.AppDomainUtils;
 using Prism.Events;
 using Xunit;
-using RevitApp = Autodesk.Revit.ApplicationServices.Application;
 
 namespace DalsaNo.Tests
 {
-    public class AddInTests : IDisposable
+    public class AddInTests : FileTestsBase
     {
         /// <summary>The start writes the component's information into the app domain, which other tests read: each test puts it back.</summary>
         private static readonly string[] AppDomainKeys = { "PelreLiaRevitBidExtentionsD80.ComponentName", "PelreLiaRevitBidExtentionsD80.ComponentDisplayName",
             "PelreLiaRevitBidExtentionsD80.DisplayVersion", "PelreLiaRevitBidExtentionsD80.LibraryPath", ConfigAppDomain.DesiredLanguageDomainKey, "SmartBrowserHelpUrl" };
         private readonly object[] _appDomainValues = AppDomainKeys.Select(AppDomain.CurrentDomain.GetData).ToArray();
-        private readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "addin-" + Guid.NewGuid().ToString("N"))).FullName;
-        private readonly UIApplication _uiApp = new UIApplication(new RevitApp());
 
-        public void Dispose()
+        public override void Dispose()
         {
             for (int i = 0; i < AppDomainKeys.Length; i++)
                 AppDomain.CurrentDomain.SetData(AppDomainKeys[i], _appDomainValues[i]);
-            Directory.Delete(_dir, true);
-        }
-
-        private string File_(string name) => Path.Combine(_dir, name);
-
-        private string FamilyFile(string name, params string[] types)
-        {
-            var doc = new Document(name, true);
-            doc.OwnerFamily.FamilyCategory = doc.AddCategory("Furniture", -2000080);
-            foreach (var t in types)
-                doc.FamilyManager.NewType(t);
-            doc.SaveAs(File_(name + ".rfa"));
-            return File_(name + ".rfa");
+            base.Dispose();
         }
 
         private Document ActiveProject()
@@ -57,9 +46,6 @@ namespace DalsaNo.Tests
             _uiApp.ActiveUIDocument = new UIDocument(project);
             return project;
         }
-
-        private static string[] Names(Document doc, Type type) =>
-            new FilteredElementCollector(doc).OfClass(type).Select(e => e.Name).OrderBy(n => n).ToArray();
 
         private class Messages : IMessageDialogService
         {
@@ -80,17 +66,24 @@ namespace DalsaNo.Tests
         }
 
         [Fact]
-        public void Start_SetsAppInfo_PaneCannotRegisterUnderMono_RibbonStaysEmpty_ShutdownDeletesTemplate()
+        public void Start_SetsAppInfoAndLogSwitch_PaneCannotRegisterUnderMono_RibbonStaysEmpty_ShutdownDeletesTemplate()
         {
             var controlled = new UIControlledApplication(_uiApp);
             var app = new StartUp();
+            var logSwitch = new Ac.Products.Parameter { Key = "OnFamilyLoadWriteToLog", Value = "true" };
+            CurrentComponent.Component.Parameters.Insert(0, logSwitch);
 
             Assert.Equal(Result.Succeeded, app.OnStartup(controlled));
+            CurrentComponent.Component.Parameters.Remove(logSwitch);
 
             Assert.Equal(SmartBrowserType.SmartBrowserPro, Core.SmartBrowserVersion);
             Assert.Equal("Smart Browser", ConfigAppDomain.GetComponentDisplayName());
             Assert.Empty(controlled.DockablePanes);
             Assert.Empty(controlled.RibbonPanels);
+            ActiveProject();
+            new FamilyModelManager(new DocumentContainer(_uiApp), new Messages()).LoadType(new oFamily { FamilyName = "Logged chair", Path = FamilyFile("Logged chair", "Oak") }, new oType { Name = "Oak" });
+            Revit.SmartBrowser.Applications.StartUp.OnFamilyLoadWriteToLog = false;
+            Assert.EndsWith("Logged chair" + Environment.NewLine, File.ReadAllText(Path.Combine(LoggingUtilities.LogFolder, "LoadedFamilies.log")));
 
             Directory.CreateDirectory(Path.GetDirectoryName(SBGlobalConstants.fullPathTemplateToCopy));
             File.WriteAllText(SBGlobalConstants.fullPathTemplateToCopy, "");
@@ -149,6 +142,24 @@ namespace DalsaNo.Tests
             manager.Load(new oFamily { FamilyName = "Gone", Path = File_("Gone.rfa") });
             Assert.Single(messages.Shown);
             Assert.Equal(new[] { "Chair", "Table" }, Names(project, typeof(Family)));
+        }
+
+        [Fact]
+        public void BrowserPane_Synchronize_DropsDeletedFamilyAndRereadsChangedOne()
+        {
+            FamilyFile("Chair", "Oak", "Pine");
+            new FamiliesXmlLibraryRepository(File_("library.xml")).Save(new FamiliesXmlLibrary
+            {
+                XmlInformation = new XmlInformation { DateCreated = new DateTime(2000, 1, 1) },
+                Family = { new oFamily { FamilyName = "Chair", Path = File_("Chair.rfa"), Types = { new oType { Name = "Oak" } } }, new oFamily { FamilyName = "Gone", Path = File_("Gone.rfa") } }
+            });
+            ConfigAppDomain.SetComponentLibaryPath(File_("library.xml"));
+            var pane = new SmartBrowserMainViewModelProvider(SmartBrowserType.SmartBrowserPro, new ActionExecutor(new UIControlledApplication(_uiApp)), new EventAggregator()).Provide();
+
+            Assert.NotEmpty(CloseModalWindows(() => pane.SynchronizeCommand.Execute(null)));
+
+            Assert.Equal(new[] { "Chair" }, pane.Families.Select(f => f.FamilyName));
+            Assert.Equal(new[] { "Oak", "Pine" }, pane.Families[0].Types.Select(t => t.Name));
         }
 
         [Fact]

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using DalsaNo.CommonControls.UI.DialogService.RevitTaskDialog;
@@ -19,43 +18,26 @@ using DalsaNo.SmartBrowser.Models.BrowserSettings;
 using DalsaNo.SmartBrowser.Models.FamilyLibrary;
 using DalsaNo.SmartBrowser.Mui;
 using Xunit;
-using RevitApp = Autodesk.Revit.ApplicationServices.Application;
 
 namespace DalsaNo.Tests
 {
-    public class LibraryTests : IDisposable
+    public class LibraryTests : FileTestsBase
     {
-        private readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "lib-" + Guid.NewGuid().ToString("N"))).FullName;
-        private readonly UIApplication _uiApp = new UIApplication(new RevitApp());
-
-        public void Dispose() => Directory.Delete(_dir, true);
-
         private class ReportRecorder : IReportService
         {
             public List<SimpleReportItemViewModel> Items;
             public void ShowExportReportView(List<SimpleReportItemViewModel> exportMessages, Dictionary<string, string> parameters) => Items = exportMessages;
         }
 
-        private string File_(string name) => Path.Combine(_dir, name);
-
-        private static Document FamilyDoc(string title, params string[] types)
-        {
-            var doc = new Document(title, true);
-            doc.OwnerFamily.FamilyCategory = doc.AddCategory("Generic Models", -2000151);
-            foreach (var t in types)
-                doc.FamilyManager.NewType(t);
-            return doc;
-        }
-
-        private (RfaReaderResult, ReportRecorder) Synchronize(FamiliesXmlLibrary library)
+        private (RfaReaderResult, ReportRecorder) Synchronize(FamiliesXmlLibrary library, LibraryStorageType storage = LibraryStorageType.Local)
         {
             new FamiliesXmlLibraryRepository(File_("library.xml")).Save(library);
             File.SetLastWriteTime(File_("library.xml"), new DateTime(2001, 1, 1));
             var report = new ReportRecorder();
             var args = new RfaReaderArgs
             {
-                LibLocation = new LibraryLocation { LibraryFile = File_("library.xml"), FamiliesLocations = { _dir }, ExtraFilesLocations = { File_("previews") } },
-                Config = new LibraryConfig(),
+                LibLocation = new LibraryLocation { LibraryFile = File_("library.xml"), StorageType = storage, FamiliesLocations = { _dir }, ExtraFilesLocations = { File_("previews") } },
+                Config = new LibraryConfig { Create3DDwfOnSynchronization = true },
                 FamiliesDir = _dir,
                 ExtraFilesDirectory = File_("previews"),
                 XmlInfo = new XmlInformation { DateCreated = DateTime.Now.AddYears(-1) },
@@ -69,7 +51,9 @@ namespace DalsaNo.Tests
         public void Synchronize_DropsMissingUpdatesChangedReadsSystemTypesAndReports()
         {
             Directory.CreateDirectory(File_("previews"));
-            FamilyDoc("Door", "Single", "Double").SaveAs(File_("Door.rfa"));
+            var door = FamilyDoc("Door", "Single", "Double");
+            door.AddElement(new View3D { Name = "View 1" });
+            door.SaveAs(File_("Door.rfa"));
             FamilyDoc("Chair", "Oak").SaveAs(File_("Chair.rfa"));
             File.WriteAllText(File_("previews/Chair.png"), "");
             File.WriteAllText(File_("previews/Gone.png"), "");
@@ -96,6 +80,8 @@ namespace DalsaNo.Tests
             Assert.False(File.Exists(File_("previews/Gone.png")));
             Assert.Equal(new[] { "Single", "Double" }, saved[0].Types.Select(t => t.Name));
             Assert.True(File.Exists(saved[0].PNGPath));
+            Assert.Equal(File_("previews/Door.dwfx"), saved[0].DWFXPath);
+            Assert.True(File.Exists(saved[0].DWFXPath));
             Assert.Equal("Old", saved[1].Types.Single().Name);
             Assert.Equal("Views", saved[3].Category);
             Assert.All(saved.Skip(2), f => Assert.Equal(File_("Project.rvt"), f.FilePath));
@@ -104,6 +90,20 @@ namespace DalsaNo.Tests
             Assert.Equal(4, counts[SmartBrowserMui.GetString("messageElementsinLibrary")]);
             Assert.Equal(1, counts[SmartBrowserMui.GetString("messageRemovedNonexistentFamiliesfromLibrary")]);
             Assert.Equal(1, counts[SmartBrowserMui.GetString("messageModifiedFamiliesinLibrary")]);
+        }
+
+        [Fact]
+        public void Synchronize_WebLibrary_ReadsEachFileFoundInTheFamiliesFolderByName()
+        {
+            FamilyFile("Door", "Single");
+            string address = "https://library.example/families/Door.rfa";
+
+            var (result, _) = Synchronize(new FamiliesXmlLibrary { Family = { new oFamily { FamilyName = "Door", Path = address } } }, LibraryStorageType.Web);
+
+            Assert.Equal(ReadStatus.Success, result.State);
+            var saved = new FamiliesXmlLibraryRepository(File_("library.xml")).Load().Family.Single();
+            Assert.Equal(address, saved.Path);
+            Assert.Equal("Single", saved.Types.Single().Name);
         }
 
         [Fact]
@@ -119,7 +119,8 @@ namespace DalsaNo.Tests
         /// <summary>
         /// A family with used and unused items of each kind: the used ones are referenced by a
         /// filled region, an extrusion, a category and a placed nested family (Leg), whose own
-        /// document uses the subcategory "Hardware".
+        /// document uses the subcategory "Hardware"; the unused nested family Handle is of the
+        /// category that a family-type parameter names.
         /// </summary>
         private Document PurgeSample()
         {
@@ -127,9 +128,12 @@ namespace DalsaNo.Tests
             var hardware = leg.AddCategory("Hardware", 0, CategoryType.Model, leg.OwnerFamily.FamilyCategory);
             leg.AddElement(new Element { Name = "Screw" }).AddParameter("Subcategory", StorageType.ElementId, hardware.Id, BuiltInParameter.FAMILY_ELEM_SUBCATEGORY);
             leg.SaveAs(File_("Leg.rfa"));
-            FamilyDoc("Knob", "Knob 1").SaveAs(File_("Knob.rfa"));
+            FamilyFile("Knob", "Knob 1");
+            var handle = FamilyDoc("Handle", "Handle 1");
+            handle.OwnerFamily.FamilyCategory = handle.AddCategory("Furniture", -2000080);
+            handle.SaveAs(File_("Handle.rfa"));
 
-            var doc = FamilyDoc("Table");
+            var doc = FamilyDoc("Table", "Table 1");
             var generic = doc.OwnerFamily.FamilyCategory;
             var materials = doc.AddCategory("Materials", (long)BuiltInCategory.OST_Materials);
             var dash = doc.AddElement(new LinePatternElement { Name = "Dash" });
@@ -151,45 +155,59 @@ namespace DalsaNo.Tests
             extrusion.AddParameter("Material", StorageType.ElementId, oak.Id, BuiltInParameter.MATERIAL_ID_PARAM);
             doc.LoadFamily(File_("Leg.rfa"), out Family legFamily);
             doc.LoadFamily(File_("Knob.rfa"), out _);
+            doc.LoadFamily(File_("Handle.rfa"), out Family handleFamily);
+            var handleType = doc.FamilyManager.AddParameter("Handle type", new ForgeTypeId(), handleFamily.FamilyCategory, false);
+            doc.FamilyManager.Set(handleType, handleFamily.GetFamilySymbolIds().Single());
             doc.AddElement(new FamilyInstance()).ChangeTypeId(legFamily.GetFamilySymbolIds().Single());
             return doc;
         }
-
-        private static string[] Names(Document doc, Type type) =>
-            new FilteredElementCollector(doc).OfClass(type).Select(e => e.Name).OrderBy(n => n).ToArray();
 
         [Fact]
         public void CleanFamily_UnusedOnly_KeepsUsedItemsAndRemovesTheRest()
         {
             var doc = PurgeSample();
 
-            new FamilyCleaner().CleanFamily(_uiApp, doc, null, new PurgeSettingsXML(), true);
+            new FamilyCleaner().CleanFamily(_uiApp, doc, null, PurgeSettingsXML.Load(_dir), true);
 
             Assert.Equal(new[] { "Dash" }, Names(doc, typeof(LinePatternElement)));
             Assert.Equal(new[] { "Solid" }, Names(doc, typeof(FillPatternElement)));
             Assert.Equal(new[] { "Oak" }, Names(doc, typeof(Material)));
             Assert.Equal(new[] { "Oak look" }, Names(doc, typeof(AppearanceAssetElement)));
-            Assert.Equal(new[] { "Leg 1" }, Names(doc, typeof(FamilySymbol)));
+            Assert.Equal(new[] { "Handle 1", "Leg 1" }, Names(doc, typeof(FamilySymbol)));
             Assert.DoesNotContain("Knob", Names(doc, typeof(Family)));
             Assert.Equal(new[] { "Hardware", "Legs" }, doc.Settings.Categories.get_Item("Generic Models").SubCategories.Select(c => c.Name).OrderBy(n => n));
         }
 
         [Theory]
-        [InlineData(true)]
-        [InlineData(false)]
-        public void CleanFamily_GivenPath_WritesPurgedFamilyBackAndDeletesOrKeepsOld(bool deleteBackup)
+        [InlineData(true, ".RFA")]
+        [InlineData(false, ".rfa")]
+        public void CleanFamily_GivenPath_WritesPurgedFamilyBackAndDeletesOrKeepsOld(bool deleteBackup, string extension)
         {
             var doc = FamilyDoc("Box");
             doc.AddElement(new FillPatternElement { Name = "Hatch" });
-            doc.SaveAs(File_("Box.rfa"));
+            doc.SaveAs(File_("Box" + extension));
 
-            new FamilyCleaner().CleanFamily(_uiApp, null, File_("Box.rfa"), new PurgeSettingsXML(), deleteBackup);
+            new FamilyCleaner().CleanFamily(_uiApp, null, File_("Box" + extension), new PurgeSettingsXML(), deleteBackup);
 
-            Assert.Empty(Names(Document.Load(File_("Box.rfa")), typeof(FillPatternElement)));
-            Assert.False(File.Exists(File_("Box_sa.rfa")));
-            Assert.Equal(!deleteBackup, File.Exists(File_("Box (1).rfa")));
+            Assert.Empty(Names(Document.Load(File_("Box" + extension)), typeof(FillPatternElement)));
+            Assert.False(File.Exists(File_("Box_sa" + extension)));
+            Assert.Equal(!deleteBackup, File.Exists(File_("Box (1)" + extension)));
             if (!deleteBackup)
-                Assert.Equal(new[] { "Hatch" }, Names(Document.Load(File_("Box (1).rfa")), typeof(FillPatternElement)));
+                Assert.Equal(new[] { "Hatch" }, Names(Document.Load(File_("Box (1)" + extension)), typeof(FillPatternElement)));
+        }
+
+        [Fact]
+        public void PurgeSettings_ReadFromTheFile_ChooseWhatGoes()
+        {
+            File.WriteAllText(File_(PurgeSettingsXML.FileName), "<PurgeSettingsXML><FillPatterns>false</FillPatterns></PurgeSettingsXML>");
+            var doc = FamilyDoc("Box");
+            doc.AddElement(new FillPatternElement { Name = "Hatch" });
+            doc.AddElement(new LinePatternElement { Name = "Dot" });
+
+            new FamilyCleaner().CleanFamily(_uiApp, doc, null, PurgeSettingsXML.Load(_dir), true);
+
+            Assert.Equal(new[] { "Hatch" }, Names(doc, typeof(FillPatternElement)));
+            Assert.Empty(Names(doc, typeof(LinePatternElement)));
         }
 
         [Fact]
@@ -197,21 +215,7 @@ namespace DalsaNo.Tests
         {
             var project = new Document("Project");
             project.AddElement(new FillPatternElement { Name = "Hatch" });
-            var shown = new List<string>();
-            // The refusal is a modal message box: a timer on this thread records and closes it.
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    shown.Add(form.Text);
-                    form.Close();
-                }
-            };
-            timer.Start();
-
-            new FamilyCleaner().CleanFamily(_uiApp, project, null, new PurgeSettingsXML(), true);
-            timer.Dispose();
+            var shown = CloseModalWindows(() => new FamilyCleaner().CleanFamily(_uiApp, project, null, new PurgeSettingsXML(), true));
 
             Assert.NotEmpty(shown);
             Assert.Single(Names(project, typeof(FillPatternElement)));

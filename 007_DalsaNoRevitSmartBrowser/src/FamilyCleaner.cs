@@ -235,7 +235,8 @@ namespace DalsaNo.Revit.SmartBrowser
                     // Door_sa.rfa. The document is then closed so the files can be moved. The
                     // source is either deleted or renamed to Door (1).rfa, and the copy is moved
                     // back to Door.rfa.
-                    familyDocument1.SaveAs(familyDocument1.PathName.Replace(".rfa", "_sa.rfa"));
+                    string pathWithoutExtension = Path.Combine(Path.GetDirectoryName(familyPath), Path.GetFileNameWithoutExtension(familyPath));
+                    familyDocument1.SaveAs(pathWithoutExtension + "_sa" + Path.GetExtension(familyPath));
 
 
 
@@ -245,7 +246,7 @@ namespace DalsaNo.Revit.SmartBrowser
                     if (deleteBackupFiles)
                         File.Delete(familyPath);
                     else
-                        File.Move(familyPath, familyPath.Replace(".rfa", " (1).rfa"));
+                        File.Move(familyPath, pathWithoutExtension + " (1)" + Path.GetExtension(familyPath));
 
 
                     // tmp holds the _sa path captured before Close.

@@ -41,31 +41,33 @@ namespace DalsaNo.Revit.SmartBrowser
 
         /// <summary>
         /// Reads the entry's family file again when it changed since the entry was read (or, for an
-        /// entry never read, since the library was created), and writes its preview when one is
-        /// needed. True when the entry was updated.
+        /// entry never read, since the library was created), and writes its preview, and its 3D
+        /// DWFx when asked, when one is needed. The file of an entry behind a web address is found
+        /// in RootPath by the address's last part. True when the entry was updated.
         /// </summary>
         public bool UpdateFamily(ref oFamily family, DateTime libraryCreated, bool create3DDwf, bool updateThumbnail, bool updateAllThumbnails)
         {
-            DateTime written = InputOutputUtilities.GetLastWriteTime(family.Path);
+            string path = family.Path.IsValidURL() ? InputOutputUtilities.GetFilePath(family.Path.LastPart(), RootPath) : family.Path;
+            DateTime written = InputOutputUtilities.GetLastWriteTime(path);
             bool changed = DateTime.TryParse(family.DateModified, out DateTime known)
                 ? written.ToString("yyyy-MM-dd H:mm") != known.ToString("yyyy-MM-dd H:mm")
                 : written > libraryCreated;
             if (!changed && !updateThumbnail && !updateAllThumbnails)
                 return false;
 
-            Document document = _uiApp.Application.OpenDocumentFile(family.Path);
+            Document document = _uiApp.Application.OpenDocumentFile(path);
             try
             {
                 var updated = new oFamily
                 {
-                    FamilyName = Path.GetFileNameWithoutExtension(family.Path),
+                    FamilyName = Path.GetFileNameWithoutExtension(path),
                     Category = document.OwnerFamily?.FamilyCategory?.Name ?? family.Category,
                     Path = family.Path,
                     FilePath = family.FilePath,
-                    DWFXPath = family.DWFXPath,
+                    DWFXPath = (create3DDwf ? Export3DDwfx(document, PngDwfxLocation, path) : null) ?? family.DWFXPath,
                     DateModified = written.ToString("s"),
                     Types = document.FamilyManager.Types.Select(t => new oType { Name = t.Name }).ToList(),
-                    PNGPath = WritePreview(PngDwfxLocation, family.Path, Path.GetFileNameWithoutExtension(family.Path)) ?? family.PNGPath
+                    PNGPath = WritePreview(PngDwfxLocation, path, Path.GetFileNameWithoutExtension(path)) ?? family.PNGPath
                 };
                 family = updated;
                 return true;
@@ -107,6 +109,23 @@ namespace DalsaNo.Revit.SmartBrowser
                 }).ToList();
             document.Close(false);
             return result;
+        }
+
+        /// <summary>
+        /// Exports the family's 3D view as DWFx into the folder (beside the family file when the
+        /// folder is empty). Null when the family has no 3D view or the export fails.
+        /// </summary>
+        private static string Export3DDwfx(Document document, string folder, string sourceFile)
+        {
+            var view = new FilteredElementCollector(document).OfClass(typeof(View3D)).Cast<View3D>().FirstOrDefault();
+            if (view == null)
+                return null;
+            if (string.IsNullOrEmpty(folder))
+                folder = Path.GetDirectoryName(sourceFile);
+            var views = new ViewSet();
+            views.Insert(view);
+            string name = Path.GetFileNameWithoutExtension(sourceFile);
+            return document.Export(folder, name, views, new DWFXExportOptions()) ? Path.Combine(folder, name + ".dwfx") : null;
         }
 
         /// <summary>

@@ -9,7 +9,7 @@ namespace DalsaNo.SmartBrowser.Commands
     {
         internal override Result Run(UIApplication uiApp)
         {
-            new FamilyCleaner().CleanFamily(uiApp, null, null, new PurgeSettingsXML(), false);
+            new FamilyCleaner().CleanFamily(uiApp, null, null, PurgeSettingsXML.Load(CurrentPackage.InstalledPackage.InstallFolder), false);
             return Result.Succeeded;
         }
     }

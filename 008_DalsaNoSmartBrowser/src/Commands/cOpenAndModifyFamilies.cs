@@ -24,7 +24,7 @@ namespace DalsaNo.SmartBrowser.Commands
                 bool deleteBackupFiles = new Dialog().ShowYesNoDialog(ConfigAppDomain.GetComponentDisplayName(),
                     SmartBrowserMui.GetString("messageDeleteBackupFiles", "Delete the backup copies of the purged families?")) == MessageDialogResult.Yes;
                 foreach (string path in dialog.FileNames)
-                    new FamilyCleaner().CleanFamily(uiApp, null, path, new PurgeSettingsXML(), deleteBackupFiles);
+                    new FamilyCleaner().CleanFamily(uiApp, null, path, PurgeSettingsXML.Load(CurrentPackage.InstalledPackage.InstallFolder), deleteBackupFiles);
             }
             return Result.Succeeded;
         }

@@ -25,7 +25,8 @@ namespace DalsaNo.SmartBrowser.Common
 
         /// <summary>
         /// Stores the component's name, display name, version, help address and library file for the
-        /// add-in's libraries, and the user interface language for its strings.
+        /// add-in's libraries, and the user interface language for its strings; sets whether loaded
+        /// families are logged.
         /// </summary>
         public static void SetAppInfoAndLocalization(UIControlledApplication application)
         {
@@ -36,6 +37,8 @@ namespace DalsaNo.SmartBrowser.Common
             ConfigAppDomain.SetDisplayVersion(package.Definition.VersionMajor + "." + package.VersionMinor + "." + package.VersionBuild);
             ConfigAppDomain.SetDesiredLanguage(CultureInfo.CurrentUICulture.TwoLetterISOLanguageName);
             ConfigAppDomain.SetValue(component.Parameters.GetValue("AppGuid") + "HelpUrl", component.Parameters.GetValue("HelpUrl"));
+
+            bool.TryParse(component.Parameters.GetValue("OnFamilyLoadWriteToLog"), out Revit.SmartBrowser.Applications.StartUp.OnFamilyLoadWriteToLog);
 
             string library = component.Parameters.GetValue("LibraryFile");
             if (!string.IsNullOrWhiteSpace(library))

@@ -85,6 +85,13 @@ namespace DalsaNo.SmartBrowser.Menu
                     new DockablePaneToggleButton(cSmartBrowserVisibilityToggle.SmartBrowserDockDockablePaneId, createdRibbonButton,
                     Resources.SB_32x32, dockableButtonText, Resources.SB_Hiden_32x32, dockableButtonText, ToggleStatus.HiddenFloatable);
                 cSmartBrowserVisibilityToggle.SmartBorwserDockablePane.RegisterEvents(application);
+                if (updateRequired)
+                {
+                    PushButtonData dataUpdate = new PushButtonData(typeof(cUpdate).FullName, SmartBrowserMui.GetString("commandUpdate"), assemblyPath, typeof(cUpdate).FullName);
+                    dataUpdate.ToolTip = SmartBrowserMui.GetString("commandUpdateTooltip");
+                    SetBitmapForPushData(dataUpdate, Resources.RecommendedUpdate32, Resources.RecommendedUpdate32, false);
+                    panel.CreatedPanel.AddItem(dataUpdate);
+                }
                 #region Project family browser
                 if (Core.SmartBrowserVersion == SmartBrowserType.SmartBrowserPro ||
                     Core.SmartBrowserVersion == SmartBrowserType.SmartBrowserSimple ||

@@ -1,7 +1,7 @@
 // Stand-in for the host's API (Autodesk.Revit.DB): families, their types (symbols) and the family
 // manager of a family document. A loaded family keeps the whole family document it was loaded from,
 // which EditFamily opens again; the owner family of a family document keeps the document's family
-// types.
+// types, its family parameters and each type's values of them.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,6 +14,8 @@ namespace Autodesk.Revit.DB
         internal bool IsOwner { get; set; }
         internal XElement Content { get; set; }
         internal readonly List<FamilyType> Types = new List<FamilyType>();
+        internal readonly List<FamilyParameter> Parameters = new List<FamilyParameter>();
+        internal FamilyType CurrentType;
 
         public bool IsEditable { get; set; } = true;
 
@@ -28,7 +30,11 @@ namespace Autodesk.Revit.DB
 
         protected internal override void WriteXml(XElement node)
         {
-            node.Add(new XAttribute("owner", IsOwner), Types.Select(t => new XElement("familyType", new XAttribute("name", t.Name))));
+            node.Add(new XAttribute("owner", IsOwner),
+                Parameters.Select(p => new XElement("familyParameter", new XAttribute("name", p.Definition.Name),
+                    new XAttribute("type", p.Definition.ParameterType), new XAttribute("storage", p.StorageType))),
+                Types.Select(t => new XElement("familyType", new XAttribute("name", t.Name),
+                    t.Values.Select(v => new XElement("value", new XAttribute("parameter", v.Key), new XAttribute("id", v.Value.Value))))));
             if (Content != null)
                 node.Add(new XElement(Content));
         }
@@ -36,7 +42,18 @@ namespace Autodesk.Revit.DB
         protected internal override void ReadXml(XElement node)
         {
             IsOwner = (bool?)node.Attribute("owner") ?? false;
-            Types.AddRange(node.Elements("familyType").Select(t => new FamilyType((string)t.Attribute("name"))));
+            Parameters.AddRange(node.Elements("familyParameter").Select(p => new FamilyParameter
+            {
+                Definition = new Definition((string)p.Attribute("name")) { ParameterType = (ParameterType)System.Enum.Parse(typeof(ParameterType), (string)p.Attribute("type")) },
+                StorageType = (StorageType)System.Enum.Parse(typeof(StorageType), (string)p.Attribute("storage"))
+            }));
+            foreach (var t in node.Elements("familyType"))
+            {
+                var type = new FamilyType((string)t.Attribute("name"));
+                foreach (var v in t.Elements("value"))
+                    type.Values[(string)v.Attribute("parameter")] = new ElementId((long)v.Attribute("id"));
+                Types.Add(type);
+            }
             Content = node.Element("document");
         }
     }
@@ -58,9 +75,10 @@ namespace Autodesk.Revit.DB
         internal FamilyType(string name) { Name = name; }
 
         public string Name { get; }
+        internal readonly Dictionary<string, ElementId> Values = new Dictionary<string, ElementId>();
 
-        /// <summary>The stand-in keeps no values of family parameters.</summary>
-        public ElementId AsElementId(FamilyParameter familyParameter) => ElementId.InvalidElementId;
+        public ElementId AsElementId(FamilyParameter familyParameter) =>
+            Values.TryGetValue(familyParameter.Definition.Name, out var id) ? id : ElementId.InvalidElementId;
     }
 
     public class FamilyParameter
@@ -77,12 +95,29 @@ namespace Autodesk.Revit.DB
 
         public FamilyTypeSet Types => new FamilyTypeSet(_owner.Types);
 
-        public IList<FamilyParameter> GetParameters() => new List<FamilyParameter>();
+        public IList<FamilyParameter> GetParameters() => _owner.Parameters.ToList();
+
+        /// <summary>Adds a parameter whose values are family types of the category.</summary>
+        public FamilyParameter AddParameter(string parameterName, ForgeTypeId groupTypeId, Category familyCategory, bool isInstance)
+        {
+            var parameter = new FamilyParameter
+            {
+                Definition = new Definition(parameterName) { ParameterType = ParameterType.FamilyType },
+                StorageType = StorageType.ElementId
+            };
+            _owner.Parameters.Add(parameter);
+            return parameter;
+        }
+
+        /// <summary>Sets the value of the current type: the type made last, else the first.</summary>
+        public void Set(FamilyParameter familyParameter, ElementId value) =>
+            (_owner.CurrentType ?? _owner.Types.First()).Values[familyParameter.Definition.Name] = value;
 
         public FamilyType NewType(string typeName)
         {
             var type = new FamilyType(typeName);
             _owner.Types.Add(type);
+            _owner.CurrentType = type;
             return type;
         }
     }
