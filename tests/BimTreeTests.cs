@@ -5,14 +5,17 @@ using System.Linq;
 using System.Threading;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using DalsaNo.BimCore.Data;
 using DalsaNo.BimCore.Models.BimElement;
 using DalsaNo.BimCore.Services.CategoryProviders;
+using DalsaNo.BimTreeCore.Models;
 using DalsaNo.BimTreeCore.Models.Categories;
 using DalsaNo.BimTreeCore.Persistance;
 using DalsaNo.BimTreeCore.Persistance.SmartSelect;
 using DalsaNo.BimTreeCore.Services.CategoryProviders;
 using DalsaNo.BimTreeCore.Services.InitialElementsAndCategoryProviders;
 using DalsaNo.BimTreeCore.UI.Events;
+using DalsaNo.BimTreeCore.ViewModels.BIM;
 using DalsaNo.BimTreeCore.ViewModels.ModelPropertiesViewModels;
 using DalsaNo.CommonControls.UI.RepositoriesUI.RepositoryManager.Events;
 using DalsaNo.ElementExtentions;
@@ -118,6 +121,40 @@ namespace DalsaNo.Tests
             Assert.Equal("MultiCategories", Path.GetFileName(smart.Directory));
             Assert.Equal(several, SmartSelectSettings.GetCurrentConnfig(several).BuiltInCategories);
             Assert.Equal("SYMBOL_NAME_PARAM-ElementInstance--1--1002002", smart.CurrentConfig.GroupingParameterGuids[0]);
+
+            // Both tools keep their files in one folder: a save-as in one leaves the other's choice.
+            var treeEvents = new EventAggregator();
+            var tree = new BimTreeSettingRepositoryFactory(treeEvents).Construct(several);
+            tree.NewName = "By level";
+            treeEvents.GetEvent<RepositorySaveAsEvent<BimTreeSettings>>().Publish(tree.CurrentConfig);
+            events.GetEvent<RepositorySaveAsEvent<SmartSelectSettings>>().Publish(smart.CurrentConfig);
+            Assert.Equal("By level", BimTreeSettings.GetCurrentConnfig(several).ConfigurationName);
+        }
+
+        [Fact]
+        public void RepresenterShowsNodesByCategoryAndAChosenNodesRows()
+        {
+            var events = new EventAggregator();
+            var properties = new ModelPropertiesViewModel(_docH, null, events, null);
+            var data = new ElementsAndCategories { Categories = Bics(BuiltInCategory.OST_Walls, BuiltInCategory.OST_Doors) };
+            var model = new BimRepresenterModel(_docH, data, new BimTreeSettingRepositoryFactory(events), events, properties);
+            model.ViewLoaded();
+            Assert.Equal(new[] { "Doors", "Walls" }, model.Nodes.Select(n => n.Cat.Name));
+            model.NodeSelected(model.Nodes[1]);
+            Assert.Equal(new[] { "Wall 1", "Wall 2" }, properties.Elements.Select(r => r.Display));
+        }
+
+        [Fact]
+        public void SmartSelectKeepsBuiltInCategoriesAndSelectsAChosenNode()
+        {
+            var imported = _doc.AddElement(new Element { Name = "Import", Category = _doc.AddCategory("Imported drawing") });
+            _docH.ActiveUiDocument.Selection.SetElementIds(new List<ElementId> { _wall.Id, imported.Id, _door.Id });
+            var model = new SmartSelectRepresenterModel(_docH, new SmartSelectSettingRepositoryFactory(new EventAggregator()), new EventAggregator());
+            model.ViewLoaded();
+            Assert.Equal(new[] { "Doors", "Imported drawing", "Walls" }, model.Nodes.Select(n => n.Cat.Name));
+            Assert.Equal(Bics(BuiltInCategory.OST_Doors, BuiltInCategory.OST_Walls), model.Repository.CurrentConfig.BuiltInCategories);
+            model.NodeSelected(model.Nodes[0]);
+            Assert.Equal(new[] { _door.Id }, _docH.ActiveUiDocument.Selection.GetElementIds());
         }
 
         [Fact]

@@ -45,7 +45,7 @@ namespace DalsaNo.Tests
     public class GeometryAndStorageTests
     {
         [Fact]
-        public void LineComparerMatchesEqualAndReversedLinesOnly()
+        public void LineComparerMatchesLinesWithTheSameEndPointsInOrderOnly()
         {
             var comparer = new LineComparer();
             XYZ a = new XYZ(0, 0, 0), b = new XYZ(10, 5, 0);
@@ -53,7 +53,7 @@ namespace DalsaNo.Tests
 
             Assert.True(comparer.Equals(line, Line.CreateBound(new XYZ(0, 0, 0), new XYZ(10, 5, 0))));
             Assert.Equal(comparer.GetHashCode(line), comparer.GetHashCode(Line.CreateBound(a, b)));
-            Assert.True(comparer.Equals(line, Line.CreateBound(b, a)));
+            Assert.False(comparer.Equals(line, Line.CreateBound(b, a)));
             Assert.False(comparer.Equals(line, Line.CreateBound(a, new XYZ(10, 6, 0))));
         }
 

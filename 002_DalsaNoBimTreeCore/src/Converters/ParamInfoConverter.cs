@@ -63,7 +63,12 @@ namespace DalsaNo.BimTreeCore.Converters
         {
             _taskExecutor.Execute(() =>
             {
-                Param[row.Value, apiValue, false] = value;
+                using (var transaction = new Autodesk.Revit.DB.Transaction(row.Value.Doc, "Set parameter"))
+                {
+                    transaction.Start();
+                    Param[row.Value, apiValue, false] = value;
+                    transaction.Commit();
+                }
                 row.ParameterValues[Param.Uid] = Param[row.Value, apiValue, false];
                 row.RaiseValueChanged();
             });

@@ -33,7 +33,7 @@ namespace DalsaNo.BimTreeCore.ViewModels.BIM
         {
             var elements = SelectionUtils.GetValidSelectedElements(_docH.ActiveUiDocument).Cast<IBimElement>().ToList();
             SetNodes(elements);
-            Repository = _settingsFactory.Construct(Nodes.Where(n => n.Cat != null).Select(n => (BuiltInCategory)n.Cat.Id.IntOrLong()).ToList());
+            Repository = _settingsFactory.Construct(Nodes.Where(n => n.Cat != null && n.Cat.Id.IntOrLong() < 0).Select(n => (BuiltInCategory)n.Cat.Id.IntOrLong()).ToList());
         }
 
         /// <summary>Selects in the host the elements of a tree node: a category's or one element.</summary>

@@ -30,8 +30,8 @@ namespace DalsaNo.CommonControls.UI.ItemsSelection
             SelectedItems = new ObservableCollection<DisplayModel<T>>(selectedItems ?? new List<DisplayModel<T>>());
             AvailableItems = new ObservableCollection<DisplayModel<T>>(Order((availableItems ?? new List<DisplayModel<T>>())
                 .Where(a => !_removeSelectedFromAvailable || !SelectedItems.Any(s => s.Key == a.Key))));
-            AddCommand = new RelayCommand(_ => Move(HighlightedAvailable, AvailableItems, SelectedItems), _ => HighlightedAvailable != null);
-            RemoveCommand = new RelayCommand(_ => Move(HighlightedSelected, SelectedItems, AvailableItems), _ => HighlightedSelected != null);
+            AddCommand = new RelayCommandWithRS(_ => Move(HighlightedAvailable, AvailableItems, SelectedItems), _ => HighlightedAvailable != null);
+            RemoveCommand = new RelayCommandWithRS(_ => Move(HighlightedSelected, SelectedItems, AvailableItems), _ => HighlightedSelected != null);
         }
 
         /// <summary>A Visibility, kept as object so the model also loads where WPF is missing.</summary>

@@ -9,7 +9,7 @@ namespace DalsaNo.CommonControls.UI.RepositoriesUI.RepositoryManager.Services
 {
     /// <summary>
     /// Keeps which configuration of a settings folder is in use, in the folder's
-    /// CurrentRepository.current file (XML).
+    /// CurrentRepository.{name of T}.current file (XML), one for each settings type.
     /// </summary>
     public class CurrentRepositoryProvider<T> where T : class, IConfiguration
     {
@@ -22,7 +22,7 @@ namespace DalsaNo.CommonControls.UI.RepositoriesUI.RepositoryManager.Services
             _currentReaderFactory = currentReaderFactory;
         }
 
-        private IRepository<CurrentRepository> Current => _currentReaderFactory.Construct(Path.Combine(_repository.Directory, "CurrentRepository.current"));
+        private IRepository<CurrentRepository> Current => _currentReaderFactory.Construct(Path.Combine(_repository.Directory, $"CurrentRepository.{typeof(T).Name}.current"));
 
         /// <summary>
         /// The stored configuration named current, else the first stored one, else a new default

@@ -49,7 +49,7 @@ namespace DalsaNo.CommonControls.UI.RepositoriesUI.RepositoryManager.ViewModels
             _writeDefault = writeDefault;
             SaveCommand = new RelayCommand(_ => _eventAggregator.GetEvent<RepositorySaveInvokedEvent>().Publish());
             SaveAsCommand = new RelayCommand(_ => _eventAggregator.GetEvent<RepositorySaveAsInvokedEvent>().Publish());
-            RenameCommand = new RelayCommand(_ => _eventAggregator.GetEvent<RepositoryRenameInvokedEvent>().Publish(), _ => !string.IsNullOrWhiteSpace(NewName));
+            RenameCommand = new RelayCommandWithRS(_ => _eventAggregator.GetEvent<RepositoryRenameInvokedEvent>().Publish(), _ => !string.IsNullOrWhiteSpace(NewName));
             _eventAggregator.GetEvent<RepositorySaveEvent<T>>().Subscribe(Save);
             _eventAggregator.GetEvent<RepositorySaveAsEvent<T>>().Subscribe(SaveAs);
             _eventAggregator.GetEvent<RepositoryRenameEvent<T>>().Subscribe(Rename);
