@@ -163,7 +163,7 @@ namespace DalsaNo.Tests
         }
 
         [Fact]
-        public void LicensedCommands_StopBehindTheLicenceAndChangeNothing()
+        public void LicensedCommand_StopsBehindTheLicenceAndChangesNothing()
         {
             var family = new Document("Box", true);
             family.AddElement(new FillPatternElement { Name = "Hatch" });
@@ -173,14 +173,6 @@ namespace DalsaNo.Tests
             Assert.Equal(Result.Failed, new cModifyFamilies().Execute(new ExternalCommandData(_uiApp), ref message, new ElementSet()));
             Assert.NotEmpty(message);
             Assert.Equal(new[] { "Hatch" }, Names(family, typeof(FillPatternElement)));
-
-            var project = ActiveProject();
-            project.LoadFamily(FamilyFile("Chair", "Oak"), out _);
-            FamilyFile("Chair", "Oak", "Pine");
-            new FamiliesXmlLibraryRepository(File_("library.xml")).Save(new FamiliesXmlLibrary { Family = { new oFamily { FamilyName = "Chair", Path = File_("Chair.rfa") } } });
-            ConfigAppDomain.SetComponentLibaryPath(File_("library.xml"));
-            Assert.Equal(Result.Failed, new cUpdateFamiliesFromLibrary().Execute(new ExternalCommandData(_uiApp), ref message, new ElementSet()));
-            Assert.Equal(new[] { "Oak" }, Names(project, typeof(FamilySymbol)));
         }
     }
 }

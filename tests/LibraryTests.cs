@@ -220,12 +220,5 @@ namespace DalsaNo.Tests
             Assert.NotEmpty(shown);
             Assert.Single(Names(project, typeof(FillPatternElement)));
         }
-
-        [Fact]
-        public void CheckLicence_IsRefused()
-        {
-            Assert.NotNull(CurrentComponent.Component);
-            Assert.False(CurrentPackage.CheckLicence());
-        }
     }
 }

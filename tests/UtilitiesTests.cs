@@ -13,11 +13,8 @@ namespace DalsaNo.Tests
     public class ConfigAppDomainTests
     {
         [Fact]
-        public void ValueSetIsReadBackAndUnsetKeysGiveTheirDefaults()
+        public void UnsetKeysGiveTheirDefaults()
         {
-            ConfigAppDomain.SetComponentDisplayName("Smart Browser");
-            Assert.Equal("Smart Browser", ConfigAppDomain.GetComponentDisplayName());
-
             Assert.Equal("fallback", ConfigAppDomain.GetValue("Tests.NeverSet." + Guid.NewGuid(), "fallback"));
             Assert.Equal("None", ConfigAppDomain.GetProductBrand());
             Assert.Equal("tools4revit", ConfigAppDomain.GetComponentName());

@@ -1,8 +1,8 @@
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
+using DalsaNo.ElementCommonInformation.Property;
 
 namespace DalsaNo.Utilities
 {
@@ -32,23 +32,7 @@ namespace DalsaNo.Utilities
         /// <summary>
         /// The image as a WPF image (for the host's ribbon); null for no image.
         /// </summary>
-        public static ImageSource BitmapToImageSource(Bitmap bitmap)
-        {
-            if (bitmap == null)
-                return null;
-            using (var stream = new MemoryStream())
-            {
-                bitmap.Save(stream, ImageFormat.Png);
-                stream.Position = 0;
-                var image = new BitmapImage();
-                image.BeginInit();
-                image.CacheOption = BitmapCacheOption.OnLoad;
-                image.StreamSource = stream;
-                image.EndInit();
-                image.Freeze();
-                return image;
-            }
-        }
+        public static ImageSource BitmapToImageSource(Bitmap bitmap) => bitmap?.ToImageSource();
 
         /// <summary>
         /// Replaces the image with a copy that carries the badge in its lower right quarter.

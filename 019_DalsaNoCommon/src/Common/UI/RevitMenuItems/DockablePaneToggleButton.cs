@@ -1,8 +1,6 @@
 using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
-using System.Windows.Media.Imaging;
 using Autodesk.Revit.UI;
+using DalsaNo.ElementCommonInformation.Property;
 
 namespace DalsaNo.Common.UI.RevitMenuItems
 {
@@ -78,20 +76,6 @@ namespace DalsaNo.Common.UI.RevitMenuItems
             }
         }
 
-        private void SetImage(Bitmap bitmap)
-        {
-            using (var stream = new MemoryStream())
-            {
-                bitmap.Save(stream, ImageFormat.Png);
-                stream.Position = 0;
-                var image = new BitmapImage();
-                image.BeginInit();
-                image.CacheOption = BitmapCacheOption.OnLoad;
-                image.StreamSource = stream;
-                image.EndInit();
-                image.Freeze();
-                _button.LargeImage = image;
-            }
-        }
+        private void SetImage(Bitmap bitmap) => _button.LargeImage = bitmap.ToImageSource();
     }
 }

@@ -28,13 +28,6 @@ namespace DalsaNo.Repository.Repositories.Implementations
 
         public void Save(T item) => _reader.Write(FileOf(item) ?? Path.Combine(Directory, item.GUID + ".xml"), item);
 
-        public void Delete(T item)
-        {
-            var file = FileOf(item);
-            if (file != null)
-                File.Delete(file);
-        }
-
         private string FileOf(T item) => Files().FirstOrDefault(f => f.Item2.GUID == item.GUID)?.Item1;
 
         private IEnumerable<System.Tuple<string, T>> Files()

@@ -16,6 +16,5 @@ namespace DalsaNo.Repository.Repositories.Interfaces
         string Directory { get; }
         List<T> GetAll();
         void Save(T item);
-        void Delete(T item);
     }
 }
