@@ -1,23 +1,19 @@
-using System.Globalization;
 using DalsaNo.Common.ValueChecking.Interfaces;
 
 namespace DalsaNo.Common.ValueChecking.Implementations
 {
     /// <summary>
-    /// Accepts every value.
+    /// The checker that checks nothing.
     /// </summary>
     public class EmptyValueChecker : IValueCheckForObject
     {
-        public bool IsValid(object value) => true;
     }
 
     /// <summary>
-    /// Accepts whole numbers, given as numbers or as text.
+    /// The checker of whole numbers.
     /// </summary>
     public class IntegerValueChecker : IValueCheckForObject
     {
-        public bool IsValid(object value) =>
-            value is int || value is long || long.TryParse(value?.ToString(), NumberStyles.Integer, CultureInfo.CurrentCulture, out _);
     }
 
     public static class ValueCheckerExtensions

@@ -1,10 +1,9 @@
 namespace DalsaNo.Common.ValueChecking.Interfaces
 {
     /// <summary>
-    /// Tells whether a value the user entered can be used.
+    /// A check of the values the user enters.
     /// </summary>
     public interface IValueCheckForObject
     {
-        bool IsValid(object value);
     }
 }
