@@ -6,11 +6,8 @@ namespace Ac.Gui.Controls
 {
     public static class HttpLinkLauncher
     {
-        public static string LastLink { get; private set; }
-
         public static void OpenLink(string url)
         {
-            LastLink = url;
             Console.WriteLine("[open link] " + url);
         }
     }

@@ -4,7 +4,6 @@ namespace Ac.Products
     public class ComponentDefinition
     {
         public string Id { get; set; }
-        public string VersionMajor { get; set; }
     }
 
     public class Component

@@ -6,7 +6,6 @@ namespace Ac.Products
 {
     public class InstalledPackageBase
     {
-        public Package Package { get; set; }
         public string InstallFolder { get; set; }
     }
 
@@ -17,7 +16,7 @@ namespace Ac.Products
             string folder = Path.GetDirectoryName(addinLocation);
             if (package == null || folder == null || !File.Exists(Path.Combine(folder, Package.FileName)))
                 return null;
-            return new InstalledPackageBase { Package = package, InstallFolder = folder };
+            return new InstalledPackageBase { InstallFolder = folder };
         }
     }
 }

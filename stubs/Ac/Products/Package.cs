@@ -41,7 +41,7 @@ namespace Ac.Products
                     Parameters = ReadParameters(root),
                     Components = root.Elements("component").Select(c => new Component
                     {
-                        Definition = new ComponentDefinition { Id = (string)c.Attribute("id"), VersionMajor = (string)root.Attribute("versionMajor") },
+                        Definition = new ComponentDefinition { Id = (string)c.Attribute("id") },
                         DisplayName = (string)c.Attribute("displayName"),
                         Parameters = ReadParameters(c)
                     }).ToList()

@@ -17,9 +17,6 @@ namespace Autodesk.Revit.DB
         public ElementId Id => Holder.Id;
         public string Name => Holder.Name;
         public CategoryType CategoryType => Holder.CategoryType;
-        public Category Parent => (Holder.Document?.GetElement(Holder.ParentId) as CategoryElement)?.Category;
-        public BuiltInCategory BuiltInCategory => Enum.IsDefined(typeof(BuiltInCategory), (int)Id.Value) ? (BuiltInCategory)(int)Id.Value : BuiltInCategory.INVALID;
-        public bool AllowsBoundParameters => CategoryType == CategoryType.Model;
         public bool IsVisibleInUI => Holder.IsVisibleInUI;
 
         /// <summary>The stand-in keeps the projection line pattern only.</summary>
@@ -73,9 +70,6 @@ namespace Autodesk.Revit.DB
 
         internal CategoryNameMap(IEnumerable<Category> items) { _items = items.ToList(); }
 
-        public int Size => _items.Count;
-        public bool IsEmpty => _items.Count == 0;
-        public bool Contains(string name) => _items.Any(c => c.Name == name);
         public Category get_Item(string name) => _items.FirstOrDefault(c => c.Name == name);
         public Category get_Item(BuiltInCategory category) => _items.FirstOrDefault(c => c.Id.Value == (long)category);
 

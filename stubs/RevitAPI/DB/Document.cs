@@ -9,7 +9,7 @@ using System.Xml.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public partial class Document : IDisposable
+    public partial class Document
     {
         private readonly Dictionary<ElementId, Element> _elements = new Dictionary<ElementId, Element>();
         private long _nextId = 100000;
@@ -23,8 +23,6 @@ namespace Autodesk.Revit.DB
         public string Title { get; set; }
         public string PathName { get; internal set; } = "";
         public bool IsFamilyDocument { get; }
-        public bool IsModifiable { get; internal set; }
-        public bool IsValidObject { get; private set; } = true;
         public Settings Settings => new Settings(this);
 
         /// <summary>The family that a family document defines; it keeps the document's family types.</summary>
@@ -61,8 +59,6 @@ namespace Autodesk.Revit.DB
 
         public Element GetElement(ElementId id) => id != null && _elements.TryGetValue(id, out var e) ? e : null;
 
-        public Element GetElement(string uniqueId) => _elements.Values.FirstOrDefault(e => e.UniqueId == uniqueId);
-
         /// <summary>Stand-in only: adds an element to the document, as creating it in the host would.</summary>
         public T AddElement<T>(T element, long id = 0) where T : Element
         {
@@ -84,13 +80,10 @@ namespace Autodesk.Revit.DB
             return deleted;
         }
 
-        public ICollection<ElementId> Delete(ICollection<ElementId> ids) => ids.ToList().SelectMany(Delete).ToList();
-
         public bool Close(bool saveModified = false)
         {
             if (saveModified && !string.IsNullOrEmpty(PathName))
                 Save();
-            IsValidObject = false;
             return true;
         }
 
@@ -106,8 +99,6 @@ namespace Autodesk.Revit.DB
             new XAttribute("family", IsFamilyDocument),
             new XAttribute("title", Title ?? ""),
             _elements.Values.Select(ElementToXml));
-
-        public void Dispose() { }
 
         /// <summary>Stand-in only: reads a document file of this stand-in's XML format.</summary>
         public static Document Load(string path)

@@ -6,7 +6,7 @@ using System.Xml.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public class Element : IDisposable
+    public class Element
     {
         internal readonly List<Parameter> ParameterList = new List<Parameter>();
 
@@ -15,7 +15,6 @@ namespace Autodesk.Revit.DB
         public string UniqueId { get; internal set; } = Guid.NewGuid().ToString();
         public virtual string Name { get; set; } = "";
         public virtual Category Category { get; set; }
-        public bool IsValidObject => Document != null;
         internal ElementId TypeId { get; set; } = ElementId.InvalidElementId;
 
         public IList<Parameter> Parameters => ParameterList;
@@ -38,8 +37,6 @@ namespace Autodesk.Revit.DB
         public Parameter get_Parameter(BuiltInParameter parameter) =>
             parameter == BuiltInParameter.INVALID ? null : ParameterList.FirstOrDefault(p => p.BuiltIn == parameter);
 
-        public IList<Parameter> GetParameters(string name) => ParameterList.Where(p => p.Definition.Name == name).ToList();
-
         /// <summary>Stand-in only: gives the element a parameter, as a family or project file would.</summary>
         public Parameter AddParameter(string name, StorageType storageType, object value = null, BuiltInParameter builtIn = BuiltInParameter.INVALID)
         {
@@ -51,7 +48,5 @@ namespace Autodesk.Revit.DB
         /// <summary>Class-specific state written to and read from the stand-in's XML file.</summary>
         protected internal virtual void WriteXml(XElement node) { }
         protected internal virtual void ReadXml(XElement node) { }
-
-        public void Dispose() { }
     }
 }

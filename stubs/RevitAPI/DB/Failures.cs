@@ -31,16 +31,13 @@ namespace Autodesk.Revit.DB
     {
         private readonly FailureDefinitionId _id;
 
-        public FailureMessageAccessor(FailureDefinitionId id, string description = "")
+        public FailureMessageAccessor(FailureDefinitionId id)
         {
             _id = id;
-            Description = description;
         }
 
-        public string Description { get; }
         public List<FailureResolutionType> AttemptedResolutions { get; } = new List<FailureResolutionType>();
         public FailureDefinitionId GetFailureDefinitionId() => _id;
-        public string GetDescriptionText() => Description;
     }
 
     /// <summary>The failures a transaction met; the stand-in's transaction hands them to its preprocessor.</summary>
@@ -53,8 +50,6 @@ namespace Autodesk.Revit.DB
         public IList<FailureMessageAccessor> GetFailureMessages() => _messages;
 
         public ICollection<FailureResolutionType> GetAttemptedResolutionTypes(FailureMessageAccessor message) => message.AttemptedResolutions;
-
-        public void DeleteWarning(FailureMessageAccessor message) => _messages.Remove(message);
     }
 
     public interface IFailuresPreprocessor

@@ -63,7 +63,6 @@ namespace Autodesk.Revit.DB
         internal ElementId FamilyId { get; set; } = ElementId.InvalidElementId;
 
         public Family Family => Document?.GetElement(FamilyId) as Family;
-        public override string FamilyName => Family?.Name ?? "";
 
         protected internal override void WriteXml(XElement node) => node.Add(new XAttribute("family", FamilyId.Value));
 
@@ -128,7 +127,6 @@ namespace Autodesk.Revit.DB
 
         internal FamilyTypeSet(IEnumerable<FamilyType> types) { _types = types.ToList(); }
 
-        public int Size => _types.Count;
         public FamilyTypeSetIterator ForwardIterator() => new FamilyTypeSetIterator(_types);
         public IEnumerator<FamilyType> GetEnumerator() => _types.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();

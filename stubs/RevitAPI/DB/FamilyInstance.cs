@@ -1,6 +1,5 @@
 // Stand-in for the host's API (Autodesk.Revit.DB): placed family instances.
 using System.Xml.Linq;
-using Autodesk.Revit.DB.Mechanical;
 
 namespace Autodesk.Revit.DB
 {
@@ -11,8 +10,6 @@ namespace Autodesk.Revit.DB
     public class FamilyInstance : Instance
     {
         public ElementId SpaceId { get; set; } = ElementId.InvalidElementId;
-
-        public Space Space => Document?.GetElement(SpaceId) as Space;
 
         public FamilySymbol Symbol => Document?.GetElement(TypeId) as FamilySymbol;
 

@@ -15,11 +15,6 @@ namespace Autodesk.Revit.DB
             _elements = document.Elements.Where(e => e is not CategoryElement).ToList();
         }
 
-        public FilteredElementCollector(Document document, ICollection<ElementId> ids)
-        {
-            _elements = ids.Select(document.GetElement).Where(e => e != null).ToList();
-        }
-
         public FilteredElementCollector OfClass(Type type) => Where(type.IsInstanceOfType);
 
         public FilteredElementCollector OfCategory(BuiltInCategory category) => OfCategoryId(new ElementId(category));
@@ -44,8 +39,6 @@ namespace Autodesk.Revit.DB
 
         public Element FirstElement() => _elements.FirstOrDefault();
 
-        public int GetElementCount() => _elements.Count();
-
         public void Dispose() { }
 
         public IEnumerator<Element> GetEnumerator() => _elements.GetEnumerator();
@@ -54,6 +47,5 @@ namespace Autodesk.Revit.DB
 
     public class ElementType : Element
     {
-        public virtual string FamilyName => "";
     }
 }

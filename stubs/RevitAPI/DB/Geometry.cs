@@ -6,8 +6,6 @@ namespace Autodesk.Revit.DB
 {
     public class XYZ
     {
-        public static readonly XYZ Zero = new XYZ(0, 0, 0);
-
         public XYZ(double x, double y, double z) { X = x; Y = y; Z = z; }
 
         public double X { get; }
@@ -23,8 +21,6 @@ namespace Autodesk.Revit.DB
 
     public class Plane
     {
-        public XYZ Origin { get; set; }
-        public XYZ Normal { get; set; }
     }
 
     public abstract class Curve
@@ -32,8 +28,6 @@ namespace Autodesk.Revit.DB
         protected XYZ[] Ends = new XYZ[2];
 
         public XYZ GetEndPoint(int index) => Ends[index];
-
-        public double Length => Ends[0].DistanceTo(Ends[1]);
     }
 
     public class Line : Curve

@@ -34,7 +34,6 @@ namespace Autodesk.Revit.DB
             Definition = new Definition(name);
             StorageType = storageType;
             BuiltIn = builtIn;
-            Id = new ElementId(builtIn == BuiltInParameter.INVALID ? 0 : (long)builtIn);
             _value = value;
         }
 
@@ -42,11 +41,9 @@ namespace Autodesk.Revit.DB
         public Definition Definition { get; }
         public StorageType StorageType { get; }
         public BuiltInParameter BuiltIn { get; }
-        public ElementId Id { get; internal set; }
         public bool IsReadOnly { get; set; }
         public bool IsShared => GUID != Guid.Empty;
         public Guid GUID { get; set; }
-        public bool HasValue => _value != null;
 
         internal object RawValue => _value;
 

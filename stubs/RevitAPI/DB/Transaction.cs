@@ -1,5 +1,5 @@
-// Stand-in for the host's API (Autodesk.Revit.DB): transactions keep their status and mark the
-// document modifiable while started; they do not undo changes.
+// Stand-in for the host's API (Autodesk.Revit.DB): transactions keep their status; they do not undo
+// changes.
 using System;
 
 namespace Autodesk.Revit.DB
@@ -8,25 +8,18 @@ namespace Autodesk.Revit.DB
 
     public class Transaction : IDisposable
     {
-        private readonly Document _document;
         private TransactionStatus _status = TransactionStatus.Uninitialized;
 
         public Transaction(Document document, string name = null)
         {
-            _document = document;
-            Name = name;
         }
 
-        public string Name { get; private set; }
-
-        public TransactionStatus Start() => Start(Name);
+        public TransactionStatus Start() => Start(null);
 
         public TransactionStatus Start(string name)
         {
             if (_status == TransactionStatus.Started)
                 throw new InvalidOperationException("The transaction has already been started.");
-            Name = name;
-            _document.IsModifiable = true;
             return _status = TransactionStatus.Started;
         }
 
@@ -40,7 +33,6 @@ namespace Autodesk.Revit.DB
         {
             if (_status != TransactionStatus.Started)
                 throw new InvalidOperationException("The transaction has not been started.");
-            _document.IsModifiable = false;
             return _status = status;
         }
 
@@ -51,7 +43,7 @@ namespace Autodesk.Revit.DB
         }
     }
 
-    public class SubTransaction : IDisposable
+    public class SubTransaction
     {
         private TransactionStatus _status = TransactionStatus.Uninitialized;
 
@@ -61,6 +53,5 @@ namespace Autodesk.Revit.DB
         public TransactionStatus Commit() => _status = TransactionStatus.Committed;
         public TransactionStatus RollBack() => _status = TransactionStatus.RolledBack;
         public TransactionStatus GetStatus() => _status;
-        public void Dispose() { }
     }
 }

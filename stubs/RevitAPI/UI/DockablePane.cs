@@ -36,13 +36,12 @@ namespace Autodesk.Revit.UI
 
     public enum DockPosition { Top, Left, Right, Bottom, Floating, Tabbed }
 
-    /// <summary>Where a pane first shows; the stand-in only keeps the values.</summary>
+    /// <summary>Where a pane first shows; the stand-in only keeps the dock position.</summary>
     public class DockablePaneState
     {
         public DockPosition DockPosition { get; set; } = DockPosition.Tabbed;
-        public Autodesk.Revit.DB.Rectangle FloatingRectangle { get; private set; }
 
-        public void SetFloatingRectangle(Autodesk.Revit.DB.Rectangle rectangle) => FloatingRectangle = rectangle;
+        public void SetFloatingRectangle(Autodesk.Revit.DB.Rectangle rectangle) { }
     }
 
     public class DockablePane
@@ -95,13 +94,11 @@ namespace Autodesk.Revit.UI.Events
 
     public class DockableFrameFocusChangedEventArgs : EventArgs
     {
-        public DockableFrameFocusChangedEventArgs(DockablePaneId paneId, bool focusGained)
+        public DockableFrameFocusChangedEventArgs(DockablePaneId paneId)
         {
             PaneId = paneId;
-            FocusGained = focusGained;
         }
 
         public DockablePaneId PaneId { get; }
-        public bool FocusGained { get; }
     }
 }

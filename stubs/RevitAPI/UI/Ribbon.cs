@@ -13,18 +13,11 @@ namespace Autodesk.Revit.UI
     {
         public ContextualHelp(ContextualHelpType helpType, string helpPath)
         {
-            HelpType = helpType;
-            HelpPath = helpPath;
         }
-
-        public ContextualHelpType HelpType { get; }
-        public string HelpPath { get; }
     }
 
     public abstract class RibbonItemData
     {
-        private ContextualHelp _help;
-
         protected RibbonItemData(string name) { Name = name; }
 
         public string Name { get; }
@@ -34,8 +27,7 @@ namespace Autodesk.Revit.UI
         internal object ToolTipImageField;
         public ImageSource ToolTipImage { get => (ImageSource)ToolTipImageField; set => ToolTipImageField = value; }
 
-        public void SetContextualHelp(ContextualHelp help) => _help = help;
-        public ContextualHelp GetContextualHelp() => _help;
+        public void SetContextualHelp(ContextualHelp help) { }
     }
 
     public class PushButtonData : RibbonItemData
@@ -61,7 +53,6 @@ namespace Autodesk.Revit.UI
         {
             Name = data.Name;
             ItemText = data.Text;
-            ToolTip = data.ToolTip;
             LongDescription = data.LongDescription;
             _toolTipImage = data.ToolTipImageField;
         }
@@ -70,11 +61,9 @@ namespace Autodesk.Revit.UI
 
         public string Name { get; }
         public string ItemText { get; set; }
-        public string ToolTip { get; set; }
         public string LongDescription { get; set; }
         public ImageSource ToolTipImage { get => (ImageSource)_toolTipImage; set => _toolTipImage = value; }
         public bool Visible { get; set; } = true;
-        public bool Enabled { get; set; } = true;
     }
 
     public class RibbonButton : RibbonItem
@@ -117,9 +106,6 @@ namespace Autodesk.Revit.UI
 
         public string Name { get; }
         public string TabName { get; }
-        /// <summary>Stand-in only: separators and slide-outs added between the items.</summary>
-        public int Separators { get; private set; }
-        public int SlideOuts { get; private set; }
 
         public RibbonItem AddItem(RibbonItemData itemData)
         {
@@ -133,9 +119,9 @@ namespace Autodesk.Revit.UI
         public IList<RibbonItem> AddStackedItems(RibbonItemData item1, RibbonItemData item2, RibbonItemData item3) =>
             new[] { item1, item2, item3 }.Select(AddItem).ToList();
 
-        public void AddSeparator() => Separators++;
+        public void AddSeparator() { }
 
-        public void AddSlideOut() => SlideOuts++;
+        public void AddSlideOut() { }
 
         public IList<RibbonItem> GetItems() => _items.ToList();
     }

@@ -32,7 +32,6 @@ namespace Autodesk.Revit.UI
 
         public string Title { get; set; }
         public string MainInstruction { get; set; }
-        public string MainContent { get; set; }
         public TaskDialogResult DefaultButton { get; set; } = TaskDialogResult.None;
         public bool TitleAutoPrefix { get; set; } = true;
         public TaskDialogCommonButtons CommonButtons { get; set; }
@@ -45,7 +44,7 @@ namespace Autodesk.Revit.UI
 
         public TaskDialogResult Show()
         {
-            Console.WriteLine("[TaskDialog] " + Title + ": " + MainInstruction + (string.IsNullOrEmpty(MainContent) ? "" : " " + MainContent)
+            Console.WriteLine("[TaskDialog] " + Title + ": " + MainInstruction
                 + (_commandLinks.Count == 0 ? "" : " [" + string.Join(" | ", _commandLinks) + "]") + (VerificationText == null ? "" : " [ ] " + VerificationText));
             if (Answers.Count > 0)
             {
@@ -59,9 +58,4 @@ namespace Autodesk.Revit.UI
         public static TaskDialogResult Show(string title, string mainInstruction) =>
             new TaskDialog(title) { MainInstruction = mainInstruction, DefaultButton = TaskDialogResult.Close }.Show();
     }
-}
-
-namespace Autodesk.Revit.UI.Selection
-{
-    public enum ObjectType { Nothing, Element, PointOnElement, Edge, Face, LinkedElement, Subelement }
 }

@@ -48,8 +48,6 @@ namespace Autodesk.Revit.UI
             return panel;
         }
 
-        public List<RibbonPanel> GetRibbonPanels(string tabName) => _panels.Where(p => p.TabName == tabName).ToList();
-
         /// <summary>Asks the provider for the pane's content and registers the pane under its id.</summary>
         public void RegisterDockablePane(DockablePaneId id, string title, IDockablePaneProvider provider)
         {
@@ -61,7 +59,5 @@ namespace Autodesk.Revit.UI
             pane.VisibilityChanged += p => DockableFrameVisibilityChanged?.Invoke(this, new DockableFrameVisibilityChangedEventArgs(p.Id, p.IsShown()));
             Application.Panes[id] = pane;
         }
-
-        public DockablePane GetDockablePane(DockablePaneId id) => Application.GetDockablePane(id);
     }
 }

@@ -10,11 +10,9 @@ namespace Ac.Revit.Menu
     {
         public Panel(string id, string displayName)
         {
-            Id = id;
             DisplayName = displayName;
         }
 
-        public string Id { get; }
         public string DisplayName { get; }
         public RibbonPanel CreatedPanel { get; internal set; }
     }

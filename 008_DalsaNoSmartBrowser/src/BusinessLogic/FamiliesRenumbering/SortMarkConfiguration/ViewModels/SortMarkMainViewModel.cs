@@ -13,7 +13,6 @@ using DalsaNo.SmartBrowser.DAL.LibraryReaders.LibraryControllers;
 using DalsaNo.SmartBrowser.Models.FamilyLibrary;
 using DalsaNo.Utilities;
 using DalsaNo.Wpf.Extensions.Base;
-using Prism.Commands;
 using Prism.Events;
 using System;
 using System.Collections.Generic;
