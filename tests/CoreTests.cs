@@ -118,7 +118,7 @@ namespace DalsaNo.Tests
             Assert.Equal("304.8", custom[be, false, false]);
             custom[be, false] = "609.6";
             Assert.Equal(2.0, e.LookupParameter("Width").AsDouble(), 9);
-            Assert.Equal("609.6", stored);
+            Assert.Equal(2.0, (double)stored, 9);
         }
 
         [Fact]

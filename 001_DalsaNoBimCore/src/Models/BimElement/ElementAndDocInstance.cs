@@ -31,7 +31,8 @@ namespace DalsaNo.BimCore.Models.BimElement
 
         public override bool Equals(object obj) => Equals(obj as IBimElement);
 
-        public bool Equals(IBimElement other) => GetHashCode() == other?.GetHashCode();
+        public bool Equals(IBimElement other) =>
+            other != null && E?.UniqueId == other.E?.UniqueId && DocInst?.UniqueId == other.DocInst?.UniqueId;
 
         public override int GetHashCode() => (E?.UniqueId + "-" + DocInst?.UniqueId).GetHashCode();
     }

@@ -240,7 +240,7 @@ namespace DalsaNo.BimCore.Models.Parameters
         /// Equality rests on Uid alone. Name, Source and converters are ignored, so infos with the
         /// same Uid are interchangeable as keys.
         /// </summary>
-        public bool Equals(IParamInfo other) => Uid == other?.Uid;
+        public bool Equals(IParamInfo other) => other != null && Uid == other.Uid;
 
         /// <summary>
         /// Uid must be set before the instance is used as a hash key, and must not change while it

@@ -103,7 +103,7 @@ namespace DalsaNo.BimCore.Models.Parameters
         #endregion
         #region Overrides of Object
 
-        public override int GetHashCode() => Uid.GetHashCode();
+        public override int GetHashCode() => Uid?.GetHashCode() ?? 0;
 
         #endregion
 
@@ -474,15 +474,15 @@ namespace DalsaNo.BimCore.Models.Parameters
                     ? v
                     : ValueConverterFromApi.Convert(v, appendUnitSymbol);
             }
-            // The parameter gets the converted API value, while PropertyValueSetter gets the
-            // caller's value as passed. PropertyValueSetter must be set.
+            // The parameter and PropertyValueSetter both get the converted API value, the form the
+            // getter reads back. PropertyValueSetter must be set.
             set
             {
                 var v = value;
                 if (!apiValue && ValueConverterToApi != null)
                     v = ValueConverterToApi.Convert(value);
                 this[e.E, true, false] = v;
-                PropertyValueSetter(e, value);
+                PropertyValueSetter(e, v);
             }
         }
         #endregion
