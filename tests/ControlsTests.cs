@@ -17,6 +17,8 @@ namespace DalsaNo.Tests
             Assert.Equal(MessageDialogResult.Cancel, dialog.ShowYesNoCancelDialog("t", "default", MessageDialogResult.Cancel));
             TaskDialog.Answers.Enqueue((TaskDialogResult.CommandLink1, false));
             Assert.Equal(MessageDialogResult.Skip, dialog.ShowSkipIgnoreCancelDialog("t", "link"));
+            TaskDialog.Answers.Enqueue((TaskDialogResult.Yes, true));
+            Assert.Equal(MessageDialogResult.ApplyToAll, dialog.ShowYesAppyToAllNoDialog("t", "ticked"));
         }
 
         [Fact]

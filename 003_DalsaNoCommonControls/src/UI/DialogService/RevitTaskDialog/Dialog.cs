@@ -174,7 +174,7 @@ namespace DalsaNo.CommonControls.UI.DialogService.RevitTaskDialog
                     messageDialogResult = MessageDialogResult.Ignore;
                     break;
                 case TaskDialogResult.Ok:
-                    // Only OK reads the checkbox. A skipped dialog is null here, so it falls
+                    // OK and Yes read the checkbox. A skipped dialog is null here, so it falls
                     // through to plain OK.
                     if (_taskDialog?.VerificationText != null)
                     {
@@ -196,7 +196,10 @@ namespace DalsaNo.CommonControls.UI.DialogService.RevitTaskDialog
                     }
                     break;
                 case TaskDialogResult.Yes:
-                    messageDialogResult = MessageDialogResult.Yes;
+                    // A checked box turns Yes into ApplyToAll (the Yes / Apply to All / No dialog).
+                    messageDialogResult = _taskDialog?.VerificationText != null && _taskDialog.WasVerificationChecked()
+                        ? MessageDialogResult.ApplyToAll
+                        : MessageDialogResult.Yes;
                     break;
                 case TaskDialogResult.No:
                     messageDialogResult = MessageDialogResult.No;
