@@ -107,6 +107,34 @@ namespace DalsaNo.Tests
         }
 
         [Fact]
+        public void Synchronize_SystemEntriesOfAProjectOutsideTheFamiliesFolders_AreDroppedAndSaved()
+        {
+            string outside = _dir + "-Project.rvt";
+            new Document("Project").SaveAs(outside);
+            Directory.CreateDirectory(File_("previews"));
+            FamilyFile("Chair", "Oak");
+            File.WriteAllText(File_("previews/Chair.png"), "");
+            try
+            {
+                var (result, _) = Synchronize(new FamiliesXmlLibrary
+                {
+                    Family =
+                    {
+                        new oFamily { FamilyName = "Chair", Path = File_("Chair.rfa"), PNGPath = File_("previews/Chair.png"), DateModified = File.GetLastWriteTime(File_("Chair.rfa")).ToString("s") },
+                        new oFamily { FamilyName = "Wall 200", SystemFamily = true, Path = outside, FilePath = outside },
+                    }
+                });
+
+                Assert.Equal(ReadStatus.Success, result.State);
+                Assert.Equal(new[] { "Chair" }, new FamiliesXmlLibraryRepository(File_("library.xml")).Load().Family.Select(f => f.FamilyName));
+            }
+            finally
+            {
+                File.Delete(outside);
+            }
+        }
+
+        [Fact]
         public void Synchronize_EmptyLibrary_StaysFailedAndIsNotSaved()
         {
             var (result, report) = Synchronize(new FamiliesXmlLibrary());
@@ -119,16 +147,20 @@ namespace DalsaNo.Tests
         /// <summary>
         /// A family with used and unused items of each kind: the used ones are referenced by a
         /// filled region, an extrusion, a category and a placed nested family (Leg), whose own
-        /// document uses the subcategory "Hardware"; the unused nested family Handle is of the
-        /// category that a family-type parameter names.
+        /// document uses the subcategory "Hardware" and holds an unused line pattern, material and
+        /// nested family; the unused nested family Handle is of the category that a family-type
+        /// parameter names, and another family-type parameter has no value.
         /// </summary>
         private Document PurgeSample()
         {
+            FamilyFile("Knob", "Knob 1");
             var leg = FamilyDoc("Leg", "Leg 1");
             var hardware = leg.AddCategory("Hardware", 0, CategoryType.Model, leg.OwnerFamily.FamilyCategory);
             leg.AddElement(new Element { Name = "Screw" }).AddParameter("Subcategory", StorageType.ElementId, hardware.Id, BuiltInParameter.FAMILY_ELEM_SUBCATEGORY);
+            leg.AddElement(new LinePatternElement { Name = "Dot" });
+            leg.AddElement(new Material { Name = "Steel", Category = leg.AddCategory("Materials", (long)BuiltInCategory.OST_Materials) });
+            leg.LoadFamily(File_("Knob.rfa"), out _);
             leg.SaveAs(File_("Leg.rfa"));
-            FamilyFile("Knob", "Knob 1");
             var handle = FamilyDoc("Handle", "Handle 1");
             handle.OwnerFamily.FamilyCategory = handle.AddCategory("Furniture", -2000080);
             handle.SaveAs(File_("Handle.rfa"));
@@ -158,6 +190,7 @@ namespace DalsaNo.Tests
             doc.LoadFamily(File_("Handle.rfa"), out Family handleFamily);
             var handleType = doc.FamilyManager.AddParameter("Handle type", new ForgeTypeId(), handleFamily.FamilyCategory, false);
             doc.FamilyManager.Set(handleType, handleFamily.GetFamilySymbolIds().Single());
+            doc.FamilyManager.AddParameter("Spare type", new ForgeTypeId(), handleFamily.FamilyCategory, false);
             doc.AddElement(new FamilyInstance()).ChangeTypeId(legFamily.GetFamilySymbolIds().Single());
             return doc;
         }
@@ -167,7 +200,7 @@ namespace DalsaNo.Tests
         {
             var doc = PurgeSample();
 
-            new FamilyCleaner().CleanFamily(_uiApp, doc, null, PurgeSettingsXML.Load(_dir), true);
+            Assert.Empty(CloseModalWindows(() => new FamilyCleaner().CleanFamily(_uiApp, doc, null, PurgeSettingsXML.Load(_dir), true)));
 
             Assert.Equal(new[] { "Dash" }, Names(doc, typeof(LinePatternElement)));
             Assert.Equal(new[] { "Solid" }, Names(doc, typeof(FillPatternElement)));
@@ -176,6 +209,8 @@ namespace DalsaNo.Tests
             Assert.Equal(new[] { "Handle 1", "Leg 1" }, Names(doc, typeof(FamilySymbol)));
             Assert.DoesNotContain("Knob", Names(doc, typeof(Family)));
             Assert.Equal(new[] { "Hardware", "Legs" }, doc.Settings.Categories.get_Item("Generic Models").SubCategories.Select(c => c.Name).OrderBy(n => n));
+            var leg = doc.EditFamily(new FilteredElementCollector(doc).OfClass(typeof(Family)).Cast<Family>().Single(f => f.Name == "Leg"));
+            Assert.Empty(Names(leg, typeof(LinePatternElement)).Concat(Names(leg, typeof(Material))).Concat(Names(leg, typeof(FamilySymbol))));
         }
 
         [Theory]
@@ -186,14 +221,15 @@ namespace DalsaNo.Tests
             var doc = FamilyDoc("Box");
             doc.AddElement(new FillPatternElement { Name = "Hatch" });
             doc.SaveAs(File_("Box" + extension));
+            File.WriteAllText(File_("Box (1)" + extension), "backup of an earlier purge");
 
-            new FamilyCleaner().CleanFamily(_uiApp, null, File_("Box" + extension), new PurgeSettingsXML(), deleteBackup);
+            Assert.Empty(CloseModalWindows(() => new FamilyCleaner().CleanFamily(_uiApp, null, File_("Box" + extension), new PurgeSettingsXML(), deleteBackup)));
 
             Assert.Empty(Names(Document.Load(File_("Box" + extension)), typeof(FillPatternElement)));
             Assert.False(File.Exists(File_("Box_sa" + extension)));
-            Assert.Equal(!deleteBackup, File.Exists(File_("Box (1)" + extension)));
+            Assert.Equal(!deleteBackup, File.Exists(File_("Box (2)" + extension)));
             if (!deleteBackup)
-                Assert.Equal(new[] { "Hatch" }, Names(Document.Load(File_("Box (1)" + extension)), typeof(FillPatternElement)));
+                Assert.Equal(new[] { "Hatch" }, Names(Document.Load(File_("Box (2)" + extension)), typeof(FillPatternElement)));
         }
 
         [Fact]

@@ -55,6 +55,8 @@ namespace DalsaNo.Revit.SmartBrowser
             if (!familyDocument1.IsFamilyDocument)
             {
                 System.Windows.Forms.MessageBox.Show(Ac.Mui.Localization.GetString("message002"), DalsaNo.Utilities.AppDomainUtils.ConfigAppDomain.GetComponentDisplayName(), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
+                if (familyDocument == null && !string.IsNullOrEmpty(familyPath))
+                    familyDocument1.Close(false);
                 return;
             }
 
@@ -123,11 +125,9 @@ namespace DalsaNo.Revit.SmartBrowser
 
                 #endregion
 
-                // The outer transaction starts only after the three helpers run, because they open
-                // their own transactions and call EditFamily, which a transaction already running
-                // here would block.
-                transactionWithFamily.Start(DalsaNo.Utilities.AppDomainUtils.ConfigAppDomain.GetComponentDisplayName());
-
+                // The outer transaction starts only after the three helpers and the extraction of
+                // used items run, because they open their own transactions or call EditFamily,
+                // which a transaction already running here would block.
                 Dictionary<long, Element> fillPatterns = new();
                 Dictionary<long, string> categoryElements = new();
                 HashSet<string> categoryElementsFromInst = new();
@@ -149,6 +149,8 @@ namespace DalsaNo.Revit.SmartBrowser
                         categoryElementsFromInst = new();
                     }
                 }
+
+                transactionWithFamily.Start(DalsaNo.Utilities.AppDomainUtils.ConfigAppDomain.GetComponentDisplayName());
 
                 #region Fill Patterns
 
@@ -233,8 +235,8 @@ namespace DalsaNo.Revit.SmartBrowser
                 {
                     // The purged copy is written beside the source, for example Door.rfa becomes
                     // Door_sa.rfa. The document is then closed so the files can be moved. The
-                    // source is either deleted or renamed to Door (1).rfa, and the copy is moved
-                    // back to Door.rfa.
+                    // source is either deleted or renamed to Door (1).rfa (or the next free number),
+                    // and the copy is moved back to Door.rfa.
                     string pathWithoutExtension = Path.Combine(Path.GetDirectoryName(familyPath), Path.GetFileNameWithoutExtension(familyPath));
                     familyDocument1.SaveAs(pathWithoutExtension + "_sa" + Path.GetExtension(familyPath));
 
@@ -246,7 +248,12 @@ namespace DalsaNo.Revit.SmartBrowser
                     if (deleteBackupFiles)
                         File.Delete(familyPath);
                     else
-                        File.Move(familyPath, pathWithoutExtension + " (1)" + Path.GetExtension(familyPath));
+                    {
+                        int backupNumber = 1;
+                        while (File.Exists($"{pathWithoutExtension} ({backupNumber}){Path.GetExtension(familyPath)}"))
+                            backupNumber++;
+                        File.Move(familyPath, $"{pathWithoutExtension} ({backupNumber}){Path.GetExtension(familyPath)}");
+                    }
 
 
                     // tmp holds the _sa path captured before Close.
@@ -265,6 +272,8 @@ namespace DalsaNo.Revit.SmartBrowser
                 // document.
                 if (transactionWithFamily.GetStatus() == TransactionStatus.Started)
                     transactionWithFamily.RollBack();
+                if (familyDocument == null && !string.IsNullOrEmpty(familyPath) && familyDocument1.IsValidObject)
+                    familyDocument1.Close(false);
             }
         }
 
@@ -323,13 +332,16 @@ namespace DalsaNo.Revit.SmartBrowser
                 {
                     // EditFamily cannot be called while this document has an open transaction, so
                     // the transaction is committed first and restarted afterwards. A nested family
-                    // placed several times is edited and purged once for each instance.
+                    // placed several times is edited and purged once for each instance, and loaded
+                    // back into this document each time.
                     t.Commit();
 
                     Document nestedFamilyDoc = FamilyDocument.EditFamily(f);
 
                     List<ElementId> nestedId = CleanNestedFamilies(nestedFamilyDoc, cleanSettings);
                     deletedId.AddRange(nestedId);
+                    nestedFamilyDoc.LoadFamily(FamilyDocument, new FamilyLoaderOptions.SBFamilyLoadOptionsOvewrite());
+                    nestedFamilyDoc.Close(false);
 
 
                     t.Start();
@@ -411,18 +423,18 @@ namespace DalsaNo.Revit.SmartBrowser
                     familyTypeItor.Reset();
                     familyTypeItor.MoveNext();
                     ElementId eleId = (familyTypeItor.Current as FamilyType).AsElementId(famParam);
-                    BuiltInCategory matchCategory = (BuiltInCategory)FamilyDocument.GetElement(eleId).Category.Id.IntOrLong();
+                    BuiltInCategory matchCategory = (BuiltInCategory)(FamilyDocument.GetElement(eleId)?.Category?.Id.IntOrLong() ?? (long)BuiltInCategory.INVALID);
                     if (matchCategory != BuiltInCategory.INVALID && !restrictedCategoryQueue.Contains(matchCategory))
                         restrictedCategoryQueue.Add(matchCategory);
                     familyTypeItor.Dispose();
                 }
             foreach (BuiltInCategory catToIgnore in restrictedCategoryQueue)
             {
-                FamilySymbol conflictSymbol = famToDelete.FirstOrDefault(x => x.Category.Id.IntOrLong() == (long)catToIgnore);
+                FamilySymbol conflictSymbol = famToDelete.FirstOrDefault(x => x.Category?.Id.IntOrLong() == (long)catToIgnore);
                 while (conflictSymbol != null)
                 {
                     famToDelete.Remove(conflictSymbol);
-                    conflictSymbol = famToDelete.FirstOrDefault(x => x.Category.Id.IntOrLong() == (long)catToIgnore);
+                    conflictSymbol = famToDelete.FirstOrDefault(x => x.Category?.Id.IntOrLong() == (long)catToIgnore);
                 }
             }
 
@@ -619,7 +631,12 @@ namespace DalsaNo.Revit.SmartBrowser
             {
                 Family f = fi.Symbol.Family;
                 if (f.IsEditable)
-                    CollectAndDeleteUnusedMaterialsAndAssets(FamilyDocument.EditFamily(f), cleanSettings);
+                {
+                    Document nestedFamilyDoc = FamilyDocument.EditFamily(f);
+                    CollectAndDeleteUnusedMaterialsAndAssets(nestedFamilyDoc, cleanSettings);
+                    nestedFamilyDoc.LoadFamily(FamilyDocument, new FamilyLoaderOptions.SBFamilyLoadOptionsOvewrite());
+                    nestedFamilyDoc.Close(false);
+                }
             }
 
 
@@ -736,9 +753,12 @@ namespace DalsaNo.Revit.SmartBrowser
 
 
             materialsAssets.AddRange(new FilteredElementCollector(FamilyDocument).OfClass(typeof(PropertySetElement)).ToElementIds());
-            // An asset survives only if a material found on an element points to it. Materials
-            // found only through MATERIAL_ID_PARAM record no assets. With DeleteUnusedItems off,
-            // the list is empty, so every appearance asset and property set element is deleted.
+            // An asset survives only if a material still in the document points to it: one found
+            // on an element, one kept through MATERIAL_ID_PARAM, or one that could not be deleted.
+            // With DeleteUnusedItems off, every material goes, and with it every appearance asset
+            // and property set element.
+            foreach (Material mat in new FilteredElementCollector(FamilyDocument).OfClass(typeof(Material)).Cast<Material>())
+                materialsAssetsId.AddRange(new[] { mat.AppearanceAssetId, mat.StructuralAssetId, mat.ThermalAssetId }.Select(d => d.IntOrLong()));
             for (int i = 0; i < materialsAssets.Count; i++)
                 if (!materialsAssetsId.Contains(materialsAssets[i].IntOrLong()))
                     DocumentUtils.DeleteElement(FamilyDocument, materialsAssets[i]);
@@ -768,6 +788,8 @@ namespace DalsaNo.Revit.SmartBrowser
                 {
                     Document instFamDoc = FamilyDocument.EditFamily(f);
                     CollectAndDeleteUnusedLinePatternsFromCategoriesAndSubcategories(instFamDoc, cleanSettings);
+                    instFamDoc.LoadFamily(FamilyDocument, new FamilyLoaderOptions.SBFamilyLoadOptionsOvewrite());
+                    instFamDoc.Close(false);
                 }
             }
 

@@ -36,6 +36,7 @@ namespace DalsaNo.SmartBrowser.DAL.LibraryReaders.RfaFilesReader
         public override RfaReaderResult Provide(RfaReaderArgs args)
         {
             RfaReaderResult result = new RfaReaderResult(ReadStatus.Failed, null);
+            FamilyUtility familyUtils = null;
             try
             {
                 // Carries the 3D DWF setting into the synchronization flag only when it is on; an
@@ -75,7 +76,7 @@ namespace DalsaNo.SmartBrowser.DAL.LibraryReaders.RfaFilesReader
 
                     int successfullyUpdatedCount = 0, readSystemRfaCount = 0;
 
-                    FamilyUtility familyUtils = new FamilyUtility(_docH.UiApp);
+                    familyUtils = new FamilyUtility(_docH.UiApp);
                     {
                         familyUtils.Count = count;
                         familyUtils.RootFolder = Path.GetDirectoryName(args.FamiliesDir);
@@ -243,6 +244,7 @@ namespace DalsaNo.SmartBrowser.DAL.LibraryReaders.RfaFilesReader
                                                     + "\n" +
                                                     SmartBrowserMui.GetString("messagePNGDWFWillNotBeSaved") + "\n" +
                                                     SmartBrowserMui.GetString("messageSkipMessage"), MessageDialogResult.Yes);
+                                                excludeFilesDirectories.Add(directory);
                                                 // Yes stops all further permission prompts for this
                                                 // run; No asks again for the next unwritable folder;
                                                 // Cancel ends the update pass and later suppresses
@@ -311,10 +313,10 @@ namespace DalsaNo.SmartBrowser.DAL.LibraryReaders.RfaFilesReader
                                     break;
                                 }
 
-                                // Progress is saved only at the planned index and only when this
-                                // very entry changed; an unchanged entry at that index just moves
-                                // the next save point forward.
-                                if (i == _whenToSerialize)
+                                // Progress is saved at the planned index (or the first entry reached
+                                // past it) and only when this very entry changed; an unchanged entry
+                                // there just moves the next save point forward.
+                                if (i >= _whenToSerialize)
                                 {
                                     #region try to serialize
 
@@ -360,7 +362,7 @@ namespace DalsaNo.SmartBrowser.DAL.LibraryReaders.RfaFilesReader
 
                                     // The next save point moves by a fixed step, e.g. 10 → 20 → 30
                                     // with a step of 10.
-                                    _whenToSerialize += _addToWhenToSerialize;
+                                    _whenToSerialize = i + _addToWhenToSerialize;
 
                                     #endregion
                                 }
@@ -381,7 +383,8 @@ namespace DalsaNo.SmartBrowser.DAL.LibraryReaders.RfaFilesReader
                             // Drops system entries whose source project or template file no longer
                             // exists under the families locations before any file is re-read, so
                             // an entry for a deleted .rvt/.rte never survives the sync.
-                            data.Family.RemoveAll(f => f.SystemFamily && !rvtFiles.Contains(f.FilePath));
+                            if (data.Family.RemoveAll(f => f.SystemFamily && !rvtFiles.Contains(f.FilePath)) > 0)
+                                changeHasOccurred = true;
 
                             if (!CollectionUtils.IsNullOrEmptyIList(rvtFiles))
                             {
@@ -450,6 +453,7 @@ namespace DalsaNo.SmartBrowser.DAL.LibraryReaders.RfaFilesReader
                             {
                                 // Produces text such as "3/10" followed by the localized success
                                 // message, where 10 counts only loadable entries read before
+                                // removal; removed entries are given out of the count before
                                 // removal.
                                 string messageString = $"{successfullyUpdatedCount}/{normalItemsCount}{SmartBrowserMui.GetString("messageElementsWereUpdatedSuccessfully")}";
 
@@ -457,7 +461,7 @@ namespace DalsaNo.SmartBrowser.DAL.LibraryReaders.RfaFilesReader
                                 {
                                     messageString += "\n" +
                                         string.Format(SmartBrowserMui.GetString("messageRemovedElementsFromLibrary"), 
-                                        notFoundFamilies, data.Family.Count);
+                                        notFoundFamilies, familyUtils.Count);
                                 }
                                     
                                 if (readSystemRfaCount > 0)
@@ -490,6 +494,8 @@ namespace DalsaNo.SmartBrowser.DAL.LibraryReaders.RfaFilesReader
             catch (Exception exception)
             {
                 LoggingUtilities.WriteToLogFile(exception.ToString());
+                familyUtils?.DisposeThumCreator();
+                _progressService.Hide(true);
             }
 
             // Important to dispose it

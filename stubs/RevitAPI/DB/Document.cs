@@ -23,6 +23,8 @@ namespace Autodesk.Revit.DB
         public string Title { get; set; }
         public string PathName { get; internal set; } = "";
         public bool IsFamilyDocument { get; }
+        public bool IsModifiable { get; internal set; }
+        public bool IsValidObject { get; private set; } = true;
         public Settings Settings => new Settings(this);
 
         /// <summary>The family that a family document defines; it keeps the document's family types.</summary>
@@ -31,8 +33,15 @@ namespace Autodesk.Revit.DB
 
         public FamilyManager FamilyManager => IsFamilyDocument ? new FamilyManager(OwnerFamily) : null;
 
-        /// <summary>Opens a copy of a loaded family's document, as the family editor does.</summary>
-        public Document EditFamily(Family family) => FromXml(family.Content, "");
+        /// <summary>Opens a copy of a loaded family's document, as the family editor does; not while a transaction is open.</summary>
+        public Document EditFamily(Family family)
+        {
+            if (IsModifiable)
+                throw new InvalidOperationException("The document has an open transaction.");
+            Document familyDocument = FromXml(family.Content, "");
+            familyDocument.Title = family.Name;
+            return familyDocument;
+        }
 
         /// <summary>Loads a family file; false, with no family, when a family of that name is already loaded.</summary>
         public bool LoadFamily(string filename, out Family family)
@@ -84,6 +93,7 @@ namespace Autodesk.Revit.DB
         {
             if (saveModified && !string.IsNullOrEmpty(PathName))
                 Save();
+            IsValidObject = false;
             return true;
         }
 

@@ -1,5 +1,5 @@
-// Stand-in for the host's API (Autodesk.Revit.DB): transactions keep their status; they do not undo
-// changes.
+// Stand-in for the host's API (Autodesk.Revit.DB): transactions keep their status, and their document
+// is modifiable while one is started; they do not undo changes.
 using System;
 
 namespace Autodesk.Revit.DB
@@ -9,9 +9,11 @@ namespace Autodesk.Revit.DB
     public class Transaction : IDisposable
     {
         private TransactionStatus _status = TransactionStatus.Uninitialized;
+        private readonly Document _document;
 
         public Transaction(Document document, string name = null)
         {
+            _document = document;
         }
 
         public TransactionStatus Start() => Start(null);
@@ -20,6 +22,7 @@ namespace Autodesk.Revit.DB
         {
             if (_status == TransactionStatus.Started)
                 throw new InvalidOperationException("The transaction has already been started.");
+            _document.IsModifiable = true;
             return _status = TransactionStatus.Started;
         }
 
@@ -33,6 +36,7 @@ namespace Autodesk.Revit.DB
         {
             if (_status != TransactionStatus.Started)
                 throw new InvalidOperationException("The transaction has not been started.");
+            _document.IsModifiable = false;
             return _status = status;
         }
 
