@@ -16,6 +16,7 @@ using DalsaNo.SmartBrowser.Applications;
 using DalsaNo.SmartBrowser.BusinessLogic.SmartBrowserViewProviders;
 using DalsaNo.SmartBrowser.BusinessLogic.FamilyLoadManagers;
 using DalsaNo.SmartBrowser.Commands;
+using DalsaNo.SmartBrowser.DAL.FamilyManagers;
 using DalsaNo.SmartBrowser.Common;
 using DalsaNo.SmartBrowser.DAL.LibraryReaders.Repositories;
 using DalsaNo.SmartBrowser.Models.FamilyLibrary;
@@ -138,6 +139,12 @@ namespace DalsaNo.Tests
             manager.LoadTypes(table, new List<oType> { table.Types[1] });
             Assert.Equal(new[] { "Large", "Oak", "Pine" }, Names(project, typeof(FamilySymbol)));
             Assert.Equal("Large", _uiApp.ActiveUIDocument.PlacementRequest.Name);
+
+            // A broken file in a batch is logged; the first family's first type is still offered.
+            File.WriteAllText(File_("Broken.rfa"), "not a family");
+            manager.Load(new LoadFamiliesArgs { Families = { chair, new oFamily { FamilyName = "Broken", Path = File_("Broken.rfa") } } });
+            Assert.Empty(messages.Shown);
+            Assert.Equal("Oak", _uiApp.ActiveUIDocument.PlacementRequest.Name);
 
             manager.Load(new oFamily { FamilyName = "Gone", Path = File_("Gone.rfa") });
             Assert.Single(messages.Shown);

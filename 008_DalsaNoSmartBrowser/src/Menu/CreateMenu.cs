@@ -293,8 +293,9 @@ namespace DalsaNo.SmartBrowser.Menu
                 };
                 return true;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Revit.SmartBrowser.LoggerUtilities.LoggingUtilities.WriteToLogFile(ex.Message);
             }
             return false;
         }

@@ -163,8 +163,8 @@ namespace DalsaNo.SmartBrowser.BusinessLogic.FamilyLoadManagers
                                 var familySymbolNames = ElementUtils.CollectorUtils.GetFamilySymbols(_docH.Doc, f.FamilyName).Select(s => s.Name);
                                 try
                                 {
-                                    // A failing type stops the remaining types of this family, but
-                                    // the exception is swallowed so other families still run.
+                                    // A failing type stops the remaining types of this family; the
+                                    // exception is logged so other families still run.
                                     f.Types.Where(w => !familySymbolNames.Contains(w.Name)).ToList().ForEach(t =>
                                     {
                                         FamilySymbol loadedTypeSymbol = null;
@@ -172,8 +172,9 @@ namespace DalsaNo.SmartBrowser.BusinessLogic.FamilyLoadManagers
                                             new FamilyLoaderOptions.GeneralFamilyLoadOptions().SetOverwriteParameterValues(true), ref loadedTypeSymbol);
                                     });
                                 }
-                                catch
+                                catch (Exception ex)
                                 {
+                                    LoggingUtilities.WriteToLogFile(ex.Message);
                                 }
 
                                 if (localRfaPath != remoteRfaPath)
@@ -185,13 +186,13 @@ namespace DalsaNo.SmartBrowser.BusinessLogic.FamilyLoadManagers
                     }
                     catch (Exception ex)
                     {
-                        // After RollBack the Commit below runs on a transaction that is no longer
-                        // started.
+                        // After RollBack nothing is left to commit below; placement still follows.
                         trans.RollBack();
                         LoggingUtilities.WriteToLogFile(ex.Message);
                     }
 
-                    trans.Commit();
+                    if (trans.GetStatus() == TransactionStatus.Started)
+                        trans.Commit();
                 }
 
                 // With one family the chosen type is placed; otherwise the first type of the first
@@ -285,15 +286,16 @@ namespace DalsaNo.SmartBrowser.BusinessLogic.FamilyLoadManagers
                 {
                     if (family.SystemFamily)
                     {
+                        // A system family is loaded once, however many of its types are chosen.
                         if (family.Category == "Views")
                             LoadSystemView(family);
                         else
                             LoadSystemElement(family);
+                        break;
                     }
                     else
                     {
-                        // Placement is requested only for the last type in the list; every type of
-                        // a system family reloads the same family.
+                        // Placement is requested only for the last type in the list.
                         LoadFamilyType(family, type, types.IndexOf(type) == types.Count - 1);
                     }
                 }
@@ -316,15 +318,16 @@ namespace DalsaNo.SmartBrowser.BusinessLogic.FamilyLoadManagers
                         {
                             if (typePair.F.SystemFamily)
                             {
+                                // A system family is loaded once, however many of its types are listed.
                                 if (typePair.F.Category == "Views")
                                     LoadSystemView(typePair.F);
                                 else
                                     LoadSystemElement(typePair.F);
+                                break;
                             }
                             else
                             {
-                                // Only the final type of the final pair requests placement; errors
-                                // are swallowed with no message.
+                                // Only the final type of the final pair requests placement.
                                 bool allowPlace = typesArgs.IndexOf(typePair) == typesArgs.Count - 1
                                         && typePair.T.IndexOf(type) == typePair.T.Count - 1;
                                 LoadFamilyType(typePair.F, type, allowPlace);
@@ -333,8 +336,9 @@ namespace DalsaNo.SmartBrowser.BusinessLogic.FamilyLoadManagers
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                _messenger.ShowOkDialog(ConfigAppDomain.GetComponentDisplayName(), ex.Message, MessageDialogResult.UnhandledError);
             }
         }
 
@@ -581,7 +585,7 @@ namespace DalsaNo.SmartBrowser.BusinessLogic.FamilyLoadManagers
         private void LoadSystemView(oFamily family)
         {
             // Opens the source project in the background; the views with the family's name are
-            // copied, then the file is closed without saving.
+            // collected and copied, then the file is closed without saving, also when that fails.
             Document document = _docH.UiApp.Application.OpenDocumentFile(family.Path);
             List<Type> list = new List<Type>
             {
@@ -592,8 +596,14 @@ namespace DalsaNo.SmartBrowser.BusinessLogic.FamilyLoadManagers
                                                where x.Name == family.FamilyName
                                                select x;
 
-            ElementUtils.CopyUtils.CopyElementUtils.DuplicateDraftingViews(document, source, _docH.Doc);
-            document.Close(saveModified: false);
+            try
+            {
+                ElementUtils.CopyUtils.CopyElementUtils.DuplicateDraftingViews(document, source, _docH.Doc);
+            }
+            finally
+            {
+                document.Close(saveModified: false);
+            }
         }
 
         private bool ValidateFamily(oFamily model)
