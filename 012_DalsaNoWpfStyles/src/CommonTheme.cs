@@ -209,7 +209,7 @@ namespace DalsaNo.Wpf.Styles
             ThemeResourceValues.Add(ThemeResourceKey.SpacingSmallBottom,
                 new Thickness(0, 0, 0, _smallSpacing));
             ThemeResourceValues.Add(ThemeResourceKey.SpacingSmallBottomLeft,
-                new Thickness(_smallSpacing, 0, _smallSpacing, 0));
+                new Thickness(_smallSpacing, 0, 0, _smallSpacing));
             ThemeResourceValues.Add(ThemeResourceKey.SpacingSmallBottomRight,
                 new Thickness(0, 0, _smallSpacing, _smallSpacing));
             ThemeResourceValues.Add(ThemeResourceKey.SpacingSmallBottomLeftRight,
@@ -269,7 +269,7 @@ namespace DalsaNo.Wpf.Styles
             ThemeResourceValues.Add(ThemeResourceKey.SpacingMainBottom,
                 new Thickness(0, 0, 0, MainSpacing));
             ThemeResourceValues.Add(ThemeResourceKey.SpacingMainBottomLeft,
-                new Thickness(MainSpacing, 0, MainSpacing, 0));
+                new Thickness(MainSpacing, 0, 0, MainSpacing));
             ThemeResourceValues.Add(ThemeResourceKey.SpacingMainBottomRight,
                 new Thickness(0, 0, MainSpacing, MainSpacing));
             ThemeResourceValues.Add(ThemeResourceKey.SpacingMainBottomLeftRight,

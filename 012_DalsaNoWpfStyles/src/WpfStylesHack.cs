@@ -21,7 +21,7 @@ namespace DalsaNo.Wpf.Styles
     public class WpfStylesResources : ResourceDictionary
     {
         private static readonly object Lock = new object();
-        private static ResourceDictionary _resources;
+        private static volatile ResourceDictionary _resources;
 
         public static ResourceDictionary Resources
         {
@@ -40,19 +40,20 @@ namespace DalsaNo.Wpf.Styles
         private static void Init()
         {
             // Double-checked locking, so the pack URI is loaded once even when several threads
-            // call Init together.
+            // call Init together; the dictionary is published only once it holds the styles.
             if (_resources == null)
                 lock (Lock)
                     if (_resources == null)
                     {
-                        _resources = new ResourceDictionary();
+                        var resources = new ResourceDictionary();
                         var dic = new ResourceDictionary
                         {
                             Source =
                                 new Uri(
                                     "pack://application:,,,/DalsaNo.Wpf.Styles;component/Themes/GeneralUIResourcesDictionary.xaml")
                         };
-                        _resources.MergedDictionaries.Add(dic);
+                        resources.MergedDictionaries.Add(dic);
+                        _resources = resources;
                     }
         }
 
