@@ -53,6 +53,13 @@ namespace DalsaNo.Tests
         // A list, as xunit under Mono compares enum arrays wrongly.
         private static List<BuiltInCategory> Bics(params BuiltInCategory[] categories) => categories.ToList();
 
+        private class FailingProvider : DalsaNo.BimCore.Services.ElementProviders.IIBimElementsByCategoriesProvider
+        {
+            private readonly Action _onCall;
+            public FailingProvider(Action onCall) { _onCall = onCall; }
+            public IEnumerable<IBimElement> Provide(List<BuiltInCategory> categories) { _onCall(); throw new InvalidOperationException("count failed"); }
+        }
+
         private CategoriesVMProvider Categories() => new CategoriesVMProvider(_docH, new CategoriesByModelElementsProvider(_docH));
 
         [Fact]
@@ -64,6 +71,16 @@ namespace DalsaNo.Tests
             _ = walls.ElementsCount;
             Assert.True(SpinWait.SpinUntil(() => walls.CountIsValid, 5000));
             Assert.Equal(2, walls.ElementsCount);
+
+            // A failed count is not started again when a binding rereads the count on its change.
+            int calls = 0, changes = 0;
+            var nodes = categories[0];
+            nodes.ElementsByCategoriesProvider = new FailingProvider(() => Interlocked.Increment(ref calls));
+            nodes.PropertyChanged += (s, e) => { if (e.PropertyName == nameof(CategoryVM.ElementsCount) && Interlocked.Increment(ref changes) < 20) _ = nodes.ElementsCount; };
+            _ = nodes.ElementsCount;
+            Assert.True(SpinWait.SpinUntil(() => changes > 0, 5000));
+            Thread.Sleep(300);
+            Assert.Equal(1, calls);
 
             var group = new CategoriesSelectionViewModel(categories);
             group.AllSelected = true;

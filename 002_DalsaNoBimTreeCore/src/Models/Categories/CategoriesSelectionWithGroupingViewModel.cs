@@ -212,8 +212,8 @@ namespace DalsaNo.BimTreeCore.Models.Categories
     }
     
     /// <summary>
-    /// Jumps to the next category whose name starts with the pressed key, searching after the
-    /// current row and then wrapping to the top, and also selects that item.
+    /// Jumps to the next category whose name starts with the pressed letter key, searching after
+    /// the current row and then wrapping to the top, and also selects that item.
     /// </summary>
     public void CategoriesListDataGrid_OnKeyDown(object sender, KeyEventArgs e)
     {
@@ -229,10 +229,9 @@ namespace DalsaNo.BimTreeCore.Models.Categories
           {
             e.Handled = true;
           }
-          if (dg.ItemsSource is ObservableCollection<CategoryVM> dataItems)
+          if (e.Key >= Key.A && e.Key <= Key.Z && dg.ItemsSource is ObservableCollection<CategoryVM> dataItems)
           {
-            // Uses the first character of the key name, so keys like F1 or Return still search for
-            // names starting with "F" or "R".
+            // Only letter keys search; their key name is the letter itself.
             char c = e.Key.ToString().ToUpper()[0];
             int index = 0;
             try

@@ -100,6 +100,8 @@ namespace DalsaNo.BimTreeCore.Models.Categories
             }
             catch (Exception)
             {
+                // A failed count gives 0, not valid, so the reread below does not start it again.
+                _elementsCount = 0;
             }
             // Raised whether or not the count succeeded, so bindings read the value again once the
             // background work ends.

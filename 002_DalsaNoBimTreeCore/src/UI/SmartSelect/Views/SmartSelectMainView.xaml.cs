@@ -34,9 +34,12 @@ namespace DalsaNo.BimTreeCore.UI.SmartSelect.Views
         {
             DataContext = bimModel;
             // With no parent view the model is started right away, because Loaded may already have
-            // fired.
+            // fired; a Loaded still to come then does not start it again.
             if(bimModel.ParentView == null)
+            {
+                Loaded -= MainView_Loaded;
                 ((SmartSelectRepresenterModel)DataContext).ViewLoaded();
+            }
         }
 
         private void MainView_Loaded(object sender, RoutedEventArgs e)
