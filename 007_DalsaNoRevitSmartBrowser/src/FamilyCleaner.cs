@@ -125,9 +125,6 @@ namespace DalsaNo.Revit.SmartBrowser
 
                 #endregion
 
-                // The outer transaction starts only after the three helpers and the extraction of
-                // used items run, because they open their own transactions or call EditFamily,
-                // which a transaction already running here would block.
                 Dictionary<long, Element> fillPatterns = new();
                 Dictionary<long, string> categoryElements = new();
                 HashSet<string> categoryElementsFromInst = new();
@@ -150,6 +147,9 @@ namespace DalsaNo.Revit.SmartBrowser
                     }
                 }
 
+                // The outer transaction starts only after the three helpers and the extraction of
+                // used items run, because they open their own transactions or call EditFamily,
+                // which a transaction already running here would block.
                 transactionWithFamily.Start(DalsaNo.Utilities.AppDomainUtils.ConfigAppDomain.GetComponentDisplayName());
 
                 #region Fill Patterns
@@ -249,10 +249,12 @@ namespace DalsaNo.Revit.SmartBrowser
                         File.Delete(familyPath);
                     else
                     {
-                        int backupNumber = 1;
-                        while (File.Exists($"{pathWithoutExtension} ({backupNumber}){Path.GetExtension(familyPath)}"))
-                            backupNumber++;
-                        File.Move(familyPath, $"{pathWithoutExtension} ({backupNumber}){Path.GetExtension(familyPath)}");
+                        string backupPath;
+                        int backupNumber = 0;
+                        do
+                            backupPath = $"{pathWithoutExtension} ({++backupNumber}){Path.GetExtension(familyPath)}";
+                        while (File.Exists(backupPath));
+                        File.Move(familyPath, backupPath);
                     }
 
 
@@ -665,20 +667,6 @@ namespace DalsaNo.Revit.SmartBrowser
                                         if (!materialsLocation.ContainsKey(mat.Id.IntOrLong()))
                                         {
                                             materialsLocation.Add(mat.Id.IntOrLong(), mat);
-
-
-                                            Action<ElementId> assets = d =>
-                                            {
-                                                // The invalid element id (-1) is skipped, so
-                                                // materials without a given asset add nothing.
-                                                if (d.IntOrLong() != -1 && !materialsAssetsId.Contains(d.IntOrLong()))
-                                                    materialsAssetsId.Add(d.IntOrLong());
-                                            };
-
-
-                                            assets(mat.AppearanceAssetId);
-                                            assets(mat.StructuralAssetId);
-                                            assets(mat.ThermalAssetId);
                                         }
                                 }
 

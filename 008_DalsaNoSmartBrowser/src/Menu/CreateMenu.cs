@@ -17,6 +17,7 @@ using DalsaNo.Common.UI.RevitMenuItems;
 using DalsaNo.Repository.Repositories;
 using DalsaNo.Revit.Extentions.AppVerCheckUtils;
 using DalsaNo.Revit.SmartBrowser;
+using DalsaNo.Revit.SmartBrowser.LoggerUtilities;
 using DalsaNo.SmartBrowser.BusinessLogic.SmartBrowserViewProviders;
 using DalsaNo.SmartBrowser.Commands;
 using DalsaNo.SmartBrowser.Common;
@@ -295,7 +296,7 @@ namespace DalsaNo.SmartBrowser.Menu
             }
             catch (Exception ex)
             {
-                Revit.SmartBrowser.LoggerUtilities.LoggingUtilities.WriteToLogFile(ex.Message);
+                LoggingUtilities.WriteToLogFile(ex.Message);
             }
             return false;
         }

@@ -487,15 +487,16 @@ namespace DalsaNo.SmartBrowser.DAL.LibraryReaders.RfaFilesReader
                         if (result.State == ReadStatus.Failed)
                             result = new RfaReaderResult(ReadStatus.Success, null);
                     }
-
-                    familyUtils?.DisposeThumCreator();
                 }
             }
             catch (Exception exception)
             {
                 LoggingUtilities.WriteToLogFile(exception.ToString());
-                familyUtils?.DisposeThumCreator();
                 _progressService.Hide(true);
+            }
+            finally
+            {
+                familyUtils?.DisposeThumCreator();
             }
 
             // Important to dispose it
