@@ -61,7 +61,7 @@ namespace DalsaNo.Tests
             public MessageDialogResult ShowYesAppyToAllNoDialog(string title, string text, MessageDialogResult d) => Show(text, d);
         }
 
-        private class Pane : IDockablePaneProvider
+        private class PaneProvider : IDockablePaneProvider
         {
             public void SetupDockablePane(DockablePaneProviderData data) => data.VisibleByDefault = false;
         }
@@ -97,14 +97,14 @@ namespace DalsaNo.Tests
         {
             var controlled = new UIControlledApplication(_uiApp);
             var id = new DockablePaneId(Guid.NewGuid());
-            controlled.RegisterDockablePane(id, "Browser", new Pane());
+            controlled.RegisterDockablePane(id, "Browser", new PaneProvider());
             var button = (RibbonButton)controlled.CreateRibbonPanel("Browser").AddItem(new PushButtonData("toggle", "Browser", "", typeof(cSmartBrowserVisibilityToggle).FullName));
             var events = new EventAggregator();
-            cSmartBrowserVisibilityToggle.SmartBrowserDockDockablePaneId = id;
+            cSmartBrowserVisibilityToggle.SmartBrowserDockablePaneId = id;
             cSmartBrowserVisibilityToggle.SetEvent(events);
-            cSmartBrowserVisibilityToggle.SmartBorwserDockablePane =
+            cSmartBrowserVisibilityToggle.SmartBrowserToggleButton =
                 new DockablePaneToggleButton(id, button, new Bitmap(32, 32), "Shown", new Bitmap(32, 32), "Hidden", ToggleStatus.HiddenFloatable);
-            cSmartBrowserVisibilityToggle.SmartBorwserDockablePane.RegisterEvents(controlled);
+            cSmartBrowserVisibilityToggle.SmartBrowserToggleButton.RegisterEvents(controlled);
             string message = "";
 
             Assert.Equal(Result.Succeeded, new cSmartBrowserVisibilityToggle().Execute(new ExternalCommandData(_uiApp), ref message, new ElementSet()));
@@ -113,7 +113,7 @@ namespace DalsaNo.Tests
 
             new cSmartBrowserVisibilityToggle().Execute(new ExternalCommandData(_uiApp), ref message, new ElementSet());
             Assert.False(_uiApp.GetDockablePane(id).IsShown());
-            Assert.Equal(ToggleStatus.Hidden, cSmartBrowserVisibilityToggle.SmartBorwserDockablePane.Status);
+            Assert.Equal(ToggleStatus.Hidden, cSmartBrowserVisibilityToggle.SmartBrowserToggleButton.Status);
 
             var preview = DwfxViewerUtils.DWFViewerForm = new Form();
             preview.Show();
@@ -141,12 +141,12 @@ namespace DalsaNo.Tests
             Assert.Equal("Large", _uiApp.ActiveUIDocument.PlacementRequest.Name);
 
             // A broken file in a batch is logged; the first family's first type is still offered.
-            File.WriteAllText(File_("Broken.rfa"), "not a family");
-            manager.Load(new LoadFamiliesArgs { Families = { chair, new oFamily { FamilyName = "Broken", Path = File_("Broken.rfa") } } });
+            File.WriteAllText(TempPath("Broken.rfa"), "not a family");
+            manager.Load(new LoadFamiliesArgs { Families = { chair, new oFamily { FamilyName = "Broken", Path = TempPath("Broken.rfa") } } });
             Assert.Empty(messages.Shown);
             Assert.Equal("Oak", _uiApp.ActiveUIDocument.PlacementRequest.Name);
 
-            manager.Load(new oFamily { FamilyName = "Gone", Path = File_("Gone.rfa") });
+            manager.Load(new oFamily { FamilyName = "Gone", Path = TempPath("Gone.rfa") });
             Assert.Single(messages.Shown);
             Assert.Equal(new[] { "Chair", "Table" }, Names(project, typeof(Family)));
         }
@@ -155,12 +155,12 @@ namespace DalsaNo.Tests
         public void BrowserPane_Synchronize_DropsDeletedFamilyAndRereadsChangedOne()
         {
             FamilyFile("Chair", "Oak", "Pine");
-            new FamiliesXmlLibraryRepository(File_("library.xml")).Save(new FamiliesXmlLibrary
+            new FamiliesXmlLibraryRepository(TempPath("library.xml")).Save(new FamiliesXmlLibrary
             {
                 XmlInformation = new XmlInformation { DateCreated = new DateTime(2000, 1, 1) },
-                Family = { new oFamily { FamilyName = "Chair", Path = File_("Chair.rfa"), Types = { new oType { Name = "Oak" } } }, new oFamily { FamilyName = "Gone", Path = File_("Gone.rfa") } }
+                Family = { new oFamily { FamilyName = "Chair", Path = TempPath("Chair.rfa"), Types = { new oType { Name = "Oak" } } }, new oFamily { FamilyName = "Gone", Path = TempPath("Gone.rfa") } }
             });
-            ConfigAppDomain.SetComponentLibaryPath(File_("library.xml"));
+            ConfigAppDomain.SetComponentLibaryPath(TempPath("library.xml"));
             var pane = new SmartBrowserMainViewModelProvider(SmartBrowserType.SmartBrowserPro, new ActionExecutor(new UIControlledApplication(_uiApp)), new EventAggregator()).Provide();
 
             Assert.NotEmpty(CloseModalWindows(() => pane.SynchronizeCommand.Execute(null)));

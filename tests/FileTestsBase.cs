@@ -20,7 +20,7 @@ namespace DalsaNo.Tests
 
         public virtual void Dispose() => Directory.Delete(_dir, true);
 
-        protected string File_(string name) => Path.Combine(_dir, name);
+        protected string TempPath(string name) => Path.Combine(_dir, name);
 
         protected static Document FamilyDoc(string title, params string[] types)
         {
@@ -34,8 +34,8 @@ namespace DalsaNo.Tests
         /// <summary>A family file of the types in the folder; its path.</summary>
         protected string FamilyFile(string name, params string[] types)
         {
-            FamilyDoc(name, types).SaveAs(File_(name + ".rfa"));
-            return File_(name + ".rfa");
+            FamilyDoc(name, types).SaveAs(TempPath(name + ".rfa"));
+            return TempPath(name + ".rfa");
         }
 
         protected static string[] Names(Document doc, Type type) =>

@@ -31,15 +31,15 @@ namespace DalsaNo.Tests
 
         private (RfaReaderResult, ReportRecorder) Synchronize(FamiliesXmlLibrary library, LibraryStorageType storage = LibraryStorageType.Local)
         {
-            new FamiliesXmlLibraryRepository(File_("library.xml")).Save(library);
-            File.SetLastWriteTime(File_("library.xml"), new DateTime(2001, 1, 1));
+            new FamiliesXmlLibraryRepository(TempPath("library.xml")).Save(library);
+            File.SetLastWriteTime(TempPath("library.xml"), new DateTime(2001, 1, 1));
             var report = new ReportRecorder();
             var args = new RfaReaderArgs
             {
-                LibLocation = new LibraryLocation { LibraryFile = File_("library.xml"), StorageType = storage, FamiliesLocations = { _dir }, ExtraFilesLocations = { File_("previews") } },
+                LibLocation = new LibraryLocation { LibraryFile = TempPath("library.xml"), StorageType = storage, FamiliesLocations = { _dir }, ExtraFilesLocations = { TempPath("previews") } },
                 Config = new LibraryConfig { Create3DDwfOnSynchronization = true },
                 FamiliesDir = _dir,
-                ExtraFilesDirectory = File_("previews"),
+                ExtraFilesDirectory = TempPath("previews"),
                 XmlInfo = new XmlInformation { DateCreated = DateTime.Now.AddYears(-1) },
             };
             var synchronizer = new RfaFamilySynchronizer(new DocumentContainer(_uiApp), new Dialog(), new ProgressDialogService(),
@@ -50,41 +50,41 @@ namespace DalsaNo.Tests
         [Fact]
         public void Synchronize_DropsMissingUpdatesChangedReadsSystemTypesAndReports()
         {
-            Directory.CreateDirectory(File_("previews"));
+            Directory.CreateDirectory(TempPath("previews"));
             var door = FamilyDoc("Door", "Single", "Double");
             door.AddElement(new View3D { Name = "View 1" });
-            door.SaveAs(File_("Door.rfa"));
-            FamilyDoc("Chair", "Oak").SaveAs(File_("Chair.rfa"));
-            File.WriteAllText(File_("previews/Chair.png"), "");
-            File.WriteAllText(File_("previews/Gone.png"), "");
+            door.SaveAs(TempPath("Door.rfa"));
+            FamilyDoc("Chair", "Oak").SaveAs(TempPath("Chair.rfa"));
+            File.WriteAllText(TempPath("previews/Chair.png"), "");
+            File.WriteAllText(TempPath("previews/Gone.png"), "");
             var project = new Document("Project");
             project.AddElement(new WallType { Name = "Wall 200" });
             project.AddElement(new ViewDrafting { Name = "Detail 1" });
-            project.SaveAs(File_("Project.rvt"));
+            project.SaveAs(TempPath("Project.rvt"));
 
             var (result, report) = Synchronize(new FamiliesXmlLibrary
             {
                 Family =
                 {
-                    new oFamily { FamilyName = "Door", Path = File_("Door.rfa"), DateModified = "2000-01-01T00:00:00" },
-                    new oFamily { FamilyName = "Chair", Path = File_("Chair.rfa"), PNGPath = File_("previews/Chair.png"), Types = { new oType { Name = "Old" } },
-                        DateModified = File.GetLastWriteTime(File_("Chair.rfa")).ToString("s") },
-                    new oFamily { FamilyName = "Gone", Path = File_("Gone.rfa"), PNGPath = File_("previews/Gone.png") },
-                    new oFamily { FamilyName = "Wall old", SystemFamily = true, Path = File_("Project.rvt"), FilePath = File_("Project.rvt"), DateModified = "2000-01-01T00:00:00" },
+                    new oFamily { FamilyName = "Door", Path = TempPath("Door.rfa"), DateModified = "2000-01-01T00:00:00" },
+                    new oFamily { FamilyName = "Chair", Path = TempPath("Chair.rfa"), PNGPath = TempPath("previews/Chair.png"), Types = { new oType { Name = "Old" } },
+                        DateModified = File.GetLastWriteTime(TempPath("Chair.rfa")).ToString("s") },
+                    new oFamily { FamilyName = "Gone", Path = TempPath("Gone.rfa"), PNGPath = TempPath("previews/Gone.png") },
+                    new oFamily { FamilyName = "Wall old", SystemFamily = true, Path = TempPath("Project.rvt"), FilePath = TempPath("Project.rvt"), DateModified = "2000-01-01T00:00:00" },
                 }
             });
 
             Assert.Equal(ReadStatus.Success, result.State);
-            var saved = new FamiliesXmlLibraryRepository(File_("library.xml")).Load().Family;
+            var saved = new FamiliesXmlLibraryRepository(TempPath("library.xml")).Load().Family;
             Assert.Equal(new[] { "Door", "Chair", "Wall 200", "Detail 1" }, saved.Select(f => f.FamilyName));
-            Assert.False(File.Exists(File_("previews/Gone.png")));
+            Assert.False(File.Exists(TempPath("previews/Gone.png")));
             Assert.Equal(new[] { "Single", "Double" }, saved[0].Types.Select(t => t.Name));
             Assert.True(File.Exists(saved[0].PNGPath));
-            Assert.Equal(File_("previews/Door.dwfx"), saved[0].DWFXPath);
+            Assert.Equal(TempPath("previews/Door.dwfx"), saved[0].DWFXPath);
             Assert.True(File.Exists(saved[0].DWFXPath));
             Assert.Equal("Old", saved[1].Types.Single().Name);
             Assert.Equal("Views", saved[3].Category);
-            Assert.All(saved.Skip(2), f => Assert.Equal(File_("Project.rvt"), f.FilePath));
+            Assert.All(saved.Skip(2), f => Assert.Equal(TempPath("Project.rvt"), f.FilePath));
 
             var counts = report.Items.GroupBy(i => i.Group).ToDictionary(g => g.Key, g => g.Count());
             Assert.Equal(4, counts[SmartBrowserMui.GetString("messageElementsinLibrary")]);
@@ -101,7 +101,7 @@ namespace DalsaNo.Tests
             var (result, _) = Synchronize(new FamiliesXmlLibrary { Family = { new oFamily { FamilyName = "Door", Path = address } } }, LibraryStorageType.Web);
 
             Assert.Equal(ReadStatus.Success, result.State);
-            var saved = new FamiliesXmlLibraryRepository(File_("library.xml")).Load().Family.Single();
+            var saved = new FamiliesXmlLibraryRepository(TempPath("library.xml")).Load().Family.Single();
             Assert.Equal(address, saved.Path);
             Assert.Equal("Single", saved.Types.Single().Name);
         }
@@ -111,22 +111,22 @@ namespace DalsaNo.Tests
         {
             string outside = _dir + "-Project.rvt";
             new Document("Project").SaveAs(outside);
-            Directory.CreateDirectory(File_("previews"));
+            Directory.CreateDirectory(TempPath("previews"));
             FamilyFile("Chair", "Oak");
-            File.WriteAllText(File_("previews/Chair.png"), "");
+            File.WriteAllText(TempPath("previews/Chair.png"), "");
             try
             {
                 var (result, _) = Synchronize(new FamiliesXmlLibrary
                 {
                     Family =
                     {
-                        new oFamily { FamilyName = "Chair", Path = File_("Chair.rfa"), PNGPath = File_("previews/Chair.png"), DateModified = File.GetLastWriteTime(File_("Chair.rfa")).ToString("s") },
+                        new oFamily { FamilyName = "Chair", Path = TempPath("Chair.rfa"), PNGPath = TempPath("previews/Chair.png"), DateModified = File.GetLastWriteTime(TempPath("Chair.rfa")).ToString("s") },
                         new oFamily { FamilyName = "Wall 200", SystemFamily = true, Path = outside, FilePath = outside },
                     }
                 });
 
                 Assert.Equal(ReadStatus.Success, result.State);
-                Assert.Equal(new[] { "Chair" }, new FamiliesXmlLibraryRepository(File_("library.xml")).Load().Family.Select(f => f.FamilyName));
+                Assert.Equal(new[] { "Chair" }, new FamiliesXmlLibraryRepository(TempPath("library.xml")).Load().Family.Select(f => f.FamilyName));
             }
             finally
             {
@@ -140,7 +140,7 @@ namespace DalsaNo.Tests
             var (result, report) = Synchronize(new FamiliesXmlLibrary());
 
             Assert.Equal(ReadStatus.Failed, result.State);
-            Assert.Equal(new DateTime(2001, 1, 1), File.GetLastWriteTime(File_("library.xml")));
+            Assert.Equal(new DateTime(2001, 1, 1), File.GetLastWriteTime(TempPath("library.xml")));
             Assert.Null(report.Items);
         }
 
@@ -159,11 +159,11 @@ namespace DalsaNo.Tests
             leg.AddElement(new Element { Name = "Screw" }).AddParameter("Subcategory", StorageType.ElementId, hardware.Id, BuiltInParameter.FAMILY_ELEM_SUBCATEGORY);
             leg.AddElement(new LinePatternElement { Name = "Dot" });
             leg.AddElement(new Material { Name = "Steel", Category = leg.AddCategory("Materials", (long)BuiltInCategory.OST_Materials) });
-            leg.LoadFamily(File_("Knob.rfa"), out _);
-            leg.SaveAs(File_("Leg.rfa"));
+            leg.LoadFamily(TempPath("Knob.rfa"), out _);
+            leg.SaveAs(TempPath("Leg.rfa"));
             var handle = FamilyDoc("Handle", "Handle 1");
             handle.OwnerFamily.FamilyCategory = handle.AddCategory("Furniture", -2000080);
-            handle.SaveAs(File_("Handle.rfa"));
+            handle.SaveAs(TempPath("Handle.rfa"));
 
             var doc = FamilyDoc("Table", "Table 1");
             var generic = doc.OwnerFamily.FamilyCategory;
@@ -185,9 +185,9 @@ namespace DalsaNo.Tests
             var extrusion = doc.AddElement(new Element { Name = "Top" });
             extrusion.AddParameter("Subcategory", StorageType.ElementId, doc.Settings.Categories.get_Item("Generic Models").SubCategories.get_Item("Legs").Id, BuiltInParameter.FAMILY_ELEM_SUBCATEGORY);
             extrusion.AddParameter("Material", StorageType.ElementId, oak.Id, BuiltInParameter.MATERIAL_ID_PARAM);
-            doc.LoadFamily(File_("Leg.rfa"), out Family legFamily);
-            doc.LoadFamily(File_("Knob.rfa"), out _);
-            doc.LoadFamily(File_("Handle.rfa"), out Family handleFamily);
+            doc.LoadFamily(TempPath("Leg.rfa"), out Family legFamily);
+            doc.LoadFamily(TempPath("Knob.rfa"), out _);
+            doc.LoadFamily(TempPath("Handle.rfa"), out Family handleFamily);
             var handleType = doc.FamilyManager.AddParameter("Handle type", new ForgeTypeId(), handleFamily.FamilyCategory, false);
             doc.FamilyManager.Set(handleType, handleFamily.GetFamilySymbolIds().Single());
             doc.FamilyManager.AddParameter("Spare type", new ForgeTypeId(), handleFamily.FamilyCategory, false);
@@ -220,22 +220,22 @@ namespace DalsaNo.Tests
         {
             var doc = FamilyDoc("Box");
             doc.AddElement(new FillPatternElement { Name = "Hatch" });
-            doc.SaveAs(File_("Box" + extension));
-            File.WriteAllText(File_("Box (1)" + extension), "backup of an earlier purge");
+            doc.SaveAs(TempPath("Box" + extension));
+            File.WriteAllText(TempPath("Box (1)" + extension), "backup of an earlier purge");
 
-            Assert.Empty(CloseModalWindows(() => new FamilyCleaner().CleanFamily(_uiApp, null, File_("Box" + extension), new PurgeSettingsXML(), deleteBackup)));
+            Assert.Empty(CloseModalWindows(() => new FamilyCleaner().CleanFamily(_uiApp, null, TempPath("Box" + extension), new PurgeSettingsXML(), deleteBackup)));
 
-            Assert.Empty(Names(Document.Load(File_("Box" + extension)), typeof(FillPatternElement)));
-            Assert.False(File.Exists(File_("Box_sa" + extension)));
-            Assert.Equal(!deleteBackup, File.Exists(File_("Box (2)" + extension)));
+            Assert.Empty(Names(Document.Load(TempPath("Box" + extension)), typeof(FillPatternElement)));
+            Assert.False(File.Exists(TempPath("Box_sa" + extension)));
+            Assert.Equal(!deleteBackup, File.Exists(TempPath("Box (2)" + extension)));
             if (!deleteBackup)
-                Assert.Equal(new[] { "Hatch" }, Names(Document.Load(File_("Box (2)" + extension)), typeof(FillPatternElement)));
+                Assert.Equal(new[] { "Hatch" }, Names(Document.Load(TempPath("Box (2)" + extension)), typeof(FillPatternElement)));
         }
 
         [Fact]
         public void PurgeSettings_ReadFromTheFile_ChooseWhatGoes()
         {
-            File.WriteAllText(File_(PurgeSettingsXML.FileName), "<PurgeSettingsXML><FillPatterns>false</FillPatterns></PurgeSettingsXML>");
+            File.WriteAllText(TempPath(PurgeSettingsXML.FileName), "<PurgeSettingsXML><FillPatterns>false</FillPatterns></PurgeSettingsXML>");
             var doc = FamilyDoc("Box");
             doc.AddElement(new FillPatternElement { Name = "Hatch" });
             doc.AddElement(new LinePatternElement { Name = "Dot" });

@@ -22,7 +22,7 @@ namespace DalsaNo.SmartBrowser.Applications
     {
         UIControlledApplication _application;
 
-        # region IExternalApplication nWnterface implemntation
+        # region IExternalApplication interface implementation
 
         public StartUp()
         {

@@ -17,8 +17,8 @@ namespace DalsaNo.SmartBrowser.Commands
     public class cSmartBrowserVisibilityToggle : IExternalCommand
     {
         public static Guid SmartBrowserDockPaneId;
-        public static DockablePaneId SmartBrowserDockDockablePaneId;
-        public static DockablePaneToggleButton SmartBorwserDockablePane;
+        public static DockablePaneId SmartBrowserDockablePaneId;
+        public static DockablePaneToggleButton SmartBrowserToggleButton;
 
         /// <summary>When the pane hides or loses the focus, the DWFx preview closes (PL-5587).</summary>
         public static void SetEvent(IEventAggregator eventAggregator)
@@ -28,7 +28,7 @@ namespace DalsaNo.SmartBrowser.Commands
 
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
-            SmartBorwserDockablePane.Toggle(commandData.Application);
+            SmartBrowserToggleButton.Toggle(commandData.Application);
             return Result.Succeeded;
         }
     }

@@ -82,10 +82,10 @@ namespace DalsaNo.SmartBrowser.Menu
                 string dockableButtonText = Core.SmartBrowserVersion == SmartBrowserType.SmartBrowserManager ? "Family\nBrowser" : "Smart Family\nBrowser";
 
                 cSmartBrowserVisibilityToggle.SetEvent(eventAggregator);
-                cSmartBrowserVisibilityToggle.SmartBorwserDockablePane =
-                    new DockablePaneToggleButton(cSmartBrowserVisibilityToggle.SmartBrowserDockDockablePaneId, createdRibbonButton,
+                cSmartBrowserVisibilityToggle.SmartBrowserToggleButton =
+                    new DockablePaneToggleButton(cSmartBrowserVisibilityToggle.SmartBrowserDockablePaneId, createdRibbonButton,
                     Resources.SB_32x32, dockableButtonText, Resources.SB_Hiden_32x32, dockableButtonText, ToggleStatus.HiddenFloatable);
-                cSmartBrowserVisibilityToggle.SmartBorwserDockablePane.RegisterEvents(application);
+                cSmartBrowserVisibilityToggle.SmartBrowserToggleButton.RegisterEvents(application);
                 if (updateRequired)
                 {
                     PushButtonData dataUpdate = new PushButtonData(typeof(cUpdate).FullName, SmartBrowserMui.GetString("commandUpdate"), assemblyPath, typeof(cUpdate).FullName);
@@ -135,15 +135,15 @@ namespace DalsaNo.SmartBrowser.Menu
                     modifyFamilies.ToolTip = SmartBrowserMui.GetString("CommandModifyFamiliesTooltip");
                     Ac.Revit.Menu.Command openAndModifyFamilies = new Ac.Revit.Menu.Command(typeof(cOpenAndModifyFamilies).FullName, SmartBrowserMui.GetString("CommandOpenAndModifyFamilies"), assemblyPath, typeof(cOpenAndModifyFamilies).FullName, Resources.Browser16);
                     openAndModifyFamilies.ToolTip = SmartBrowserMui.GetString("CommandOpenAndModifyFamiliesTooltip");
-                    Ac.Revit.Menu.Command updateFamiliesFromCollection = new Ac.Revit.Menu.Command(typeof(cUpdateFamiliesFromLibrary).FullName,
+                    Ac.Revit.Menu.Command updateFamiliesFromLibrary = new Ac.Revit.Menu.Command(typeof(cUpdateFamiliesFromLibrary).FullName,
                         SmartBrowserMui.GetString("CommandUpdateFamiliesFromLibrary"), assemblyPath, typeof(cUpdateFamiliesFromLibrary).FullName, Resources.UpdateFamiliesin_Project16);
-                    updateFamiliesFromCollection.ToolTip = SmartBrowserMui.GetString("CommandUpdateFamiliesFromLibraryTooltip");
-                    updateFamiliesFromCollection.LongDescription = SmartBrowserMui.GetString("CommandUpdateFamiliesFromLibraryTooltipLong");
+                    updateFamiliesFromLibrary.ToolTip = SmartBrowserMui.GetString("CommandUpdateFamiliesFromLibraryTooltip");
+                    updateFamiliesFromLibrary.LongDescription = SmartBrowserMui.GetString("CommandUpdateFamiliesFromLibraryTooltipLong");
 
                     panel.CreatedPanel.AddStackedItems(
                         GetDataFromCreatedMenuItem(modifyFamilies),
                         GetDataFromCreatedMenuItem(openAndModifyFamilies),
-                        GetDataFromCreatedMenuItem(updateFamiliesFromCollection));
+                        GetDataFromCreatedMenuItem(updateFamiliesFromLibrary));
                 }
                 #endregion
 
@@ -157,18 +157,18 @@ namespace DalsaNo.SmartBrowser.Menu
                     Core.SmartBrowserVersion == SmartBrowserType.SmartBrowserManager
                 )
                 {
-                    Ac.Revit.Menu.Command updateCollectionFamilies = new Ac.Revit.Menu.Command(typeof(cUpgradeFamilies).FullName, SmartBrowserMui.GetString("CommandUpgradeFamilies"),
+                    Ac.Revit.Menu.Command upgradeFamilies = new Ac.Revit.Menu.Command(typeof(cUpgradeFamilies).FullName, SmartBrowserMui.GetString("CommandUpgradeFamilies"),
                         assemblyPath, typeof(cUpgradeFamilies).FullName);
-                    updateCollectionFamilies.ToolTip = SmartBrowserMui.GetString("CommandUpgradeFamiliesTooltip");
-                    updateCollectionFamilies.LongDescription = SmartBrowserMui.GetString("CommandUpgradeFamiliesTooltipLong");
-                    Ac.Revit.Menu.Command updateCollectionProjects = new Ac.Revit.Menu.Command(typeof(cUpgradeProjects).FullName, SmartBrowserMui.GetString("CommandUpgradeProjects"),
+                    upgradeFamilies.ToolTip = SmartBrowserMui.GetString("CommandUpgradeFamiliesTooltip");
+                    upgradeFamilies.LongDescription = SmartBrowserMui.GetString("CommandUpgradeFamiliesTooltipLong");
+                    Ac.Revit.Menu.Command upgradeProjects = new Ac.Revit.Menu.Command(typeof(cUpgradeProjects).FullName, SmartBrowserMui.GetString("CommandUpgradeProjects"),
                         assemblyPath, typeof(cUpgradeProjects).FullName);
-                    updateCollectionProjects.ToolTip = SmartBrowserMui.GetString("CommandUpgradeProjectsTooltip");
-                    updateCollectionProjects.LongDescription = SmartBrowserMui.GetString("CommandUpgradeProjectsTooltipLong");
+                    upgradeProjects.ToolTip = SmartBrowserMui.GetString("CommandUpgradeProjectsTooltip");
+                    upgradeProjects.LongDescription = SmartBrowserMui.GetString("CommandUpgradeProjectsTooltipLong");
 
                     panel.CreatedPanel.AddStackedItems(
-                        GetDataFromCreatedMenuItem(updateCollectionFamilies),
-                        GetDataFromCreatedMenuItem(updateCollectionProjects));
+                        GetDataFromCreatedMenuItem(upgradeFamilies),
+                        GetDataFromCreatedMenuItem(upgradeProjects));
                     panel.CreatedPanel.AddSeparator();
                 }
                 #endregion
@@ -194,7 +194,7 @@ namespace DalsaNo.SmartBrowser.Menu
                 }
                 #endregion
 
-                #region Unit Convertion
+                #region Unit Conversion
                 if (Core.SmartBrowserVersion == SmartBrowserType.SmartBrowserPro ||
                     Core.SmartBrowserVersion == SmartBrowserType.SmartBrowserManager
                 )
@@ -242,7 +242,7 @@ namespace DalsaNo.SmartBrowser.Menu
                 WpfStylesHack wpfStylesHack = new WpfStylesHack();
 #endif
                 TreeListViewControlHack tlvHack = new TreeListViewControlHack();
-                SmartBrowserUIHack smrtBrwsHack = new SmartBrowserUIHack();
+                SmartBrowserUIHack smartBrowserUIHack = new SmartBrowserUIHack();
 
                 string dockablePaneName = SmartBrowserMui.GetString("labelSmartBrowserFree", "Smart Browser Free");
                 Guid dockablePaneId = new Guid("{3EB084D6-E6BF-4FD8-B1BA-0D828D0B36AE}");
@@ -274,20 +274,20 @@ namespace DalsaNo.SmartBrowser.Menu
                 }
 
                 cSmartBrowserVisibilityToggle.SmartBrowserDockPaneId = dockablePaneId;
-                cSmartBrowserVisibilityToggle.SmartBrowserDockDockablePaneId = new DockablePaneId(cSmartBrowserVisibilityToggle.SmartBrowserDockPaneId);
+                cSmartBrowserVisibilityToggle.SmartBrowserDockablePaneId = new DockablePaneId(cSmartBrowserVisibilityToggle.SmartBrowserDockPaneId);
                 SmartBrowserMainView panel = new SmartBrowserMainView(new SmartBrowserMainViewModelProvider(Core.SmartBrowserVersion, new ActionExecutor(application),eventAggregator));
 
-                application.RegisterDockablePane(cSmartBrowserVisibilityToggle.SmartBrowserDockDockablePaneId, dockablePaneName, panel);
+                application.RegisterDockablePane(cSmartBrowserVisibilityToggle.SmartBrowserDockablePaneId, dockablePaneName, panel);
                 application.DockableFrameVisibilityChanged += (sender, e) =>
                 {
-                    if (e.PaneId == cSmartBrowserVisibilityToggle.SmartBrowserDockDockablePaneId && e.DockableFrameShown == false)
+                    if (e.PaneId == cSmartBrowserVisibilityToggle.SmartBrowserDockablePaneId && e.DockableFrameShown == false)
                     {
                         eventAggregator.GetEvent<SmartBrowserHideEvent>().Publish();
                     }
                 };
                 application.DockableFrameFocusChanged += (sender, e) =>
                 {
-                    if (e.PaneId != cSmartBrowserVisibilityToggle.SmartBrowserDockDockablePaneId)
+                    if (e.PaneId != cSmartBrowserVisibilityToggle.SmartBrowserDockablePaneId)
                     {
                         eventAggregator.GetEvent<SmartBrowserHideEvent>().Publish();
                     }

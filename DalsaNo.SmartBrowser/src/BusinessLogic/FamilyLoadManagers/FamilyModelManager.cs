@@ -134,7 +134,7 @@ namespace DalsaNo.SmartBrowser.BusinessLogic.FamilyLoadManagers
                 // type placement follows from this overload.
                 if (loadFamiliesArgs.Families.Any(f => f.SystemFamily))
                 {
-                    Load((IEnumerable<oFamily>)loadFamiliesArgs.Families);
+                    Load(loadFamiliesArgs.Families);
                     return;
                 }
 
@@ -198,11 +198,10 @@ namespace DalsaNo.SmartBrowser.BusinessLogic.FamilyLoadManagers
                 // With one family the chosen type is placed; otherwise the first type of the first
                 // family is placed. The lookup is by type name only, so a matching name from
                 // another family may be picked.
-                var activeFamily = loadFamiliesArgs.Families.Count() == 1 ? loadFamiliesArgs.Type :
+                var activeType = loadFamiliesArgs.Families.Count() == 1 ? loadFamiliesArgs.Type :
                     loadFamiliesArgs.Families.FirstOrDefault().Types.FirstOrDefault();
-                var currentFamSymbolName = activeFamily?.Name;
                 var currentFamSymbol = ElementUtils.CollectorUtils.GetFamilySymbolBySymbolNameFamilyNameAndCategory(
-                    _docH.ActiveUiDocument.Document, currentFamSymbolName);
+                    _docH.ActiveUiDocument.Document, activeType?.Name);
 
                 // Nothing is placed when no type matches, for example when the first family has no
                 // types.
@@ -228,18 +227,18 @@ namespace DalsaNo.SmartBrowser.BusinessLogic.FamilyLoadManagers
             {
                 foreach (var typePair in typesArgs)
                 {
-                    if (ValidateFamily(typePair.F))
+                    if (ValidateFamily(typePair.Family))
                     {
-                        if (!LoadFamily(typePair.F, false))
-                            foreach (var type in typePair.T)
+                        if (!LoadFamily(typePair.Family, false))
+                            foreach (var type in typePair.Types)
                             {
                                 // Only the last type of the last pair is offered for placement, so
                                 // one placement request follows a batch. IndexOf finds the first
                                 // equal item, so a duplicate entry can make this test false for
                                 // the true last item.
                                 bool allowPlace = typesArgs.IndexOf(typePair) == typesArgs.Count - 1
-                                    && typePair.T.IndexOf(type) == typePair.T.Count - 1;
-                                LoadFamilyType(typePair.F, type, allowPlace);
+                                    && typePair.Types.IndexOf(type) == typePair.Types.Count - 1;
+                                LoadFamilyType(typePair.Family, type, allowPlace);
                             }
                     }
                 }
@@ -312,25 +311,25 @@ namespace DalsaNo.SmartBrowser.BusinessLogic.FamilyLoadManagers
             {
                 foreach (var typePair in typesArgs)
                 {
-                    if (ValidateFamily(typePair.F))
+                    if (ValidateFamily(typePair.Family))
                     {
-                        foreach (var type in typePair.T)
+                        foreach (var type in typePair.Types)
                         {
-                            if (typePair.F.SystemFamily)
+                            if (typePair.Family.SystemFamily)
                             {
                                 // A system family is loaded once, however many of its types are listed.
-                                if (typePair.F.Category == "Views")
-                                    LoadSystemView(typePair.F);
+                                if (typePair.Family.Category == "Views")
+                                    LoadSystemView(typePair.Family);
                                 else
-                                    LoadSystemElement(typePair.F);
+                                    LoadSystemElement(typePair.Family);
                                 break;
                             }
                             else
                             {
                                 // Only the final type of the final pair requests placement.
                                 bool allowPlace = typesArgs.IndexOf(typePair) == typesArgs.Count - 1
-                                        && typePair.T.IndexOf(type) == typePair.T.Count - 1;
-                                LoadFamilyType(typePair.F, type, allowPlace);
+                                        && typePair.Types.IndexOf(type) == typePair.Types.Count - 1;
+                                LoadFamilyType(typePair.Family, type, allowPlace);
                             }
                         }
                     }
@@ -350,8 +349,7 @@ namespace DalsaNo.SmartBrowser.BusinessLogic.FamilyLoadManagers
         {
             if (ValidateFamily(family))
             {
-                string path = family.Path;
-                ElementUtils.DocumentUtils.OpenAndActivateDocument(_docH.UiApp, path);
+                ElementUtils.DocumentUtils.OpenAndActivateDocument(_docH.UiApp, family.Path);
             }
         }
 
@@ -364,14 +362,13 @@ namespace DalsaNo.SmartBrowser.BusinessLogic.FamilyLoadManagers
         private bool LoadFamily(oFamily family, bool showMessage = true)
         {
             bool loaded = false;
-            string fileName = family.Path;
             Family loadedFamily;
             using (Transaction trans = new Transaction(_docH.Doc))
             {
                 trans.Start("main");
                 try
                 {
-                    loaded = FamilyLoaderUtilities.LoadOverwriteCloudFamily(_docH.Doc, fileName, out loadedFamily);
+                    loaded = FamilyLoaderUtilities.LoadOverwriteCloudFamily(_docH.Doc, family.Path, out loadedFamily);
                 }
                 catch (Exception ex)
                 {
@@ -449,10 +446,10 @@ namespace DalsaNo.SmartBrowser.BusinessLogic.FamilyLoadManagers
 
                         //The IEnumerable will not be updated after such changes like transaction start, commit & rollback
                         //So we should convert IEnum to a List
-                        var loadedFamilies = fec.Where(element => element.Name.Trim().Equals(familyType.Name.Trim())).ToList();
+                        var sameNameElements = fec.Where(element => element.Name.Trim().Equals(familyType.Name.Trim())).ToList();
 
-                        if (loadedFamilies != null)
-                            foreach (var e in loadedFamilies)
+                        if (sameNameElements != null)
+                            foreach (var e in sameNameElements)
                             {
                                 FamilySymbol symbol = e as FamilySymbol;
                                 if (symbol != null && symbol.Family.Name.Trim().Equals(family.FamilyName.Trim()))
@@ -543,21 +540,20 @@ namespace DalsaNo.SmartBrowser.BusinessLogic.FamilyLoadManagers
             };
 
             ElementMulticlassFilter filter = new ElementMulticlassFilter(systemTypes);
-            var _doc = _docH.UiApp.ActiveUIDocument.Document;
+            var doc = _docH.UiApp.ActiveUIDocument.Document;
             ICollection<ElementId> typeIds = new List<ElementId>();
 
             // An existing type with the same name as the family is reused, and no load is
             // attempted.
             typeIds =
-                                   new FilteredElementCollector(_doc)
+                                   new FilteredElementCollector(doc)
                                    .WherePasses(filter)
-                                   .Cast<Element>()
                                    .Where(x => x.Name == family.FamilyName)
                                    .Select(x => x.Id).ToList();
 
             if (typeIds == null || typeIds.Count == 0)
             {
-                using (Transaction t = new Transaction(_doc))
+                using (Transaction t = new Transaction(doc))
                 {
                     t.Start("Load system element");
                     try
@@ -576,7 +572,7 @@ namespace DalsaNo.SmartBrowser.BusinessLogic.FamilyLoadManagers
             }
 
 
-            var type = _doc.GetElement(typeIds.FirstOrDefault()) as ElementType;
+            var type = doc.GetElement(typeIds.FirstOrDefault()) as ElementType;
 
             if (type != null)
                 _docH.ActiveUiDocument.PostRequestForElementTypePlacement(type);
@@ -587,18 +583,18 @@ namespace DalsaNo.SmartBrowser.BusinessLogic.FamilyLoadManagers
             // Opens the source project in the background; the views with the family's name are
             // collected and copied, then the file is closed without saving, also when that fails.
             Document document = _docH.UiApp.Application.OpenDocumentFile(family.Path);
-            List<Type> list = new List<Type>
+            List<Type> viewTypes = new List<Type>
             {
                 typeof(ViewDrafting)
             };
 
-            IEnumerable<ViewDrafting> source = from x in new FilteredElementCollector(document).WherePasses(new ElementMulticlassFilter(list)).Cast<ViewDrafting>()
+            IEnumerable<ViewDrafting> draftingViews = from x in new FilteredElementCollector(document).WherePasses(new ElementMulticlassFilter(viewTypes)).Cast<ViewDrafting>()
                                                where x.Name == family.FamilyName
                                                select x;
 
             try
             {
-                ElementUtils.CopyUtils.CopyElementUtils.DuplicateDraftingViews(document, source, _docH.Doc);
+                ElementUtils.CopyUtils.CopyElementUtils.DuplicateDraftingViews(document, draftingViews, _docH.Doc);
             }
             finally
             {

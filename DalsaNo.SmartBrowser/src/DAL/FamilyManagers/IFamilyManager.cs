@@ -30,11 +30,11 @@ namespace DalsaNo.SmartBrowser.DAL.FamilyManagers
     {
         public LoadTypesArgs(oFamily family, List<oType> types)
         {
-            F = family;
-            T = types;
+            Family = family;
+            Types = types;
         }
 
-        public oFamily F { get; }
-        public List<oType> T { get; }
+        public oFamily Family { get; }
+        public List<oType> Types { get; }
     }
 }

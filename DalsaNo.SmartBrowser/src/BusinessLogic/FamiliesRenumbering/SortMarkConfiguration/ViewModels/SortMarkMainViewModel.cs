@@ -331,11 +331,11 @@ namespace DalsaNo.SmartBrowser.BusinessLogic.FamiliesRenumbering.SortMarkConfigu
         }
 
         /// <summary>
-        /// Determines whether the specified oOk command parameter can be executed.
+        /// Determines whether the specified OK command parameter can be executed.
         /// </summary>
-        /// <param name="obj">The oOk command parameter.</param>
+        /// <param name="obj">The OK command parameter.</param>
         /// <returns>
-        /// <c>true</c> if the specified oOk command parameter can be executed; otherwise, <c>false</c>.
+        /// <c>true</c> if the specified OK command parameter can be executed; otherwise, <c>false</c>.
         /// </returns>
         private bool CanExecuteOkCommand(object obj)
         {
