@@ -31,17 +31,17 @@ namespace DalsaNo.Revit.SmartBrowser
         public void CleanFamily(UIApplication uiApp, Document familyDocument, string familyPath, PurgeSettingsXML cleanSettings, bool deleteBackupFiles)
         {
             
-            Document familyDocument1 = familyDocument;
+            Document document = familyDocument;
             try
             {
                 // Document source in order of preference: the given document, then the file at
                 // familyPath, then the active document. A failure to open ends the call silently.
-                if (familyDocument1 == null)
+                if (document == null)
                 {
                     if (!string.IsNullOrEmpty(familyPath))
-                        familyDocument1 = uiApp.Application.OpenDocumentFile(familyPath);
+                        document = uiApp.Application.OpenDocumentFile(familyPath);
                     else
-                        familyDocument1 = uiApp.ActiveUIDocument.Document;
+                        document = uiApp.ActiveUIDocument.Document;
                 }
             }
             catch
@@ -52,11 +52,11 @@ namespace DalsaNo.Revit.SmartBrowser
 
 
 
-            if (!familyDocument1.IsFamilyDocument)
+            if (!document.IsFamilyDocument)
             {
                 System.Windows.Forms.MessageBox.Show(Ac.Mui.Localization.GetString("message002"), DalsaNo.Utilities.AppDomainUtils.ConfigAppDomain.GetComponentDisplayName(), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
                 if (familyDocument == null && !string.IsNullOrEmpty(familyPath))
-                    familyDocument1.Close(false);
+                    document.Close(false);
                 return;
             }
 
@@ -64,9 +64,9 @@ namespace DalsaNo.Revit.SmartBrowser
             {
                 // The read-only flag is cleared only for a family opened from a path. If it cannot
                 // be cleared, the document is closed unsaved and nothing is purged.
-                if (!string.IsNullOrEmpty(familyPath) && InputOutputUtilities.FileExists(familyDocument1.PathName))
+                if (!string.IsNullOrEmpty(familyPath) && InputOutputUtilities.FileExists(document.PathName))
                 {
-                    FileInfo fileInfo = new(familyDocument1.PathName);
+                    FileInfo fileInfo = new(document.PathName);
                     if (fileInfo.IsReadOnly)
                     {
                         try
@@ -75,7 +75,7 @@ namespace DalsaNo.Revit.SmartBrowser
                         }
                         catch
                         {
-                            familyDocument1.Close(false);
+                            document.Close(false);
                             return;
                         }
                     }
@@ -89,7 +89,7 @@ namespace DalsaNo.Revit.SmartBrowser
 
             // The transaction is created outside the try block so the catch block can check its
             // status and roll it back.
-            Transaction transactionWithFamily = new(familyDocument1);
+            Transaction transactionWithFamily = new(document);
             
 
             try
@@ -107,21 +107,21 @@ namespace DalsaNo.Revit.SmartBrowser
                 // Nested families are purged first, because their removal changes which fill
                 // patterns, materials and subcategories are still referenced.
                 if (cleanSettings.AnnotationSymbols || cleanSettings.NestedFamilies)
-                    CleanNestedFamilies(familyDocument1, cleanSettings);
+                    CleanNestedFamilies(document, cleanSettings);
 
                 #endregion
 
                 #region Line Patterns From Categories And Subcategories
 
                 if (cleanSettings.LinePatterns)
-                    CollectAndDeleteUnusedLinePatternsFromCategoriesAndSubcategories(familyDocument1, cleanSettings);
+                    CollectAndDeleteUnusedLinePatternsFromCategoriesAndSubcategories(document, cleanSettings);
 
                 #endregion
 
                 #region Materials
 
                 if (cleanSettings.Materials)
-                    CollectAndDeleteUnusedMaterialsAndAssets(familyDocument1, cleanSettings);
+                    CollectAndDeleteUnusedMaterialsAndAssets(document, cleanSettings);
 
                 #endregion
 
@@ -137,7 +137,7 @@ namespace DalsaNo.Revit.SmartBrowser
                         // If extraction throws, all three sets are emptied, so nothing counts as
                         // used and every fill pattern and subcategory becomes a deletion
                         // candidate.
-                        UsedElementsIdsExtraction(cleanSettings, familyDocument1, fillPatterns, categoryElements, categoryElementsFromInst);
+                        UsedElementsIdsExtraction(cleanSettings, document, fillPatterns, categoryElements, categoryElementsFromInst);
                     }
                     catch
                     {
@@ -156,16 +156,14 @@ namespace DalsaNo.Revit.SmartBrowser
 
                 if (cleanSettings.FillPatterns)
                 {
-                    ElementSet filPatternElements = new();
-                    FilteredElementCollector collector = new FilteredElementCollector(familyDocument1);
-                    List<Element> listFillPatterns = collector.OfClass(typeof(FillPatternElement)).ToElements().ToList();
+                    List<Element> listFillPatterns = new FilteredElementCollector(document).OfClass(typeof(FillPatternElement)).ToElements().ToList();
 
                     foreach (Element fillPat in listFillPatterns)
                     {
 
                         // Each deletion gets its own sub-transaction, so a failing element is
                         // rolled back alone and the rest still go.
-                        SubTransaction sta = new SubTransaction(familyDocument1);
+                        SubTransaction sta = new SubTransaction(document);
                         sta.Start();
                         Boolean deleteElem = true;
                         try
@@ -175,7 +173,7 @@ namespace DalsaNo.Revit.SmartBrowser
                                     deleteElem = false;
 
                             if (deleteElem)
-                                DocumentUtils.DeleteElement(familyDocument1, fillPat.Id);
+                                DocumentUtils.DeleteElement(document, fillPat.Id);
                             sta.Commit();
                         }
                         catch
@@ -193,13 +191,12 @@ namespace DalsaNo.Revit.SmartBrowser
 
                 if (cleanSettings.SubCategories)
                 {
-                    List<ElementId> deletedId = new();
-                    foreach (Category oCat in familyDocument1.Settings.Categories)
+                    foreach (Category oCat in document.Settings.Categories)
                     {
                         foreach (Category oSubCat in oCat.SubCategories)
                         {
                             bool deleteCat = true;
-                            SubTransaction sta = new SubTransaction(familyDocument1);
+                            SubTransaction sta = new SubTransaction(document);
                             sta.Start();
                             try
                             {
@@ -208,7 +205,7 @@ namespace DalsaNo.Revit.SmartBrowser
                                         deleteCat = false;
 
                                 if (deleteCat)
-                                    DocumentUtils.DeleteElement(familyDocument1, oSubCat.Id);
+                                    DocumentUtils.DeleteElement(document, oSubCat.Id);
                                 sta.Commit();
                             }
                             catch
@@ -238,12 +235,12 @@ namespace DalsaNo.Revit.SmartBrowser
                     // source is either deleted or renamed to Door (1).rfa (or the next free number),
                     // and the copy is moved back to Door.rfa.
                     string pathWithoutExtension = Path.Combine(Path.GetDirectoryName(familyPath), Path.GetFileNameWithoutExtension(familyPath));
-                    familyDocument1.SaveAs(pathWithoutExtension + "_sa" + Path.GetExtension(familyPath));
+                    document.SaveAs(pathWithoutExtension + "_sa" + Path.GetExtension(familyPath));
 
 
 
-                    string tmp = familyDocument1.PathName;
-                    familyDocument1.Close(false);
+                    string purgedCopyPath = document.PathName;
+                    document.Close(false);
 
                     if (deleteBackupFiles)
                         File.Delete(familyPath);
@@ -258,8 +255,8 @@ namespace DalsaNo.Revit.SmartBrowser
                     }
 
 
-                    // tmp holds the _sa path captured before Close.
-                    File.Move(tmp, familyPath);
+                    // purgedCopyPath holds the _sa path captured before Close.
+                    File.Move(purgedCopyPath, familyPath);
                 }
             }
 
@@ -274,8 +271,8 @@ namespace DalsaNo.Revit.SmartBrowser
                 // document.
                 if (transactionWithFamily.GetStatus() == TransactionStatus.Started)
                     transactionWithFamily.RollBack();
-                if (familyDocument == null && !string.IsNullOrEmpty(familyPath) && familyDocument1.IsValidObject)
-                    familyDocument1.Close(false);
+                if (familyDocument == null && !string.IsNullOrEmpty(familyPath) && document.IsValidObject)
+                    document.Close(false);
             }
         }
 
@@ -298,9 +295,9 @@ namespace DalsaNo.Revit.SmartBrowser
 
 
 
-            List<FamilyInstance> allSymbolinstancess = new();
+            List<FamilyInstance> nestedFamilyInstances = new();
             if (cleanSettings.PurgeInsideNestedFamilies)
-                allSymbolinstancess = new FilteredElementCollector(FamilyDocument).WhereElementIsNotElementType().OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>().ToList();
+                nestedFamilyInstances = new FilteredElementCollector(FamilyDocument).WhereElementIsNotElementType().OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>().ToList();
 
             List<FamilySymbol> allLoadedFamilies
                 = new FilteredElementCollector(FamilyDocument).WhereElementIsElementType().Where(x => x is FamilySymbol).Select(x => x as FamilySymbol).ToList();
@@ -327,7 +324,7 @@ namespace DalsaNo.Revit.SmartBrowser
 
             #region Recursive for Nested families
 
-            foreach (FamilyInstance fi in allSymbolinstancess)
+            foreach (FamilyInstance fi in nestedFamilyInstances)
             {
                 Family f = fi.Symbol.Family;
                 if (f.IsEditable)
@@ -623,13 +620,13 @@ namespace DalsaNo.Revit.SmartBrowser
 
             List<long> materialsAssetsId = new();
 
-            List<FamilyInstance> allSymbolinstancess = new();
+            List<FamilyInstance> nestedFamilyInstances = new();
             if (cleanSettings.PurgeInsideNestedFamilies)
-                allSymbolinstancess = new FilteredElementCollector(FamilyDocument).WhereElementIsNotElementType().OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>().ToList();
+                nestedFamilyInstances = new FilteredElementCollector(FamilyDocument).WhereElementIsNotElementType().OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>().ToList();
 
             // Nested families are purged depth-first, before this document's materials are
             // collected.
-            foreach (FamilyInstance fi in allSymbolinstancess)
+            foreach (FamilyInstance fi in nestedFamilyInstances)
             {
                 Family f = fi.Symbol.Family;
                 if (f.IsEditable)
@@ -762,13 +759,13 @@ namespace DalsaNo.Revit.SmartBrowser
         static void CollectAndDeleteUnusedLinePatternsFromCategoriesAndSubcategories(Document FamilyDocument, PurgeSettingsXML cleanSettings)
         {
 
-            List<FamilyInstance> allSymbolinstancess = new();
+            List<FamilyInstance> nestedFamilyInstances = new();
             if (cleanSettings.PurgeInsideNestedFamilies)
-                allSymbolinstancess = new FilteredElementCollector(FamilyDocument).WhereElementIsNotElementType().OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>().ToList();
+                nestedFamilyInstances = new FilteredElementCollector(FamilyDocument).WhereElementIsNotElementType().OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>().ToList();
 
             // Nested families are processed depth-first, before this document's patterns are
             // examined.
-            foreach (FamilyInstance fi in allSymbolinstancess)
+            foreach (FamilyInstance fi in nestedFamilyInstances)
             {
 
                 Family f = fi.Symbol.Family;
@@ -789,8 +786,8 @@ namespace DalsaNo.Revit.SmartBrowser
             {
 
                 Category catCurves = FamilyDocument.Settings.Categories.get_Item(BuiltInCategory.OST_Lines);
-                Category catText = FamilyDocument.Settings.Categories.get_Item(BuiltInCategory.OST_RvtLinks);
-                Category catRefPlane = FamilyDocument.Settings.Categories.get_Item(BuiltInCategory.OST_CurveBasedDeviceCenterLine);
+                Category catLinks = FamilyDocument.Settings.Categories.get_Item(BuiltInCategory.OST_RvtLinks);
+                Category catDeviceCenterLine = FamilyDocument.Settings.Categories.get_Item(BuiltInCategory.OST_CurveBasedDeviceCenterLine);
                 // The family's own category is looked up by name from the owner family.
                 Category catMasterSource = FamilyDocument.Settings.Categories.get_Item(FamilyDocument.OwnerFamily.FamilyCategory.Name);
 
@@ -804,8 +801,8 @@ namespace DalsaNo.Revit.SmartBrowser
                 };
 
                 a(catCurves);
-                a(catText);
-                a(catRefPlane);
+                a(catLinks);
+                a(catDeviceCenterLine);
                 a(catMasterSource);
 
                 foreach (Category cat in famCategories)
@@ -866,9 +863,7 @@ namespace DalsaNo.Revit.SmartBrowser
 
 
 
-            ElementSet linePatternElements = new();
-            FilteredElementCollector collector = new FilteredElementCollector(FamilyDocument);
-            List<Element> lps = collector.OfClass(typeof(LinePatternElement)).ToElements().ToList();
+            List<Element> lps = new FilteredElementCollector(FamilyDocument).OfClass(typeof(LinePatternElement)).ToElements().ToList();
 
 
 
@@ -927,18 +922,18 @@ namespace DalsaNo.Revit.SmartBrowser
                             {
                                 try
                                 {
-                                    Parameter onSheetVis = fcEle.GetParameter(BuiltInParameter.FAMILY_ELEM_SUBCATEGORY);
-                                    if (onSheetVis != null)
+                                    Parameter subcategoryParam = fcEle.GetParameter(BuiltInParameter.FAMILY_ELEM_SUBCATEGORY);
+                                    if (subcategoryParam != null)
                                     {
-                                        if (onSheetVis.StorageType == StorageType.ElementId)
+                                        if (subcategoryParam.StorageType == StorageType.ElementId)
                                         {
-                                            ElementId segnafitting = onSheetVis.AsElementId();
-                                            if (segnafitting != null)
+                                            ElementId subcategoryId = subcategoryParam.AsElementId();
+                                            if (subcategoryId != null)
                                             {
-                                                Element segnaFit = CollectorUtils.GetElement(instFamDoc, segnafitting);
-                                                if (segnaFit != null)
-                                                    if (!categoryElementsFromInst.Contains(segnaFit.Name))
-                                                        categoryElementsFromInst.Add(segnaFit.Name);
+                                                Element subcategory = CollectorUtils.GetElement(instFamDoc, subcategoryId);
+                                                if (subcategory != null)
+                                                    if (!categoryElementsFromInst.Contains(subcategory.Name))
+                                                        categoryElementsFromInst.Add(subcategory.Name);
                                             }
                                         }
                                     }
@@ -963,12 +958,12 @@ namespace DalsaNo.Revit.SmartBrowser
             {
                 if (cleanSettings.SubCategories && cleanSettings.DeleteUnusedItems)
                 {
-                    Parameter segnafitting = e.GetParameter(BuiltInParameter.FAMILY_ELEM_SUBCATEGORY);
-                    if (segnafitting != null)
+                    Parameter subcategoryParam = e.GetParameter(BuiltInParameter.FAMILY_ELEM_SUBCATEGORY);
+                    if (subcategoryParam != null)
                     {
-                        if (segnafitting.StorageType == StorageType.ElementId)
+                        if (subcategoryParam.StorageType == StorageType.ElementId)
                         {
-                            ElementId subcat = segnafitting.AsElementId();
+                            ElementId subcat = subcategoryParam.AsElementId();
                             if (subcat != null)
                             {
                                 if (!categoryElements.ContainsKey(subcat.IntOrLong()))

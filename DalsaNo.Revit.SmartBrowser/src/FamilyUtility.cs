@@ -58,7 +58,7 @@ namespace DalsaNo.Revit.SmartBrowser
             Document document = _uiApp.Application.OpenDocumentFile(path);
             try
             {
-                var updated = new oFamily
+                family = new oFamily
                 {
                     FamilyName = Path.GetFileNameWithoutExtension(path),
                     Category = document.OwnerFamily?.FamilyCategory?.Name ?? family.Category,
@@ -69,7 +69,6 @@ namespace DalsaNo.Revit.SmartBrowser
                     Types = document.FamilyManager.Types.Select(t => new oType { Name = t.Name }).ToList(),
                     PNGPath = WritePreview(PngDwfxLocation, path, Path.GetFileNameWithoutExtension(path)) ?? family.PNGPath
                 };
-                family = updated;
                 return true;
             }
             finally
@@ -130,8 +129,7 @@ namespace DalsaNo.Revit.SmartBrowser
 
         /// <summary>
         /// Writes the preview as a PNG in the folder (beside the source file when the folder is
-        /// empty). The stand-in host renders no previews, so the image is blank. Null when it
-        /// cannot be written.
+        /// empty). Null when it cannot be written.
         /// </summary>
         private string WritePreview(string folder, string sourceFile, string name)
         {

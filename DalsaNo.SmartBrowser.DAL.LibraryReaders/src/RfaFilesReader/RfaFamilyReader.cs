@@ -1,4 +1,5 @@
 using System;
+using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Events;
 using DalsaNo.CommonControls.UI.DialogService;
 using DalsaNo.CommonControls.UI.Progress;
@@ -57,7 +58,7 @@ namespace DalsaNo.SmartBrowser.DAL.LibraryReaders.RfaFilesReader
             _whenToSerialize = _addToWhenToSerialize - 1;
         }
 
-        private static void OnDialogBoxShowing(object sender, DialogBoxShowingEventArgs e) => e.OverrideResult(1);
+        private static void OnDialogBoxShowing(object sender, DialogBoxShowingEventArgs e) => e.OverrideResult((int)TaskDialogResult.Ok);
 
         public void Dispose()
         {

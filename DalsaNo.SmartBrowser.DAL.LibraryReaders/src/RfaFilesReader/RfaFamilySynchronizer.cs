@@ -74,7 +74,7 @@ namespace DalsaNo.SmartBrowser.DAL.LibraryReaders.RfaFilesReader
                     count = data.Family.Count;
                     normalItemsCount = data.Family.Where(f=> !f.SystemFamily).Count();
 
-                    int successfullyUpdatedCount = 0, readSystemRfaCount = 0;
+                    int successfullyUpdatedCount = 0, readSystemFamiliesCount = 0;
 
                     familyUtils = new FamilyUtility(_docH.UiApp);
                     {
@@ -95,7 +95,7 @@ namespace DalsaNo.SmartBrowser.DAL.LibraryReaders.RfaFilesReader
                     CorrectWhenToSerialize(count, args.LibLocation);
 
                     bool changeHasOccurred = false;
-                    bool noPermissionForPNGAnswer = false, doNotSaveThumbsDialogResult = false;
+                    bool skipPermissionPrompts = false, permissionPromptCanceled = false;
                     #region List For Performance updates
 
                     List<string> excludeFilesDirectories = new List<string>();
@@ -133,7 +133,7 @@ namespace DalsaNo.SmartBrowser.DAL.LibraryReaders.RfaFilesReader
 
                     // Stays true unless every entry was removed, in which case the update pass,
                     // the system-file pass and the final report are all bypassed.
-                    var nonexistentExcecutionCanceled = true;
+                    var entriesRemain = true;
 
                     if (!CollectionUtils.IsNullOrEmptyIList(notFoundFamiliesList))
                     {
@@ -181,7 +181,7 @@ namespace DalsaNo.SmartBrowser.DAL.LibraryReaders.RfaFilesReader
                                 _messageService.ShowOkDialog(ConfigAppDomain.GetComponentDisplayName(),
                                     string.Format(SmartBrowserMui.GetString("messageRemovedElementsFromLibrary"),
                                         notFoundFamilies, count), MessageDialogResult.OK);
-                            nonexistentExcecutionCanceled = false;
+                            entriesRemain = false;
                             result = new RfaReaderResult(ReadStatus.Success, null);
                         }
 
@@ -196,7 +196,7 @@ namespace DalsaNo.SmartBrowser.DAL.LibraryReaders.RfaFilesReader
 
                     int currentItemIndex = 0;
 
-                    if (nonexistentExcecutionCanceled)
+                    if (entriesRemain)
                     {
                         for (int i = 0; i < count; i++)
                         {
@@ -219,7 +219,7 @@ namespace DalsaNo.SmartBrowser.DAL.LibraryReaders.RfaFilesReader
                                     pngpath = args.ExtraFilesDirectory + "\\" + pngpath.LastPart();
                                 }
 
-                                if (!noPermissionForPNGAnswer)
+                                if (!skipPermissionPrompts)
                                 {
                                     // Write access is checked only for entries whose preview is
                                     // missing, since only those will have a new image written next
@@ -234,10 +234,10 @@ namespace DalsaNo.SmartBrowser.DAL.LibraryReaders.RfaFilesReader
                                         // excludeFilesDirectories.
                                         if (!tryWriteLocations.Contains(directory))
                                         {
-                                            if (!excludeFilesDirectories.Contains(directory) && !directory.CheckWritePermissionsInApplicationDataFolder())
+                                            if (!excludeFilesDirectories.Contains(directory) && !directory.CheckWritePermissionsInFolder())
                                             {
                                                 _progressService.Hide();
-                                                var result1 = _messageService.ShowYesNoCancelDialog(
+                                                var permissionAnswer = _messageService.ShowYesNoCancelDialog(
                                                     ConfigAppDomain.GetComponentDisplayName(),
                                                     string.Format(SmartBrowserMui.GetString("messageNoPermissionsForSave"),
                                                         directory)
@@ -249,14 +249,14 @@ namespace DalsaNo.SmartBrowser.DAL.LibraryReaders.RfaFilesReader
                                                 // run; No asks again for the next unwritable folder;
                                                 // Cancel ends the update pass and later suppresses
                                                 // the final save and report.
-                                                if (result1 == MessageDialogResult.Yes)
+                                                if (permissionAnswer == MessageDialogResult.Yes)
                                                 {
-                                                    noPermissionForPNGAnswer = true;
+                                                    skipPermissionPrompts = true;
                                                 }
-                                                else if (result1 == MessageDialogResult.Cancel)
+                                                else if (permissionAnswer == MessageDialogResult.Cancel)
                                                 {
                                                     _progressService.Hide(true);
-                                                    doNotSaveThumbsDialogResult = true;
+                                                    permissionPromptCanceled = true;
                                                     break;
                                                 }
                                                 _progressService.Show(false);
@@ -426,7 +426,7 @@ namespace DalsaNo.SmartBrowser.DAL.LibraryReaders.RfaFilesReader
 
                                     changeHasOccurred = true;
 
-                                    readSystemRfaCount += info.Count();
+                                    readSystemFamiliesCount += info.Count();
                                 }
                             }
                         }
@@ -437,7 +437,7 @@ namespace DalsaNo.SmartBrowser.DAL.LibraryReaders.RfaFilesReader
 
                         // The final save is skipped when the user cancelled at the permission
                         // prompt, when nothing changed, or when the list ended up empty.
-                        if (!doNotSaveThumbsDialogResult && changeHasOccurred && !CollectionUtils.IsNullOrEmptyIList(data.Family))
+                        if (!permissionPromptCanceled && changeHasOccurred && !CollectionUtils.IsNullOrEmptyIList(data.Family))
                         {
                             dataSource.Save(data);
                         }
@@ -446,7 +446,7 @@ namespace DalsaNo.SmartBrowser.DAL.LibraryReaders.RfaFilesReader
 
                         
 
-                        if (!doNotSaveThumbsDialogResult
+                        if (!permissionPromptCanceled
                             && !args.LibrarySynchronizationStatus.HasFlag(LibraryStatus.SilentMode))
                         {
                             if (this._reportService == null)
@@ -464,9 +464,9 @@ namespace DalsaNo.SmartBrowser.DAL.LibraryReaders.RfaFilesReader
                                         notFoundFamilies, familyUtils.Count);
                                 }
                                     
-                                if (readSystemRfaCount > 0)
+                                if (readSystemFamiliesCount > 0)
                                 {
-                                    messageString += $"\n \n{readSystemRfaCount} {SmartBrowserMui.GetString("messageSystemElementsWereUpdatedSuccessfully")}";
+                                    messageString += $"\n \n{readSystemFamiliesCount} {SmartBrowserMui.GetString("messageSystemElementsWereUpdatedSuccessfully")}";
                                 }
 
                                 _messageService.ShowOkDialog(ConfigAppDomain.GetComponentDisplayName(),

@@ -26,8 +26,7 @@ namespace DalsaNo.Utilities.AppDomainUtils
             // Reads the ".LibraryPathFull" key, which no setter here writes;
             // SetComponentLibaryPath stores the shorter ".LibraryPath" key, so this stays empty
             // unless other code sets it.
-            var value = GetValue("PelreLiaRevitBidExtentionsD80.LibraryPathFull", "").ToString();
-            return value;
+            return GetValue("PelreLiaRevitBidExtentionsD80.LibraryPathFull", "").ToString();
         }
 
         //--------------------------------------------------
@@ -44,8 +43,7 @@ namespace DalsaNo.Utilities.AppDomainUtils
 
         public static string GetComponentLibaryPath()
         {
-            var value = GetValue("PelreLiaRevitBidExtentionsD80.LibraryPath", "").ToString();
-            return value;
+            return GetValue("PelreLiaRevitBidExtentionsD80.LibraryPath", "").ToString();
         }
 
         //--------------------------------------------------
@@ -84,8 +82,7 @@ namespace DalsaNo.Utilities.AppDomainUtils
             try
             {
                 object data = GetValue("Ac.Domain.DataFolderPath", "");
-                var result = data == null ? "" : data.ToString();
-                return result;
+                return data == null ? "" : data.ToString();
             }
             catch { }
             return "";
@@ -109,14 +106,14 @@ namespace DalsaNo.Utilities.AppDomainUtils
         /// same domain and are lost when the process ends. Any non-string object stored under the
         /// key is returned through ToString().
         /// </summary>
-        public static string GetValue(string code, string defaulValue)
+        public static string GetValue(string code, string defaultValue)
         {
 
 
             try
             {
                 var result = AppDomain.CurrentDomain.GetData(code);
-                // A stored null and a missing key both fall back to defaulValue, so callers cannot
+                // A stored null and a missing key both fall back to defaultValue, so callers cannot
                 // tell "set to null" from "never set".
                 if (result != null)
                 {
@@ -124,12 +121,12 @@ namespace DalsaNo.Utilities.AppDomainUtils
                 }
                 else
                 {
-                    return defaulValue;
+                    return defaultValue;
                 }
             }
             catch { }
 
-            return defaulValue; ;
+            return defaultValue;
         }
 
         public static bool IsSmartDocumentation()
@@ -238,9 +235,9 @@ namespace DalsaNo.Utilities.AppDomainUtils
             return GetValue("PelreLiaRevitBidExtentionsD80.DisplayVersion", "").ToString();
         }
 
-        public static void SetComponentProgramDataForlder(string programDataForlder)
+        public static void SetComponentProgramDataForlder(string programDataFolder)
         {
-            SetValue("PelreLiaRevitBidExtentionsD80.ProgramDataForlder", programDataForlder);
+            SetValue("PelreLiaRevitBidExtentionsD80.ProgramDataForlder", programDataFolder);
         }
 
         public static string GetComponentProgramDataForlder()

@@ -41,7 +41,7 @@ namespace DalsaNo.Utilities
         public static DateTime GetLastWriteTime(string path) => File.GetLastWriteTime(path);
 
         /// <summary>Whether a file can be written in the folder (tried with a temporary file).</summary>
-        public static bool CheckWritePermissionsInApplicationDataFolder(this string folder)
+        public static bool CheckWritePermissionsInFolder(this string folder)
         {
             try
             {
