@@ -12,7 +12,7 @@ namespace DalsaNo.ElementUtils
         /// <summary>
         /// The document's elements of the given class (or a subclass of it).
         /// </summary>
-        public static List<Element> GetElementsOfCategoryClass(Document document, Type type) =>
+        public static List<Element> GetElementsOfClass(Document document, Type type) =>
             new FilteredElementCollector(document).OfClass(type).ToElements().ToList();
     }
 }

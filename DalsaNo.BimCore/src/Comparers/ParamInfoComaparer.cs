@@ -12,10 +12,7 @@ namespace DalsaNo.BimCore.Comparers
   {
     public bool Equals(ParamInfo x, ParamInfo y)
     {
-      int? xHC = x?.GetHashCode();
-      int? yHC = y?.GetHashCode();
-
-      return xHC == yHC;
+      return x?.GetHashCode() == y?.GetHashCode();
     }
 
     public int GetHashCode(ParamInfo obj)

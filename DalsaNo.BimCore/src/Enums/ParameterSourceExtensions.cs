@@ -10,17 +10,17 @@ namespace DalsaNo.BimCore.Enums
     /// <summary>
     /// True for every shared variant except plain Calculated, which has no shared form.
     /// </summary>
-    public static bool IsShared(this ParameterSource enu)
+    public static bool IsShared(this ParameterSource source)
     {
-      return enu == ParameterSource.TypeShared ||
-             enu == ParameterSource.InstanceShared ||
-      enu == ParameterSource.HostTypeShared ||
-     enu == ParameterSource.HostFamilyShared ||
-     enu == ParameterSource.HostInstanceShared ||
-      enu == ParameterSource.FamilyShared ||
-     enu == ParameterSource.CalculatedInstanceShared ||
-     enu == ParameterSource.CalculatedTypeShared ||
-     enu == ParameterSource.CalculatedFamilyShared ||
+      return source == ParameterSource.TypeShared ||
+             source == ParameterSource.InstanceShared ||
+      source == ParameterSource.HostTypeShared ||
+     source == ParameterSource.HostFamilyShared ||
+     source == ParameterSource.HostInstanceShared ||
+      source == ParameterSource.FamilyShared ||
+     source == ParameterSource.CalculatedInstanceShared ||
+     source == ParameterSource.CalculatedTypeShared ||
+     source == ParameterSource.CalculatedFamilyShared ||
             false;
     }
 

@@ -44,7 +44,7 @@ namespace DalsaNo.BimCore.ExtensionMethods
 
       // Only the built-in parameters listed here count as enumerable; any other value leaves
       // enumType null.
-      switch ((Autodesk.Revit.DB.BuiltInParameter)bip)
+      switch (bip)
       {
         case (Autodesk.Revit.DB.BuiltInParameter)(-1001006):
         {

@@ -55,7 +55,7 @@ namespace DalsaNo.BimCore.Filtering
         // index zero.
         foreach (var p in parameters)
         {
-          ElementFilterBy<Autodesk.Revit.DB.Element, Autodesk.Revit.DB.Parameter> Fi = null;
+          ElementFilterBy<Autodesk.Revit.DB.Element, Autodesk.Revit.DB.Parameter> filter = null;
 
 
           // create filter from available types
@@ -65,7 +65,7 @@ namespace DalsaNo.BimCore.Filtering
           {
             // Enumeration-backed parameters get string criteria and pass criteria through
             // unconverted, since their values are compared as display strings.
-            Fi = new ElementFilterBy<Autodesk.Revit.DB.Element, Autodesk.Revit.DB.Parameter>()
+            filter = new ElementFilterBy<Autodesk.Revit.DB.Element, Autodesk.Revit.DB.Parameter>()
             {
               Name = p.NameSource,
               Guid = p.Uid,
@@ -78,7 +78,7 @@ namespace DalsaNo.BimCore.Filtering
           }
           else
           {
-            Fi = new ElementFilterBy<Autodesk.Revit.DB.Element, Autodesk.Revit.DB.Parameter>()
+            filter = new ElementFilterBy<Autodesk.Revit.DB.Element, Autodesk.Revit.DB.Parameter>()
             {
               Name = p.NameSource,
               Guid = p.Uid,
@@ -90,18 +90,18 @@ namespace DalsaNo.BimCore.Filtering
             };
           }
 
-          // Fi is always assigned by one of the branches above, so this check only guards later
+          // filter is always assigned by one of the branches above, so this check only guards later
           // edits.
-          if (Fi != null)
+          if (filter != null)
           {
             // yes/no handling - criteria 1/2
             if (p.Type == Autodesk.Revit.DB.SpecTypeId.Boolean.YesNo)
             {
               // Yes/no criteria are not checked or converted; the boolean comparers receive the
               // raw criteria value.
-              Fi.CriteriaValueChecker = emptyCheck;
-              Fi.CriteriaValueConverterToApi = emptyValueConverter;
-              Fi.CriteriaValueConverterFromApi = emptyValueConverter;
+              filter.CriteriaValueChecker = emptyCheck;
+              filter.CriteriaValueConverterToApi = emptyValueConverter;
+              filter.CriteriaValueConverterFromApi = emptyValueConverter;
             }
 
             // element id handling
@@ -109,21 +109,21 @@ namespace DalsaNo.BimCore.Filtering
             {
               // Element id values are compared as strings, so the parameter's own checker and
               // converters are replaced; the count entry is excluded because it is numeric.
-              Fi.ValueProvider = new StringAsValueProviders(p.ParameterProvider.ParameterProvider);
-              Fi.CriteriaValueChecker = emptyCheck;
-              Fi.CriteriaValueConverterToApi = emptyValueConverter;
-              Fi.CriteriaValueConverterFromApi = emptyValueConverter;
+              filter.ValueProvider = new StringAsValueProviders(p.ParameterProvider.ParameterProvider);
+              filter.CriteriaValueChecker = emptyCheck;
+              filter.CriteriaValueConverterToApi = emptyValueConverter;
+              filter.CriteriaValueConverterFromApi = emptyValueConverter;
             }
 
             if (p.BiP == CountBiP)
             {
               // The count entry accepts only integer criteria and skips unit conversion.
-              Fi.CriteriaValueChecker = new DalsaNo.Common.ValueChecking.Implementations.IntegerValueChecker();
-              Fi.CriteriaValueConverterToApi = emptyValueConverter;
-              Fi.CriteriaValueConverterFromApi = emptyValueConverter;
+              filter.CriteriaValueChecker = new DalsaNo.Common.ValueChecking.Implementations.IntegerValueChecker();
+              filter.CriteriaValueConverterToApi = emptyValueConverter;
+              filter.CriteriaValueConverterFromApi = emptyValueConverter;
             }
 
-            yield return Fi;
+            yield return filter;
           }
         }
       }

@@ -28,8 +28,7 @@ namespace DalsaNo.BimCore.Filtering
       try
       {
         // A null item is passed on as a null element; any exception makes the element not match.
-        var p = ValueProvider.Provide(item?.E);
-        return p == null;
+        return ValueProvider.Provide(item?.E) == null;
       }
       catch { }
 

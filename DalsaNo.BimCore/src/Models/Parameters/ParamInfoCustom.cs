@@ -292,10 +292,10 @@ namespace DalsaNo.BimCore.Models.Parameters
         {
             get
             {
-                // The wrapped checker is used only when it passes IsNonEmptyOrNull. Otherwise the
+                // The wrapped checker is used only when it passes IsNotNullOrEmpty. Otherwise the
                 // local checker applies, even while a wrapped info exists. The same rule holds for
                 // both converters and the comparer.
-                if (_paramInfo?.ValueChecker.IsNonEmptyOrNull() == true)
+                if (_paramInfo?.ValueChecker.IsNotNullOrEmpty() == true)
                     return _paramInfo.ValueChecker;
                 return _valueChecker;
             }
@@ -316,7 +316,7 @@ namespace DalsaNo.BimCore.Models.Parameters
         {
             get
             {
-                if (_paramInfo?.ValueConverterToApi.IsNonEmptyOrNull() == true)
+                if (_paramInfo?.ValueConverterToApi.IsNotNullOrEmpty() == true)
                     return _paramInfo.ValueConverterToApi;
                 return _valueConverterToApi;
             }
@@ -334,7 +334,7 @@ namespace DalsaNo.BimCore.Models.Parameters
         {
             get
             {
-                if (_paramInfo?.ValueConverterFromApi.IsNonEmptyOrNull() == true)
+                if (_paramInfo?.ValueConverterFromApi.IsNotNullOrEmpty() == true)
                     return _paramInfo.ValueConverterFromApi;
                 return _valueConverterFromApi;
             }
@@ -361,7 +361,7 @@ namespace DalsaNo.BimCore.Models.Parameters
         {
             get
             {
-                if (_paramInfo?.CriteriaComparer.IsNonEmptyOrNull() == true)
+                if (_paramInfo?.CriteriaComparer.IsNotNullOrEmpty() == true)
                     return _paramInfo.CriteriaComparer;
                 return _criteriaComparer;
             }

@@ -21,7 +21,7 @@ namespace DalsaNo.Common.ValueChecking.Implementations
         /// <summary>
         /// True for a checker that is set and does some check.
         /// </summary>
-        public static bool IsNonEmptyOrNull(this IValueCheckForObject checker) =>
+        public static bool IsNotNullOrEmpty(this IValueCheckForObject checker) =>
             checker != null && checker is not EmptyValueChecker;
     }
 }

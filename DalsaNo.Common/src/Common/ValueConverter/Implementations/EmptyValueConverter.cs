@@ -15,7 +15,7 @@ namespace DalsaNo.Common.ValueConverter.Implementations
         /// <summary>
         /// True for a converter that is set and does some work.
         /// </summary>
-        public static bool IsNonEmptyOrNull(this IValueConverter<object, object> converter) =>
+        public static bool IsNotNullOrEmpty(this IValueConverter<object, object> converter) =>
             converter != null && converter is not EmptyValueConverter;
     }
 }

@@ -52,7 +52,7 @@ namespace DalsaNo.Common.Filtering.Implementations.CriteriaComparers
         /// <summary>
         /// True for a comparer that is set and compares something.
         /// </summary>
-        public static bool IsNonEmptyOrNull<TElement, TParameter>(this ICriteriaComparer<TElement, TParameter, object> comparer) =>
+        public static bool IsNotNullOrEmpty<TElement, TParameter>(this ICriteriaComparer<TElement, TParameter, object> comparer) =>
             comparer != null && comparer is not EmptyCriteriaComparer<TElement, TParameter>;
     }
 }

@@ -21,7 +21,7 @@ namespace DalsaNo.Common.ValueProviders.Implementations.ElementValues
 		public List<Element> Provide(Document doc)
 		{
 			// Each call runs this lookup again.
-			return CollectorUtils.GetElementsOfCategoryClass(doc, _type);
+			return CollectorUtils.GetElementsOfClass(doc, _type);
 		}
 	}
 }
