@@ -39,7 +39,7 @@ namespace DalsaNo.BimTreeCore.Converters
             var isBool = targetType == typeof(bool?) || targetType == typeof(bool);
             var v = Param[row.Value, IsEnumConverter || isBool, false];
             row.ParameterValues[Param.Uid] = v;
-            return isBool ? (object)(System.Convert.ToInt32(v ?? 0) != 0) : v;
+            return isBool ? System.Convert.ToInt32(v ?? 0) != 0 : v;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

@@ -37,29 +37,29 @@ namespace DalsaNo.BimTreeCore.Persistance
         {
             // A null list falls through to MultiCategories here, but bics.ToList() below still
             // needs a list that is not null.
-            var roomFolder = bics?.Count == 1 ? bics[0].ToString() : "MultiCategories";
+            var categoryFolder = bics?.Count == 1 ? bics[0].ToString() : "MultiCategories";
 
             var dir = ConfigurePathsController.Create().SetInitialPersonalPath(
-                ApplicationData.GetFolderInApplicationDataAndToolFolder(roomFolder, true)).GetActiveLocation();
+                ApplicationData.GetFolderInApplicationDataAndToolFolder(categoryFolder, true)).GetActiveLocation();
 
             IDirectoryRepository<BimTreeSettings> settingsRepository = new XmlDirectoryRepository<BimTreeSettings>(dir, new XmlFullReaderFactory<BimTreeSettings>());
 
             var settingsInSpecificFileReader = new XmlRepositoryFullReaderFactory<BimTreeSettings>();
 
-            IProviderAsync<List<DeserializedObjectFromFile<BimTreeSettings>>> availableGoalsProvider =
+            IProviderAsync<List<DeserializedObjectFromFile<BimTreeSettings>>> availableConfigsProvider =
                         new AvailableConfigsProvider<BimTreeSettings>(dir, settingsInSpecificFileReader, true);
 
             var currentRepositoryProvider =
                 new CurrentRepositoryProvider<BimTreeSettings>(settingsRepository, new XmlRepositoryFullReaderFactory<CurrentRepository>());
 
 
-            var p = new RepositoryManager<BimTreeSettings>(dir, currentRepositoryProvider, availableGoalsProvider,
+            var repositoryManager = new RepositoryManager<BimTreeSettings>(dir, currentRepositoryProvider, availableConfigsProvider,
                 new GenericEmptyConfigsChecker<BimTreeSettings>(),
                 new DefaultBimTreeSettingsFactory(bics.ToList()), settingsRepository, settingsInSpecificFileReader, _eventAggregator, true);
             // Initialize runs before the manager is returned, so callers get a manager that is
             // ready to use.
-            p.Initialize();
-            return p;
+            repositoryManager.Initialize();
+            return repositoryManager;
         }
     }
 
@@ -76,10 +76,10 @@ namespace DalsaNo.BimTreeCore.Persistance
         {
             // Keep this in step with the folder rule in Construct, or this method will read a
             // different folder.
-            var roomFolder = bics?.Count == 1 ? bics[0].ToString() : "MultiCategories";
+            var categoryFolder = bics?.Count == 1 ? bics[0].ToString() : "MultiCategories";
 
             var dir = ConfigurePathsController.Create().SetInitialPersonalPath(
-                ApplicationData.GetFolderInApplicationDataAndToolFolder(roomFolder, true)).GetActiveLocation();
+                ApplicationData.GetFolderInApplicationDataAndToolFolder(categoryFolder, true)).GetActiveLocation();
             return new CurrentRepositoryProvider<BimTreeSettings>(new XmlDirectoryRepository<BimTreeSettings>(dir, new XmlFullReaderFactory<BimTreeSettings>()), new XmlRepositoryFullReaderFactory<CurrentRepository>()).GetCurrentRepository(new DefaultBimTreeSettingsFactory(bics));            
         }
 
@@ -114,14 +114,14 @@ namespace DalsaNo.BimTreeCore.Persistance
         {
             // The key is made from four parts joined by hyphens. For example the first grouping
             // key is "SYMBOL_NAME_PARAM-BuiltInType--1--1002002", where -1 gives a double hyphen.
-            var gp = string.Format("{0}-{1}-{2}-{3}", BuiltInParameter.SYMBOL_NAME_PARAM, ParameterSource.BuiltInType, -1, -1002002L);
+            var gp = string.Format("{0}-{1}-{2}-{3}", BuiltInParameter.SYMBOL_NAME_PARAM, ParameterSource.BuiltInType, -1, (long)BuiltInParameter.SYMBOL_NAME_PARAM);
             var gp1 = string.Format("{0}-{1}-{2}-{3}", BuiltInParameter.SYMBOL_FAMILY_AND_TYPE_NAMES_PARAM, ParameterSource.BuiltInType, -1, -1002001L);
             settings.GroupingParameterGuids.Add(gp); //BuiltInParameter.SYMBOL_NAME_PARAM
             settings.GroupingParameterGuids.Add(gp1);//BuiltInParameter.SYMBOL_FAMILY_AND_TYPE_NAMES_PARAM
             // The column defaults are instance parameters, while the grouping defaults are type
             // parameters.
-            var cp = string.Format("{0}-{1}-{2}-{3}", BuiltInParameter.ALL_MODEL_MARK, ParameterSource.BuiltInInstance, -1, -1001203L); //BuiltInParameter.ALL_MODEL_MARK
-            var cp1 = string.Format("{0}-{1}-{2}-{3}", BuiltInParameter.ALL_MODEL_INSTANCE_COMMENTS, ParameterSource.BuiltInInstance, -1, -1010106L);//BuiltInParameter.ALL_MODEL_INSTANCE_COMMENTS
+            var cp = string.Format("{0}-{1}-{2}-{3}", BuiltInParameter.ALL_MODEL_MARK, ParameterSource.BuiltInInstance, -1, (long)BuiltInParameter.ALL_MODEL_MARK);
+            var cp1 = string.Format("{0}-{1}-{2}-{3}", BuiltInParameter.ALL_MODEL_INSTANCE_COMMENTS, ParameterSource.BuiltInInstance, -1, (long)BuiltInParameter.ALL_MODEL_INSTANCE_COMMENTS);
             settings.ColumnParameterGuids.Add(cp);
             settings.ColumnParameterGuids.Add(cp1);
         }

@@ -17,7 +17,7 @@ namespace DalsaNo.BimTreeCore.Factories.ModelPropertiesColumns
     public class ColumnProviderFactory : IFactory<IFactory<DataGridColumn, IParamInfo>>
     {
         private IValueProvider<IParamInfo, BindingMode> _bindingModeProvider;
-        private IExecutor<Action> _taskExecuter;
+        private IExecutor<Action> _taskExecutor;
         private DocumentContainer _docH;
 
         public ColumnProviderFactory(DocumentContainer docH, IExecutor<Action> taskExecutor)
@@ -25,7 +25,7 @@ namespace DalsaNo.BimTreeCore.Factories.ModelPropertiesColumns
             _docH = docH;
             // One binding-mode provider is shared by every rule in the chain.
             _bindingModeProvider = new BindingModeProvider();
-            _taskExecuter = taskExecutor;
+            _taskExecutor = taskExecutor;
         }
 
 
@@ -41,49 +41,49 @@ namespace DalsaNo.BimTreeCore.Factories.ModelPropertiesColumns
         public IFactory<DataGridColumn, IParamInfo> Construct()
         {
             return new ParamInfoColumnFactory(
-                new ComboBoxChainedRule(_docH, typeof(Autodesk.Revit.DB.WallFunction), _bindingModeProvider, _taskExecuter)
+                new ComboBoxChainedRule(_docH, typeof(Autodesk.Revit.DB.WallFunction), _bindingModeProvider, _taskExecutor)
                 {
                     CanConstruct = pI => (int)pI.BiP == -1001006,
 
                     Next = new ComboBoxChainedRule(_docH, typeof(Autodesk.Revit.DB.Structure.YZJustificationOption),
-                        _bindingModeProvider, _taskExecuter)
+                        _bindingModeProvider, _taskExecutor)
                     {
                         CanConstruct = pI => (int)pI.BiP == -1152361,
 
                         Next = new ComboBoxChainedRule(_docH, typeof(Autodesk.Revit.DB.Structure.YJustification),
-                            _bindingModeProvider, _taskExecuter)
+                            _bindingModeProvider, _taskExecutor)
                         {
                             CanConstruct = pI => (int)pI.BiP == -1152362,
 
                             Next = new ComboBoxChainedRule(_docH, typeof(Autodesk.Revit.DB.Structure.ZJustification),
-                                _bindingModeProvider, _taskExecuter)
+                                _bindingModeProvider, _taskExecutor)
                             {
                                 CanConstruct = pI => (int)pI.BiP == -1152364,
 
                                 Next = new ComboBoxChainedRule(_docH, typeof(Autodesk.Revit.DB.ViewDiscipline),
-                                _bindingModeProvider, _taskExecuter)
+                                _bindingModeProvider, _taskExecutor)
                                 {
                                     CanConstruct = pI => (int)pI.BiP == -1005163,
 
                                     Next = new ComboBoxChainedRule(_docH, typeof(Autodesk.Revit.DB.StickSymbolLocation),
-                                    _bindingModeProvider, _taskExecuter)
+                                    _bindingModeProvider, _taskExecutor)
                                     {
                                         CanConstruct = pI => (int)pI.BiP == -1001503,
 
                                         Next = new ComboBoxChainedRule(_docH, typeof(Autodesk.Revit.DB.Structure.StructuralInstanceUsage),
-                                           _bindingModeProvider, _taskExecuter)
+                                           _bindingModeProvider, _taskExecutor)
                                         {
                                             CanConstruct = pI => (int)pI.BiP == -1001381,
 
                                             Next = new ComboBoxChainedRule(_docH, typeof(Autodesk.Revit.DB.Structure.StructuralWallUsage),
-                                            _bindingModeProvider, _taskExecuter)
+                                            _bindingModeProvider, _taskExecutor)
                                             {
                                                 CanConstruct = pI => (int)pI.BiP == -1001119,
 
-                                                Next = new CheckBoxColumnChainedRule(_docH, _bindingModeProvider, _taskExecuter)
+                                                Next = new CheckBoxColumnChainedRule(_docH, _bindingModeProvider, _taskExecutor)
                                                 {
                                                     CanConstruct = pI => pI.Type == Autodesk.Revit.DB.SpecTypeId.Boolean.YesNo,
-                                                    Next = new TextColumnChainedRule(_docH, _bindingModeProvider, _taskExecuter)
+                                                    Next = new TextColumnChainedRule(_docH, _bindingModeProvider, _taskExecutor)
                                                     {
                                                         CanConstruct = pI => pI?.P != null
                                                     }

@@ -64,7 +64,7 @@ namespace DalsaNo.BimTreeCore.Models.Categories
         public ImageSource CategoryIcon => Cat.GetIcon().ToImageSource();
 
         public BuiltInCategory BiC => _cat is null
-            ? (BuiltInCategory)(-1)
+            ? BuiltInCategory.INVALID
             : (BuiltInCategory)_cat.Id.IntOrLong();
 
         public IIBimElementsByCategoriesProvider ElementsByCategoriesProvider { get; set; }

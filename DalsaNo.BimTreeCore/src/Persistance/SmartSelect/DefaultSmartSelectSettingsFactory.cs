@@ -37,7 +37,7 @@ namespace DalsaNo.BimTreeCore.Persistance.SmartSelect
         /// </summary>
         private void AddDefaultCommon(SmartSelectSettings settings)
         {
-            var firstParameter = (BuiltInParameter)(-1002002);
+            var firstParameter = BuiltInParameter.SYMBOL_NAME_PARAM;
             var secondParameter = (BuiltInParameter)(-1002001);
             settings.GroupingParameterGuids.Add(
                 $"{firstParameter}-{BimCore.Enums.ParameterSource.ElementInstance}-{-1}-{(long)firstParameter}");

@@ -40,13 +40,13 @@ namespace DalsaNo.BimTreeCore.Services.CategoryProviders
         /// </summary>
         private IEnumerable<CategoryVM> Collect()
         { 
-            var options = _categoriesProvider.Provide();            
+            var categories = _categoriesProvider.Provide();            
 
-            foreach (var option in options)
+            foreach (var category in categories)
             {
                 yield return new CategoryVM
                 {
-                 Cat = option,
+                 Cat = category,
                  ElementsByCategoriesProvider =
                  new ElementsProviderByCategories(_docH.AllDocumentsInfo, new CategoryNotTypeElementsFilterProvider(false, null))
                 };

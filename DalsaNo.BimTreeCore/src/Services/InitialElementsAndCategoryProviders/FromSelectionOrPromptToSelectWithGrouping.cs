@@ -48,11 +48,11 @@ namespace DalsaNo.BimTreeCore.Services.InitialElementsAndCategoryProviders
 
 
             // Modal: this call blocks until the dialog closes.
-            var treeDialog = mainView.ShowDialog();
+            var dialogResult = mainView.ShowDialog();
 
             // Both false and null, such as closing the window, count as a cancel, and the method
             // then returns null.
-            if (treeDialog.HasValue && treeDialog.Value)
+            if (dialogResult.HasValue && dialogResult.Value)
             {
                 var cSelection = mainView?.DataContext as CategoriesSelectionWithGroupingViewModel;
                 return new ElementsAndCategories

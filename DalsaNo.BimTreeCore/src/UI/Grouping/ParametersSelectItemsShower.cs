@@ -46,8 +46,7 @@ namespace DalsaNo.BimTreeCore.UI.Grouping
     /// </summary>
     public List<IParamInfo> Show()
     {
-      var res = _window.ShowDialog();
-      if (res is true)
+      if (_window.ShowDialog() is true)
       {
         return (_window?.DataContext as SelectItemsMainViewModel<IParamInfo>)?.AvailableItemsVM?.SelectedItems?.Select(x=>x.Value)?.ToList();
       }

@@ -47,7 +47,6 @@ namespace DalsaNo.BimTreeCore.Factories.ModelPropertiesColumns.ChainedRules
         private DataGridColumn CreateColumn(IParamInfo pI)
         {
             DataGridCheckBoxColumn column = new DataGridCheckBoxColumn();
-            BindingMode bindingMode = _bindingModeProvider.Provide(pI);
             // Path "." binds the whole row item, and the converter uses pI to read this parameter
             // from it. PropertyChanged pushes each toggle to the source straight away, not on
             // focus loss.
@@ -56,7 +55,7 @@ namespace DalsaNo.BimTreeCore.Factories.ModelPropertiesColumns.ChainedRules
                 ConverterParameter = pI,
                 Converter = new ParamInfoConverter(_docH, _taskExecutor) { Param = pI },
                 Path = new PropertyPath("."),
-                Mode = bindingMode,
+                Mode = _bindingModeProvider.Provide(pI),
                 UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged,
                 NotifyOnSourceUpdated = true,
                 NotifyOnTargetUpdated = true,

@@ -46,7 +46,7 @@ namespace DalsaNo.BimTreeCore.Factories.ModelPropertiesColumns.ChainedRules
                 return CreateColumn(pI);
             }
             // Gives null when no Next is set.
-            return this.Next?.Construct(pI) ?? null;
+            return this.Next?.Construct(pI);
         }
 
         private DataGridColumn CreateColumn(IParamInfo pI)
@@ -56,7 +56,7 @@ namespace DalsaNo.BimTreeCore.Factories.ModelPropertiesColumns.ChainedRules
             // A template needs a FrameworkElementFactory, and each cell's combo box is built from
             // it.
             FrameworkElementFactory comboBox = new FrameworkElementFactory(typeof(ComboBox));
-            Binding itemsSourceBinding = new Binding { Source = GetVales() };
+            Binding itemsSourceBinding = new Binding { Source = GetValues() };
             comboBox.SetBinding(ComboBox.ItemsSourceProperty, itemsSourceBinding);
             // One converter instance serves every cell in the column. It handles SelectionChanged
             // as well as value conversion, and IsEnumConverter marks it for enum values.
@@ -89,7 +89,7 @@ namespace DalsaNo.BimTreeCore.Factories.ModelPropertiesColumns.ChainedRules
         /// The enum values are read once and cached for each rule, so every column this rule builds
         /// shares the same array.
         /// </summary>
-        private Array GetVales()
+        private Array GetValues()
         {
             if (_enumValues != null)
                 return _enumValues;

@@ -47,7 +47,6 @@ namespace DalsaNo.BimTreeCore.Factories.ModelPropertiesColumns.ChainedRules
         private DataGridColumn CreateColumn(IParamInfo pI)
         {
             DataGridTextColumn column = new DataGridTextColumn();
-            BindingMode bindingMode = _bindingModeProvider.Provide(pI);
             // The binding targets the row itself through ".", and the converter turns the
             // parameter into text and back. PropertyChanged sends each keystroke to the source
             // when the mode is TwoWay.
@@ -56,7 +55,7 @@ namespace DalsaNo.BimTreeCore.Factories.ModelPropertiesColumns.ChainedRules
                 ConverterParameter = pI,
                 Converter = new ParamInfoConverter(_docH, _taskExecutor) { Param = pI },
                 Path = new PropertyPath("."),
-                Mode = bindingMode,
+                Mode = _bindingModeProvider.Provide(pI),
                 UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged,
                 NotifyOnSourceUpdated = true,
                 NotifyOnTargetUpdated = true,

@@ -13,7 +13,7 @@ using DalsaNo.BimTreeCore.ViewModels.BIM;
 namespace DalsaNo.BimTreeCore.UI.SmartSelect.Views
 {
     /// <summary>
-    /// Interaction logic for MainView.xaml
+    /// Interaction logic for SmartSelectMainView.xaml
     /// </summary>
     public partial class SmartSelectMainView : Page, IDockablePaneProvider
     {
