@@ -23,7 +23,7 @@ namespace DalsaNo.Wpf.Styles
         {
             // Setting Source loads the resource file at once, so a wrong pack path or a broken
             // file makes this constructor throw.
-            _commonResouceDic = new ResourceDictionary
+            _commonResourceDic = new ResourceDictionary
             {
                 Source = new System.Uri(
                     @"pack://application:,,,/DalsaNo.Wpf.Styles;component\Themes\DimsAndSpacingValues.xaml",
@@ -32,54 +32,54 @@ namespace DalsaNo.Wpf.Styles
 
             // BorderRadius has no default, so without this key both radii stay 0.0 and every
             // corner is square.
-            if (_commonResouceDic.Contains("BorderRadius"))
+            if (_commonResourceDic.Contains("BorderRadius"))
             {
                 // The casts to double throw InvalidCastException if the resource holds another
                 // type, such as an int or a string.
-                _borderRadius = (double)_commonResouceDic["BorderRadius"];
+                _borderRadius = (double)_commonResourceDic["BorderRadius"];
                 // Buttons always take the same radius as other controls. The button radius has no
                 // key of its own in the file.
                 _buttonBorderRadius = _borderRadius;
             }
 
-            if (_commonResouceDic.Contains("SmallSpacing"))
+            if (_commonResourceDic.Contains("SmallSpacing"))
             {
-                this._smallSpacing = (double)_commonResouceDic["SmallSpacing"];
+                this._smallSpacing = (double)_commonResourceDic["SmallSpacing"];
                 // The negative value is derived here rather than read from the file, so it always
                 // mirrors the positive spacing. For example, 4 gives -4.
                 this._smallSpacingNegative = this._smallSpacing * -1;
             }
 
-            if (_commonResouceDic.Contains("DefaultSpacing"))
+            if (_commonResourceDic.Contains("DefaultSpacing"))
             {
                 // DefaultSpacing and MainSpacing are static. Each new CommonTheme therefore
                 // overwrites them for every user of the class, including code that reads them
                 // without an instance.
-                DefaultSpacing = (double)_commonResouceDic["DefaultSpacing"];
+                DefaultSpacing = (double)_commonResourceDic["DefaultSpacing"];
                 // The static initializer set this to -5 from the default 5. It is recomputed here
                 // so that it follows the value from the file.
                 DefaultSpacingNegative = DefaultSpacing * -1;
             }
 
-            if (_commonResouceDic.Contains("MainSpacing"))
+            if (_commonResourceDic.Contains("MainSpacing"))
             {
-                MainSpacing = (double)_commonResouceDic["MainSpacing"];
+                MainSpacing = (double)_commonResourceDic["MainSpacing"];
                 MainSpacingNegative = MainSpacing * -1;
             }
 
-            if (_commonResouceDic.Contains("ControlSmallWidth"))
+            if (_commonResourceDic.Contains("ControlSmallWidth"))
             {
-                _controlSmallWidth = (double)_commonResouceDic["ControlSmallWidth"];
+                _controlSmallWidth = (double)_commonResourceDic["ControlSmallWidth"];
             }
 
-            if (_commonResouceDic.Contains("ControlMediumWidth"))
+            if (_commonResourceDic.Contains("ControlMediumWidth"))
             {
-                _controlMediumWidth = (double)_commonResouceDic["ControlMediumWidth"];
+                _controlMediumWidth = (double)_commonResourceDic["ControlMediumWidth"];
             }
 
-            if (_commonResouceDic.Contains("ControlBigWidth"))
+            if (_commonResourceDic.Contains("ControlBigWidth"))
             {
-                _controlBigWidth = (double)_commonResouceDic["ControlBigWidth"];
+                _controlBigWidth = (double)_commonResourceDic["ControlBigWidth"];
             }
 
 
@@ -175,7 +175,7 @@ namespace DalsaNo.Wpf.Styles
         {
             ThemeResourceValues.Add(ThemeResourceKey.ProgressBarHeight, _progressBarHeight);
             ThemeResourceValues.Add(ThemeResourceKey.ProgressBarColor, _progressBarColor);
-            ThemeResourceValues.Add(ThemeResourceKey.ProgressBarBackgroundColor, _progressBarBockgroundColor);
+            ThemeResourceValues.Add(ThemeResourceKey.ProgressBarBackgroundColor, _progressBarBackgroundColor);
             ThemeResourceValues.Add(ThemeResourceKey.ProgressBarBorderThickness, _zeroThickness);
             ThemeResourceValues.Add(ThemeResourceKey.ProgressBarBorderBrush,
                 ColorUtils.SolidColorBrushFromColor(Colors.Transparent));
@@ -317,7 +317,7 @@ namespace DalsaNo.Wpf.Styles
         {
             ThemeResourceValues.Add(ThemeResourceKey.ButtonBorderRadius, new CornerRadius(_buttonBorderRadius));
             ThemeResourceValues.Add(ThemeResourceKey.ButtonMinHeight, _controlDefaultHeight);
-            ThemeResourceValues.Add(ThemeResourceKey.ButtonMinWidth, _minButtonLenght);
+            ThemeResourceValues.Add(ThemeResourceKey.ButtonMinWidth, _minButtonLength);
             // Only horizontal padding is set. The height comes from the minimum height rather than
             // from padding.
             ThemeResourceValues.Add(ThemeResourceKey.ButtonContentPadding, new Thickness(DefaultSpacing, 0, DefaultSpacing, 0));
@@ -336,7 +336,7 @@ namespace DalsaNo.Wpf.Styles
             // Main and secondary tabs share the same padding and minimum width fields, so changing
             // either field affects both kinds of tab.
             ThemeResourceValues.Add(ThemeResourceKey.MainTabItemHeight, _mainTabHeight);
-            ThemeResourceValues.Add(ThemeResourceKey.MainTabItemMinWidth, _minTabLenght);
+            ThemeResourceValues.Add(ThemeResourceKey.MainTabItemMinWidth, _minTabLength);
             ThemeResourceValues.Add(ThemeResourceKey.MainTabItemMargin, _mainTabMargin);
             ThemeResourceValues.Add(ThemeResourceKey.MainTabItemPadding, _tabPadding);
             ThemeResourceValues.Add(ThemeResourceKey.MainTabItemSelectedBorderThickness,
@@ -349,7 +349,7 @@ namespace DalsaNo.Wpf.Styles
 
 
             ThemeResourceValues.Add(ThemeResourceKey.SecondaryTabItemHeight, _secondaryTabHeight);
-            ThemeResourceValues.Add(ThemeResourceKey.SecondaryTabItemMinWidth, _minTabLenght);
+            ThemeResourceValues.Add(ThemeResourceKey.SecondaryTabItemMinWidth, _minTabLength);
             ThemeResourceValues.Add(ThemeResourceKey.SecondaryTabItemMargin, _secondaryTabMargin);
             ThemeResourceValues.Add(ThemeResourceKey.SecondaryTabItemPadding, _tabPadding);
             ThemeResourceValues.Add(ThemeResourceKey.SecondaryTabItemSelectedBorderThickness,
@@ -368,7 +368,7 @@ namespace DalsaNo.Wpf.Styles
                 FontWeights.Bold);
         }
 
-        private readonly ResourceDictionary _commonResouceDic;
+        private readonly ResourceDictionary _commonResourceDic;
 
         /// <summary>
         /// Public static and writable, so other code can change the width. This dictionary stores
@@ -457,7 +457,7 @@ namespace DalsaNo.Wpf.Styles
         private static readonly SolidColorBrush _progressBarColor =
             ColorUtils.SolidColorBrushFromColor(Color.FromRgb(0, 120, 215));
 
-        private static readonly SolidColorBrush _progressBarBockgroundColor =
+        private static readonly SolidColorBrush _progressBarBackgroundColor =
             ColorUtils.SolidColorBrushFromColor(Color.FromRgb(229, 241, 251));
 
         /// <summary>
@@ -504,8 +504,8 @@ namespace DalsaNo.Wpf.Styles
         /// </summary>
         private readonly Thickness _secondaryTabBorderThickness = new Thickness(1, 1, 1, 0);
         private readonly Thickness _secondaryTabBorderThicknessSelected = new Thickness(1, 1, 1, 0);
-        private readonly double _minButtonLenght = 85;
-        private readonly double _minTabLenght = 85;
+        private readonly double _minButtonLength = 85;
+        private readonly double _minTabLength = 85;
 
         private readonly double _borderThinThickness = 1;
         private readonly double _borderDefaultThickness = 1;

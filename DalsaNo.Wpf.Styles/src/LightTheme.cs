@@ -119,7 +119,7 @@ namespace DalsaNo.Wpf.Styles
         /// Same RGB as _controlIsSelectedBackground, but a separate brush;
         /// ThemeResourceKey.DefaultTextBoxBorderBrush reads from this field.
         /// </summary>
-        private static readonly SolidColorBrush _defaultTextBoxBroderBrush = Color.FromRgb(203, 232, 246).SolidColorBrushFromColor();
+        private static readonly SolidColorBrush _defaultTextBoxBorderBrush = Color.FromRgb(203, 232, 246).SolidColorBrushFromColor();
         private static readonly SolidColorBrush _helperTextForeground = Color.FromRgb(128, 128, 128).SolidColorBrushFromColor();
 
         private static readonly SolidColorBrush _warningTextForeground = Color.FromRgb(212, 151, 151).SolidColorBrushFromColor();
@@ -151,7 +151,7 @@ namespace DalsaNo.Wpf.Styles
             // content areas in step with controls.
             ThemeResourceValues.Add(ThemeResourceKey.ContentBackground, _controlContentBackground);
             ThemeResourceValues.Add(ThemeResourceKey.ContentOuterBackground, _controlBackground);
-            ThemeResourceValues.Add(ThemeResourceKey.DefaultTextBoxBorderBrush, _defaultTextBoxBroderBrush);
+            ThemeResourceValues.Add(ThemeResourceKey.DefaultTextBoxBorderBrush, _defaultTextBoxBorderBrush);
             ThemeResourceValues.Add(ThemeResourceKey.HelperTextForeground, _helperTextForeground);
             ThemeResourceValues.Add(ThemeResourceKey.WarningTextForeground, _warningTextForeground);
             // These label and warning brushes are created inline, so no other key shares their

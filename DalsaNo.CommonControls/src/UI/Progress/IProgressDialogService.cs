@@ -37,11 +37,11 @@ namespace DalsaNo.CommonControls.UI.Progress
         /// The owner is a Windows Forms IWin32Window, so a WPF or host window must be wrapped to be
         /// passed.
         /// </summary>
-        void Show(bool reset, IWin32Window parentWindowHandl);
+        void Show(bool reset, IWin32Window parentWindowHandle);
 
         void Show(bool reset);
 
-        void Show(string Title, bool reset, IWin32Window parentWindowHandl);
+        void Show(string Title, bool reset, IWin32Window parentWindowHandle);
 
         void Show(string Title, bool reset);
 

@@ -24,9 +24,9 @@ namespace DalsaNo.CommonControls.UI.Progress
         public void SetComment(string text) => ProgressBar.Progress.SetComment(text);
         public void SetStatus(string text) => ProgressBar.Progress.SetComment(text);
         public void SetTitle(string title) => _title = title;
-        public void Show(bool reset, IWin32Window parentWindowHandl) => Show(_title, reset);
+        public void Show(bool reset, IWin32Window parentWindowHandle) => Show(_title, reset);
         public void Show(bool reset) => Show(_title, reset);
-        public void Show(string Title, bool reset, IWin32Window parentWindowHandl) => Show(Title, reset);
+        public void Show(string Title, bool reset, IWin32Window parentWindowHandle) => Show(Title, reset);
 
         /// <summary>Shows the window without its cancel button; reset starts the bar again.</summary>
         public void Show(string Title, bool reset)

@@ -99,7 +99,7 @@ namespace DalsaNo.CommonControls.UI.DialogService.RevitTaskDialog
 
         public Dialog SetDefaultButtonByMessageDialogResult(MessageDialogResult defaultResult)
         {
-            SetDefaultButton(TaskDialogResultToMessageDialogResult(defaultResult));
+            SetDefaultButton(MessageDialogResultToTaskDialogResult(defaultResult));
 
             return this;
         }
@@ -220,7 +220,7 @@ namespace DalsaNo.CommonControls.UI.DialogService.RevitTaskDialog
         /// Converts a MessageDialogResult to the TaskDialogResult used as the default button.
         /// Ignore, Skip and ApplyToAll become None.
         /// </summary>
-        public TaskDialogResult TaskDialogResultToMessageDialogResult(MessageDialogResult messageDialogResult)
+        public TaskDialogResult MessageDialogResultToTaskDialogResult(MessageDialogResult messageDialogResult)
         {
             TaskDialogResult taskDialogResult = TaskDialogResult.None;
 
