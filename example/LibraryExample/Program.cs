@@ -24,7 +24,7 @@ using Prism.Events;
 
 namespace LibraryExample
 {
-    /// <summary>Runs the libraries' jobs on a stand-in document and prints what they give.</summary>
+    /// <summary>Runs the libraries on a stand-in document and prints what they give.</summary>
     internal static class Program
     {
         private static void Main()

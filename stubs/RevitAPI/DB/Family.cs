@@ -14,7 +14,7 @@ namespace Autodesk.Revit.DB
         internal bool IsOwner { get; set; }
         internal XElement Content { get; set; }
         internal readonly List<FamilyType> Types = new List<FamilyType>();
-        internal readonly List<FamilyParameter> Parameters = new List<FamilyParameter>();
+        internal readonly List<FamilyParameter> FamilyParameters = new List<FamilyParameter>();
         internal FamilyType CurrentType;
 
         public bool IsEditable { get; set; } = true;
@@ -31,7 +31,7 @@ namespace Autodesk.Revit.DB
         protected internal override void WriteXml(XElement node)
         {
             node.Add(new XAttribute("owner", IsOwner),
-                Parameters.Select(p => new XElement("familyParameter", new XAttribute("name", p.Definition.Name),
+                FamilyParameters.Select(p => new XElement("familyParameter", new XAttribute("name", p.Definition.Name),
                     new XAttribute("type", p.Definition.ParameterType), new XAttribute("storage", p.StorageType))),
                 Types.Select(t => new XElement("familyType", new XAttribute("name", t.Name),
                     t.Values.Select(v => new XElement("value", new XAttribute("parameter", v.Key), new XAttribute("id", v.Value.Value))))));
@@ -42,7 +42,7 @@ namespace Autodesk.Revit.DB
         protected internal override void ReadXml(XElement node)
         {
             IsOwner = (bool?)node.Attribute("owner") ?? false;
-            Parameters.AddRange(node.Elements("familyParameter").Select(p => new FamilyParameter
+            FamilyParameters.AddRange(node.Elements("familyParameter").Select(p => new FamilyParameter
             {
                 Definition = new Definition((string)p.Attribute("name")) { ParameterType = (ParameterType)System.Enum.Parse(typeof(ParameterType), (string)p.Attribute("type")) },
                 StorageType = (StorageType)System.Enum.Parse(typeof(StorageType), (string)p.Attribute("storage"))
@@ -94,7 +94,7 @@ namespace Autodesk.Revit.DB
 
         public FamilyTypeSet Types => new FamilyTypeSet(_owner.Types);
 
-        public IList<FamilyParameter> GetParameters() => _owner.Parameters.ToList();
+        public IList<FamilyParameter> GetParameters() => _owner.FamilyParameters.ToList();
 
         /// <summary>Adds a parameter whose values are family types of the category.</summary>
         public FamilyParameter AddParameter(string parameterName, ForgeTypeId groupTypeId, Category familyCategory, bool isInstance)
@@ -104,7 +104,7 @@ namespace Autodesk.Revit.DB
                 Definition = new Definition(parameterName) { ParameterType = ParameterType.FamilyType },
                 StorageType = StorageType.ElementId
             };
-            _owner.Parameters.Add(parameter);
+            _owner.FamilyParameters.Add(parameter);
             return parameter;
         }
 
