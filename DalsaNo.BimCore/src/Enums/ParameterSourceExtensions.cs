@@ -20,8 +20,7 @@ namespace DalsaNo.BimCore.Enums
       source == ParameterSource.FamilyShared ||
      source == ParameterSource.CalculatedInstanceShared ||
      source == ParameterSource.CalculatedTypeShared ||
-     source == ParameterSource.CalculatedFamilyShared ||
-            false;
+     source == ParameterSource.CalculatedFamilyShared;
     }
 
 

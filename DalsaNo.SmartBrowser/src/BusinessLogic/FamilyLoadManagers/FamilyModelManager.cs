@@ -541,7 +541,7 @@ namespace DalsaNo.SmartBrowser.BusinessLogic.FamilyLoadManagers
 
             ElementMulticlassFilter filter = new ElementMulticlassFilter(systemTypes);
             var doc = _docH.UiApp.ActiveUIDocument.Document;
-            ICollection<ElementId> typeIds = new List<ElementId>();
+            ICollection<ElementId> typeIds;
 
             // An existing type with the same name as the family is reused, and no load is
             // attempted.

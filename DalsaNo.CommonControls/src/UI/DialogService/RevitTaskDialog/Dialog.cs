@@ -179,7 +179,7 @@ namespace DalsaNo.CommonControls.UI.DialogService.RevitTaskDialog
                     if (_taskDialog?.VerificationText != null)
                     {
                         // если чек бокс установлен - то ApplyToAll иначе просто OK
-                        if (_taskDialog?.WasVerificationChecked() ?? true)
+                        if (_taskDialog.WasVerificationChecked())
                         {
                             // Re-arm suppression for this call site.
                             _idToIgnore = idToIgnore;

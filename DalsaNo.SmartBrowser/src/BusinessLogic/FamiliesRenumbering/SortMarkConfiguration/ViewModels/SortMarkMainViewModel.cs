@@ -214,7 +214,7 @@ namespace DalsaNo.SmartBrowser.BusinessLogic.FamiliesRenumbering.SortMarkConfigu
             AssignValueGettersAndSetters(config?.SortMarkParts);
 
             //all available parameters in view
-            List<DisplayModel<ParameterData>> availableItems = _availableParameters.Select(x => x).ToList();
+            List<DisplayModel<ParameterData>> availableItems = _availableParameters.ToList();
 
             //selected items to group by
             IEnumerable<DisplayModel<ParameterData>> selectedItems = config?.ParamsGroupBy?.Select(x => new DisplayModel<ParameterData>(x.ParameterGUID, x.NameSource, x));
@@ -227,7 +227,7 @@ namespace DalsaNo.SmartBrowser.BusinessLogic.FamiliesRenumbering.SortMarkConfigu
 
             //------------
 
-            availableItems = _availableParameters.Select(x => x).ToList();
+            availableItems = _availableParameters.ToList();
             selectedItems = config?.ParamsNumberBy?.Select(x => new DisplayModel<ParameterData>(x.ParameterGUID, x.NameSource, x));
             selectedItems ??= new List<DisplayModel<ParameterData>>();
 
@@ -235,7 +235,7 @@ namespace DalsaNo.SmartBrowser.BusinessLogic.FamiliesRenumbering.SortMarkConfigu
 
             //------------
 
-            availableItems = _availableParameters.Select(x => x).ToList();
+            availableItems = _availableParameters.ToList();
             selectedItems = config?.ParamsSortBy?.Select(x => new DisplayModel<ParameterData>(x.ParameterGUID, x.NameSource, x));
             selectedItems ??= new List<DisplayModel<ParameterData>>();
 
@@ -246,7 +246,7 @@ namespace DalsaNo.SmartBrowser.BusinessLogic.FamiliesRenumbering.SortMarkConfigu
             List<DisplayModel<NumberingPart<ParameterData>>> selectedParts = config?.SortMarkParts == null ? new List<DisplayModel<NumberingPart<ParameterData>>>() :
                                                             config?.SortMarkParts.Select(x => new DisplayModel<NumberingPart<ParameterData>>(x.Parameter.ParameterGUID, x.Parameter.NameSource, x)).ToList();
 
-            SortMarkSelectionVM = new ListViewItemSelectionViewModel<NumberingPart<ParameterData>>(_sortMarkAvailableParameters.Select(x => x).ToList(), selectedParts, true, null, Visibility.Visible);
+            SortMarkSelectionVM = new ListViewItemSelectionViewModel<NumberingPart<ParameterData>>(_sortMarkAvailableParameters.ToList(), selectedParts, true, null, Visibility.Visible);
 
             //filters
             var filterVM = FilteringBy3ViewModel<oType, ParameterData, object>.ConstructFilteringViewModel(_availableTypeFilters);
